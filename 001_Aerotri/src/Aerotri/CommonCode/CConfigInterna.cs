@@ -1,0 +1,11 @@
+using InterComAerotri;
+using Calibracion.InterComCalibracion;
+
+namespace Aerotri
+{
+	public class CConfigInterna
+	{
+		public AutoClibCheckeds DChk;
+		public ConfigDistorsion S;
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+using PanelesSub;
+using System.Windows.Forms;
+
+namespace Aerotri {
+	public class PrincipalSubordinadoInfo {
+		public static Type getTypePanel() { return typeof(PanelAerotri); }
+	}
+}

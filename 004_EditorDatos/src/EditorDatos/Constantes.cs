@@ -1,0 +1,11 @@
+namespace EditorD
+{
+    struct ConfiguracionPrograma
+    {
+
+        public string OpenPath;
+
+    }
+
+
+}

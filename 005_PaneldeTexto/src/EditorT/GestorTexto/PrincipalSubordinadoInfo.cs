@@ -1,0 +1,18 @@
+namespace EditorT
+{
+
+	public class PrincipalSubordinadoInfo
+	{
+
+		/// <summary>
+		/// Devuelve la clase del panel que usample
+		/// </summary>
+		public static System.Type getTypePanel() {return typeof(PanelEditorT);} 
+
+
+		public PrincipalSubordinadoInfo()
+		{
+		}
+
+	}
+}

@@ -1,0 +1,264 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+
+class Administrador : System.Windows.Forms.Form
+{
+    private CerrarProceso_delegate parent_cierra;
+
+    private grupothread[] grupos;
+    private uint n;
+
+    private static Font TextoBold, TextoFuerzaBold;
+
+    private string textocierra, textofuerza;
+
+    /////////////////////////////////////////////////////////////////////////
+
+    class grupothread : ContainerControl
+    {
+        public Label lblicono;
+        public Label lblnombre;
+        public Label lblestado;
+        public Button botcerrar;
+
+        public int ThreadId;
+
+        public CerrarProceso_delegate avisa_cerrar;
+
+        public  int grado;
+
+        unsafe public grupothread(HICON__* image, char* nombre)
+        {
+            lblicono = new Label();
+            lblnombre = new Label();
+            lblestado = new Label();
+            botcerrar = new Button();
+            grado = 0;
+
+            lblicono.Image = Bitmap.FromHicon((System.IntPtr)image);
+            lblicono.Location = new Point(0, 2);
+            lblicono.Size = new Size(20, 20);
+            lblicono.TabIndex = 0;
+
+            lblnombre.Location = new Point(28, 0);
+            lblnombre.Size = new Size(92, 24);
+            lblnombre.TabIndex = 1;
+            lblnombre.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            if (nombre != null)
+                lblnombre.Text = new string(nombre);
+            else
+                lblnombre.Text = "";
+
+            lblestado.Location = new Point(120, -4);
+            lblestado.Size = new Size(220, 34);
+            lblestado.TabIndex = 2;
+            lblestado.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            lblestado.Text = "";
+
+            botcerrar.Location = new Point(340, 2);
+            botcerrar.Size = new Size(80, 20);
+            botcerrar.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            botcerrar.Text = "Cerrar";
+            botcerrar.FlatStyle = FlatStyle.Popup;
+            botcerrar.BackColor = Color.FromArgb(231, 224, 212);
+            botcerrar.TabIndex = 3;
+            botcerrar.Click += new EventHandler(botcerrar_Click);
+            botcerrar.EnabledChanged += new EventHandler(botcerrar_EnabledChanged);
+
+            Size = new Size(420, 28);
+            this.Controls.Add(lblicono);
+            this.Controls.Add(lblnombre);
+            this.Controls.Add(lblestado);
+            this.Controls.Add(botcerrar);
+        }
+
+        public void botcerrar_Click(Object A_0, EventArgs A_1)
+        {
+            if (avisa_cerrar != null)
+                avisa_cerrar(ThreadId, grado);
+        }
+
+        public void botcerrar_EnabledChanged(Object A_0, EventArgs A_1)
+        {
+            if (!botcerrar.Enabled)
+                botcerrar.BackColor = Color.FromArgb(232, 229, 222);
+            else
+                botcerrar.BackColor = Color.FromArgb(231, 224, 212);
+        }
+
+    }
+
+
+    public unsafe Administrador(CerrarProceso_delegate _delegado)
+    {
+        bool exito = false;
+        try
+        {
+            parent_cierra = _delegado;
+            TextoBold = new Font("Microsoft Sans Serif", 9.25f, FontStyle.Bold);
+            TextoFuerzaBold = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold);
+
+            InitializeComponent();
+
+            Icon = Icon.FromHandle((System.IntPtr)(void*)Module1.MasterIcon);
+
+            n = 0;
+            AcceptButton = null;
+
+            colores();
+
+            exito = true;
+        }
+        finally
+        {
+            if (!exito)
+                base.Dispose(true);
+        }
+    }
+
+    private void InitializeComponent()
+    {
+        AutoScaleBaseSize = new Size(5, 13);
+        ClientSize = new Size(440, 273);
+        Name = "Administrador";
+        Text = "Visor de procesos";
+        Closing += new CancelEventHandler(this.Administrador_Closing);
+    }
+
+    unsafe private void __actualiza(int j, string estado, uint cerrar)
+    {
+        grupos[j].lblestado.Text = estado;
+        if (cerrar == 0)
+            grupos[j].botcerrar.Visible = false;
+        else
+        {
+          grupos[j].botcerrar.Visible = true;
+          grupos[j].botcerrar.Font = System.Windows.Forms.Control.DefaultFont;
+          if (cerrar == 1)
+              grupos[j].botcerrar.Enabled = false;
+          else
+              grupos[j].botcerrar.Enabled = true;
+        }
+        if (cerrar < 3)
+        {
+            grupos[j].lblestado.Font = System.Windows.Forms.Control.DefaultFont;
+            grupos[j].grado = 0;
+            grupos[j].botcerrar.Text = textocierra;
+        }
+        else
+        {
+            grupos[j].lblestado.Font = TextoBold;
+            grupos[j].botcerrar.Text = textofuerza;
+            grupos[j].grado = (int)(cerrar - 2);
+            if (cerrar > 3)
+                grupos[j].botcerrar.Font = TextoFuerzaBold;
+        }
+    }
+
+    unsafe public void actualiza(int Id, uint cerrar)
+    {
+        uint i = 0;
+        uint n0 = n;
+        if (n0 > 0)
+        {
+            foreach (grupothread gt in grupos)
+            {
+                if (gt.ThreadId == Id)
+                    break;
+                i++;
+                if (i >= n0) break;
+            }
+
+        }
+        if (i != n0)
+            __actualiza((int)i, grupos[i].lblestado.Text, cerrar);
+    }
+
+    unsafe public void actualiza(int Id, char* estado, uint cerrar)
+    {
+        uint i = 0;
+        uint n0 = n;
+        if (n0 > 0)
+        {
+            foreach (grupothread gt in grupos)
+            {
+                if (gt.ThreadId == Id)
+                    break;
+                i++;
+                if (i >= n0) break;
+            }
+
+        }
+        if (i != n0)
+            __actualiza((int)i, new string(estado), cerrar);
+    }
+
+
+    ///////////////////////////////////////////////////////////////////////////
+
+    private void Administrador_Closing(Object A_0, CancelEventArgs e)
+    {
+        e.Cancel = true;
+        this.Hide();
+    }
+
+    unsafe private void cierre_forzado(int Id, int grado)
+    {
+        parent_cierra(Id, grado);
+    }
+
+    public delegate void CerrarProceso_delegate(int Id, int grado);
+
+
+    /////////////////////////////////////////////////////////////////////////
+
+    private void colores()
+    {
+        this.BackColor = Color.FromArgb(232, 229, 222);
+    }
+
+    public void etiquetas(uint _idioma)
+    {
+        switch (_idioma)
+        {
+            case 1:
+                etiquetas_eng();
+                break;
+            case 2:
+                etiquetas_it();
+                break;
+            default:
+                etiquetas_esp();
+                break;
+        }
+
+    }
+
+    private void etiquetas_esp()
+    {
+        Text = "Visor de procesos";
+
+        textocierra = "Cerrar";
+        textofuerza = "Forzar salida";
+    }
+
+    private void etiquetas_eng()
+    {
+        Text = "Process viewer";
+
+        textocierra = "Close";
+        textofuerza = "Force exit";
+    }
+
+    private void etiquetas_it()
+    {
+        Text = "Visore di processi";
+
+        textocierra = "Uscita";
+        textofuerza = "Forza l'uscita";
+    }
+
+}

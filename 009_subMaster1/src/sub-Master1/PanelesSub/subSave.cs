@@ -1,0 +1,33 @@
+using System;
+using System.Windows.Forms;	// MessageBox
+
+namespace PanelesSub
+{
+	public class subSave
+	{
+		// To avoid the deadlock situation when slave is controlled by the user and nested
+		//		MessageBoxAT messages.
+		public static DialogResult ShowDialog(
+			PanelSubordinado Panel1,
+			SaveFileDialog Save1)
+		{
+			String strOld = "";
+
+			if(Panel1!=null) {
+				strOld = Panel1.mensaje_estado;
+
+				Panel1.ahora_no_se_puede_cerrar++;
+				Panel1.set_message(Panel1.mensaje_pordefecto);
+			}
+
+			DialogResult DR = Save1.ShowDialog();
+
+			if(Panel1!=null) {
+				Panel1.ahora_no_se_puede_cerrar--;
+				Panel1.set_message(strOld);
+			}
+
+			return DR;
+		 }
+	}
+}
