@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using IxvaLin;
 using Globales;
-using InterComAerotri;
+using static Aerotri.InterComAerotri;
 
 public class FormSalidapdf:FormOpcionesAlgo {
 	private System.Windows.Forms.Label LabelIdioma;
@@ -91,7 +91,7 @@ public class FormSalidapdf:FormOpcionesAlgo {
 		}
 	protected override void update_idioma() {
 		base.update_idioma();
-		LabelIdioma.Text=Textos.get_texto(Textos.Cods.Idioma_para_PDF,idioma);
+		LabelIdioma.Text=Globales.Textos.get_texto(Globales.Textos.Cods.Idioma,idioma);
 		Opt255.Text=get_texto(Textos.Cods.Igual_que_el_idioma_del_programa);
 		Label2.Text=get_texto(Textos.Cods.Otro);
 		}

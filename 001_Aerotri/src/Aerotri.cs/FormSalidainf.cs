@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using IxvaLin;
 using Globales;
-using InterComAerotri;
+using static Aerotri.InterComAerotri;
 
 public class FormSalidainf:FormOpcionesAlgo {
 	private System.Windows.Forms.CheckBox MostrarHtml;

@@ -29,8 +29,8 @@ namespace Aerotri
 			PanelPadre = Form1;
 			InitializeComponent();
 			AcceptButton = Transformar;
-			Tffot1.Indice = FileTypes.TipoFichero.Aerotri;
-			Tffot2.Indice = FileTypes.TipoFichero.ver_2000;
+			Tffot1.Indice = FileTypes.TipoFichero.AerotriCamara;
+			Tffot2.Indice = FileTypes.TipoFichero.ImasterCamara;
 			colores();
 		}
 
@@ -40,8 +40,8 @@ namespace Aerotri
 			TxtBotfot2=new TxtBotAbrir();
 			Label1=new BaseLabel();
 			Label2=new BaseLabel();
-			Tffot1=new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.TrFic2000_Entrada]);
-			Tffot2=new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.TrFic2000_Salida]);
+			Tffot1=new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.InternaLeer]);
+			Tffot2=new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.InternaEscribir]);
 			Transformar=new BotAceptar();
 			Save1=new SaveFileDialog();
 			Open1=new OpenFileDialog();
@@ -92,14 +92,14 @@ namespace Aerotri
 		private void TxtBotfot1_Click(object sender, System.EventArgs e)
 		{
 			PanelPadre.ahora_no_se_puede_cerrar++;
-			Methods.BotAbrir_Click(TxtBotfot1, Tffot1, Open1, ref PanelPadre.ConfigPrograma.OpenPath, FileTypes.buildfiltro (FileTypes.TipoFiltro.TrFic2000_Entrada, idioma));
+			Methods.BotAbrir_Click(TxtBotfot1, Tffot1, Open1, ref PanelPadre.ConfigPrograma.OpenPath, FileTypes.buildfiltro (FileTypes.TipoFiltro.InternaLeer, idioma));
 			PanelPadre.ahora_no_se_puede_cerrar--;
 		}
 
 		private void TxtBotfot2_Click(object sender, System.EventArgs e)
 		{
 			PanelPadre.ahora_no_se_puede_cerrar++;
-			Methods.BotAbrir_Click(TxtBotfot2, Tffot2, Save1, ref PanelPadre.ConfigPrograma.OpenPath, FileTypes.buildfiltro (FileTypes.TipoFiltro.TrFic2000_Salida, idioma));
+			Methods.BotAbrir_Click(TxtBotfot2, Tffot2, Save1, ref PanelPadre.ConfigPrograma.OpenPath, FileTypes.buildfiltro (FileTypes.TipoFiltro.InternaEscribir, idioma));
 			PanelPadre.ahora_no_se_puede_cerrar--;
 		}
 
@@ -114,11 +114,11 @@ namespace Aerotri
 				PanelPadre.MessageBoxAT.Show(get_texto(Textos.Cods.Debe_indicar_ambos_ficheros));
 				return;
 			}
-			if (!Methods.CheckExtension(PanelPadre.MessageBoxAT, TxtBotfot1.Text, Tffot1.Indice, FileTypes.TipoFiltro.TrFic2000_Entrada, idioma))
+			if (!Methods.CheckExtension(PanelPadre.MessageBoxAT, TxtBotfot1.Text, Tffot1.Indice, FileTypes.TipoFiltro.InternaLeer, idioma))
 			{
 				return;
 			}
-			if (!Methods.CheckExtension(PanelPadre.MessageBoxAT, TxtBotfot2.Text, Tffot2.Indice, FileTypes.TipoFiltro.TrFic2000_Salida, idioma))
+			if (!Methods.CheckExtension(PanelPadre.MessageBoxAT, TxtBotfot2.Text, Tffot2.Indice, FileTypes.TipoFiltro.InternaEscribir, idioma))
 			{
 				return;
 			}
@@ -132,7 +132,7 @@ namespace Aerotri
 			}
 			catch (DllNotFoundException)
 			{ ret = -2; }
-			PanelPadre.message=PanelPadre.mensaje_pordefecto;
+			PanelPadre.set_message(PanelPadre.mensaje_pordefecto);
 			if(ret!=-1)
 			{
 				if(ret==-2)
@@ -163,8 +163,8 @@ namespace Aerotri
 			Label1.Text = get_texto(Textos.Cods.Fichero_de_origen);
 			Label2.Text = get_texto(Textos.Cods.Fichero_a_generar);
 			Transformar.Text = get_texto(Textos.Cods.Transformar);
-			Tffot1.textos = FileTypes.GetShortNames(FileTypes.TipoFiltro.TrFic2000_Entrada, idioma);
-			Tffot2.textos = FileTypes.GetShortNames(FileTypes.TipoFiltro.TrFic2000_Salida, idioma);
+			Tffot1.textos = FileTypes.GetShortNames(FileTypes.TipoFiltro.InternaLeer, idioma);
+			Tffot2.textos = FileTypes.GetShortNames(FileTypes.TipoFiltro.InternaEscribir, idioma);
 			Tffot1.actualiza();
 			Tffot2.actualiza();
 		}

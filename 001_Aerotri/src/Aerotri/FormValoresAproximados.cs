@@ -263,7 +263,7 @@ namespace Aerotri
 			optGPSsi.Text = get_texto(Textos.Cods.Emplear_si_todos);
 			Aceptar.Text = Globales.Textos.get_texto(Globales.Textos.Cods.Aceptar, idioma);
 			Cancelar.Text = Globales.Textos.get_texto(Globales.Textos.Cods.Cancelar, idioma);
-			if(idioma==Idioma.inglés)
+			if(idioma==Idioma.Eng)
 			{
 				label2.Width=94;
 				optMMcc.Left=102;

@@ -16,7 +16,7 @@ namespace Aerotri
 
         static Textos()
         {
-            textos = new string[(uint)Idioma.NIdiomas][];
+            textos = new string[(uint)Idioma.NIDIOMAS][];
             esp = new string[(uint)Cods.NTEXTOS];
             eng = new string[(uint)Cods.NTEXTOS];
             it = new string[(uint)Cods.NTEXTOS];
@@ -24,11 +24,11 @@ namespace Aerotri
             setup_eng();
             setup_it();
 
-            textos[(uint)Idioma.Español] = esp;
-            textos[(uint)Idioma.English] = eng;
-            textos[(uint)Idioma.Italiano] = it;
+            textos[(uint)Idioma.Esp] = esp;
+            textos[(uint)Idioma.Eng] = eng;
+            textos[(uint)Idioma.It] = it;
 
-            for (int i = 0; i < (uint)Idioma.NIdiomas; i++)
+            for (int i = 0; i < (uint)Idioma.NIDIOMAS; i++)
             {
                 string[] tt = textos[i];
                 tt[(uint)Cods.ajbloque_Debe_indicar_fotogramas] = tt[(uint)Cods.relativa_Debe_indicar_fotogramas];
@@ -47,9 +47,9 @@ namespace Aerotri
         public static string get_texto(Cods cod, Idioma idioma)
         {
             string[] texto = textos[(uint)idioma];
-            if (texto == null) texto = textos[(uint)Idioma.Español];
+            if (texto == null) texto = textos[(uint)Idioma.Esp];
             string result = texto[(uint)cod];
-            if (result == null) result = textos[(uint)Idioma.Español][(uint)cod];
+            if (result == null) result = textos[(uint)Idioma.Esp][(uint)cod];
             return result;
         }
 
@@ -301,7 +301,7 @@ namespace Aerotri
             esp[(uint)Cods.Todos_con_minimo_puntos_comunes] = "Todos con el mínimo nº. de puntos en común";
             esp[(uint)Cods.Orientación_de_las_pasadas] = "Orientación de las pasadas";
             esp[(uint)Cods.Orientar_las_pasadas_en_el_mismo_sentido] = "Orientar las pasadas en el mismo sentido";
-            esp[(uint)Cods.Transformación_de_ficheros_de_puntos] = "Transformación de ficheros de fotogramas";
+            esp[(uint)Cods.Transformación_de_ficheros_de_fotogramas] = "Transformación de ficheros de fotogramas";
             esp[(uint)Cods.Fichero_de_origen] = "Fichero de origen";
             esp[(uint)Cods.Fichero_a_generar] = "Fichero a generar";
             esp[(uint)Cods.Transformar] = "Transformar";
@@ -321,6 +321,9 @@ namespace Aerotri
             esp[(uint)Cods.Pairs_one] = "Solamente 1ª-2ª";
             esp[(uint)Cods.Pairs_both] = "Ambos: 1ª-2ª y 2ª-1ª";
             esp[(uint)Cods.Transformación_de_ficheros_de_camara] = "Transformación de ficheros de cámara";
+            esp[(uint)Cods.Imagen] = "Imagen";
+            esp[(uint)Cods.Foto] = "Fotografía";
+            esp[(uint)Cods.Terreno] = "Terreno";
         }
 
         private static void setup_eng()
@@ -569,7 +572,7 @@ namespace Aerotri
             eng[(uint)Cods.Todos_con_minimo_puntos_comunes] = "All pairs having the least nº. of common points";
             eng[(uint)Cods.Orientación_de_las_pasadas] = "Strip orientation";
             eng[(uint)Cods.Orientar_las_pasadas_en_el_mismo_sentido] = "Make the strips follow a unique sense";
-            eng[(uint)Cods.Transformación_de_ficheros_de_puntos] = "Transformation of files: photographs";
+            eng[(uint)Cods.Transformación_de_ficheros_de_fotogramas] = "Transformation of files: photographs";
             eng[(uint)Cods.Fichero_de_origen] = "Fichero de origen";
             eng[(uint)Cods.Fichero_a_generar] = "Fichero a generar";
             eng[(uint)Cods.Transformar] = "Transformar";
@@ -589,6 +592,9 @@ namespace Aerotri
             eng[(uint)Cods.Pares_a_generar] = "Pairs to be created";
             eng[(uint)Cods.Pairs_one] = "Only 1ª-2ª";
             eng[(uint)Cods.Pairs_both] = "Both: 1ª-2ª and 2ª-1ª";
+            eng[(uint)Cods.Imagen] = "Image";
+            eng[(uint)Cods.Foto] = "Photograph";
+            eng[(uint)Cods.Terreno] = "Terrain";
         }
 
 
@@ -837,7 +843,7 @@ namespace Aerotri
             it[(uint)Cods.Todos_con_minimo_puntos_comunes] = "Todos con el mínimo nº. de puntos en común";
             it[(uint)Cods.Orientación_de_las_pasadas] = "Orientación de las pasadas";
             it[(uint)Cods.Orientar_las_pasadas_en_el_mismo_sentido] = "Orientar las pasadas en el mismo sentido";
-            it[(uint)Cods.Transformación_de_ficheros_de_puntos] = "Trasformazione di file di fotogrammi";
+            it[(uint)Cods.Transformación_de_ficheros_de_fotogramas] = "Trasformazione di file di fotogrammi";
             it[(uint)Cods.Fichero_de_origen] = "File originale";
             it[(uint)Cods.Fichero_a_generar] = "File da generare";
             it[(uint)Cods.Transformar] = "Trasforma";
@@ -857,6 +863,9 @@ namespace Aerotri
             it[(uint)Cods.Pares_a_generar] = "Pari da generare";
             it[(uint)Cods.Pairs_one] = "Soltanto 1ª-2ª";
             it[(uint)Cods.Pairs_both] = "Ambedue: 1ª-2ª e 2ª-1ª";
+            it[(uint)Cods.Imagen] = "Immagine";
+            it[(uint)Cods.Foto] = "Foto";
+            it[(uint)Cods.Terreno] = "Terreno";
         }
 
 
@@ -911,6 +920,7 @@ namespace Aerotri
             Orientación_de_las_pasadas = 252, Orientar_las_pasadas_en_el_mismo_sentido = 253, Transformación_de_ficheros_de_puntos = 254, Fichero_de_origen = 255, Fichero_a_generar = 256, Transformar = 257,
             Tarea_terminada = 258, No_se_ha_podido_abrir_el_fichero_transfficheros = 259, Debe_indicar_ambos_ficheros = 260, La_extensión_ftm_está_reservada = 261, Transformación_de_ficheros_de_ccpp = 262, Opciones_del_formato = 263,
             Sin_marcar = 264, Marcado_prm = 265, Marcado_pym = 266, Tipo0 = 267, Tipo1 = 268, Pares_a_generar = 269, Pairs_one = 270, Pairs_both = 271, Transformación_de_ficheros_de_camara = 272,
+            Transformación_de_ficheros_de_fotogramas = 273, Imagen = 274, Foto = 275, Terreno = 276,
             NTEXTOS
         }
     }

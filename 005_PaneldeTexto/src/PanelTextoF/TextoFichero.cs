@@ -197,7 +197,7 @@ namespace EditorT
 			switch(keyval)
 			{
 				case Keys.Control: //ctrl + tecla
-					intKeyCode = e.KeyValue;
+					intKeyCode = (int) e.KeyCode; // en Mono, KeyValue lleva también los modificadores
 					switch(intKeyCode)
 					{
 						case (int) Keys.E:
@@ -232,7 +232,7 @@ namespace EditorT
 					}
 					break;
 				case Keys.Control | Keys.Shift: //ctrl + shift + tecla
-					intKeyCode = e.KeyValue;
+					intKeyCode = (int) e.KeyCode;
 					switch(intKeyCode)
 					{
 						case (int) Keys.S:
@@ -337,7 +337,7 @@ namespace EditorT
 				la_proxima_vez_no_hagas_nada = false;
 				return;
 			}
-			MiTextoChanged(this,(short) TabControl1.SelectedIndex);
+			MiTextoChanged(this,(short) Array.IndexOf(texts, sender));
 		}
 
 		public TextoFichero(string _nombre, Idioma _idioma, PanelesSub.PanelSubordinado _Panel1, Font _font, bool _ajustelinea)
@@ -416,6 +416,7 @@ namespace EditorT
 		{
 			int i;
 			string aux = "";
+			Encoding encondig = new UTF8Encoding(false); //codificación del fichero, con la que se guardará
 			bool no_carga_fichero = false;
 			short indfichero = 0;
 			/*Se busca salvar datos al fallar*/
@@ -434,7 +435,7 @@ namespace EditorT
 						no_carga_fichero = false;
 						string aux1 = System.IO.Path.GetFileNameWithoutExtension(fichero) + get_texto(Textos.Cods.Antiguo) + System.IO.Path.GetExtension(fichero);
 						this.pestannas[indfichero].Text = aux1;
-						this.pestannas[indfichero].Name = System.IO.Path.GetDirectoryName(fichero)+ @"\" +aux1;
+						this.pestannas[indfichero].Name = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(fichero), aux1);
 						this.guardarcomo(indfichero);
 					}
 					else
@@ -451,7 +452,7 @@ namespace EditorT
 			{
 				try
 				{
-					Encoding encondig = Encoding.UTF8;
+					encondig = new UTF8Encoding(false);
 					filer = new StreamReader(fichero, encondig);
 					for(int i3 = 0 ; i3 < 2000 ; i3++)
 					{
@@ -459,11 +460,11 @@ namespace EditorT
 							break;
 						if((filer.Read() & 0xffff) == 65533) // carácter no válido: no es Utf8
 						{
-							encondig = Encoding.Default;
+							encondig = Encoding.GetEncoding(1252); // ANSI
 							break;
 						}
 					}
-					if(encondig == Encoding.Default){ // no es utf8, comprueba si es utf16
+					if(encondig.CodePage == 1252){ // no es utf8, comprueba si es utf16
 						filer.Close();
 						filer = new StreamReader(fichero, encondig);
 						byte a = (byte) filer.Read();
@@ -480,6 +481,7 @@ namespace EditorT
 					filer.Close();
 					filer = new StreamReader(fichero, encondig);
 					aux = filer.ReadToEnd();
+					encondig = filer.CurrentEncoding;
 					filer.Close();
 				}
 				catch(System.ArgumentException)
@@ -489,12 +491,12 @@ namespace EditorT
 				}
 				catch(System.IO.FileNotFoundException)
 				{
-					Panel1.MessageBoxAT.Show(Textos.get_texto(16, fichero, this.idioma));
+					Panel1.MessageBoxAT.Show(Globales.Textos.get_texto(16, fichero, this.idioma));
 					return;
 				}
 				catch(System.IO.IOException)
 				{
-					Panel1.MessageBoxAT.Show(Textos.get_texto(15, fichero, this.idioma));
+					Panel1.MessageBoxAT.Show(Globales.Textos.get_texto(15, fichero, this.idioma));
 					return;
 				}
 
@@ -610,7 +612,9 @@ namespace EditorT
 				}
 				ptd[indfichero].cursor_onfocus = true;
 				texts[indfichero].Text = aux;
+				la_proxima_vez_no_hagas_nada = false; //si el texto no cambió, no se lanzó el evento
 				ptd[indfichero].modificado = false;
+				ptd[indfichero].codificacion = encondig;
 				texts[indfichero].SelectionStart = inicio;
 				
 				Control control = texts[indfichero];
@@ -633,7 +637,7 @@ namespace EditorT
 			if(Panel1!=null)
 			{
 				this.Panel1.ahora_no_se_puede_cerrar++;
-				this.Panel1.message = Textos.get_texto(Textos.Cods.Cargando_Espere, this.idiomaPadre);
+				this.Panel1.set_message(Globales.Textos.get_texto(Globales.Textos.Cods.Abriendo_un_fichero, this.idiomaPadre));
 			}
 			if(t == n)
 			{
@@ -687,6 +691,7 @@ namespace EditorT
 			//informacion adicional de control
 			ptd[t].modificado = false;
 			ptd[t].cursor_onfocus = false;
+			ptd[t].codificacion = encondig;
 			//añadimos el texto a su pestaña
 			pestannas[t].Controls.Add(texts[t]);
 			FAjustelinea.Checked = texts[t].WordWrap;
@@ -700,6 +705,9 @@ namespace EditorT
 			texts[t].DragEnter += new System.Windows.Forms.DragEventHandler(this.TextoFichero_DragEnter);
 			texts[t].DragDrop += new System.Windows.Forms.DragEventHandler(this.TextoFichero_DragDrop);
 			texts[t].VisibleChanged += new System.EventHandler(this.TextoFichero_FistTimeVisibleChanged);
+			//las teclas (F3, F4, Ctrl+...) también desde el texto
+			texts[t].KeyDown += new System.Windows.Forms.KeyEventHandler(this.o_KeyDown);
+			texts[t].KeyUp += new System.Windows.Forms.KeyEventHandler(this.o_KeyUp);
 			//se pone la pestaña recien visitada
 			activa = t;
 			t++;
@@ -711,6 +719,7 @@ namespace EditorT
 		
 		private void quita_pestanna(short i)
 		{
+			TabControl1.Focus(); //en Mono, quitar la página que tiene el foco deja mal el índice seleccionado
 			try
 			{
 				TabControl1.TabPages.Remove(TabControl1.TabPages[i]);
@@ -739,6 +748,7 @@ namespace EditorT
 		{
 			internal bool modificado;
 			internal bool cursor_onfocus;
+			internal Encoding codificacion;
 		}
 		private void TextoFichero_FistTimeVisibleChanged(object sender, System.EventArgs e) 
 		{
@@ -818,7 +828,7 @@ namespace EditorT
 			if(Panel1!=null)
 			{
 				this.Panel1.ahora_no_se_puede_cerrar++;
-				this.Panel1.message = Globales.Textos.get_texto(Textos.Cods.Guardando_Espere, this.idiomaPadre);
+				this.Panel1.set_message(Globales.Textos.get_texto(Globales.Textos.Cods.Guardando_un_fichero, this.idiomaPadre));
 			}
 			guardar(this.activa);
 			if(Panel1!=null)
@@ -838,11 +848,11 @@ namespace EditorT
 			{
 				try
 				{
-					filew = new StreamWriter(pestannas[a].Name, false, System.Text.Encoding.Default);
+					filew = new StreamWriter(pestannas[a].Name, false, ptd[a].codificacion);
 				}
 				catch(System.IO.IOException)
 				{
-					Panel1.MessageBoxAT.Show(Textos.get_texto(14, pestannas[a].Name, idioma));
+					Panel1.MessageBoxAT.Show(Globales.Textos.get_texto(14, pestannas[a].Name, idioma));
 					return true; //no se pudo guardar así que no se sigue
 				}
 				filew.Write(texts[a].Text);
@@ -852,9 +862,9 @@ namespace EditorT
 			catch(System.IO.IOException)
 			{
 				if(nombra)
-					Panel1.MessageBoxAT.Show(Textos.get_texto(17, pestannas[a].Name, idioma));
+					Panel1.MessageBoxAT.Show(Globales.Textos.get_texto(17, pestannas[a].Name, idioma));
 				else
-					Panel1.MessageBoxAT.Show(Textos.get_texto(Textos.Cods.Not_Saved, idioma));
+					Panel1.MessageBoxAT.Show(Globales.Textos.get_texto(Globales.Textos.Cods.Noseha_podido_guardar, idioma));
 				return true; //no se pudo guardar así que no se sigue
 			}
 			return false; //no hubo problemas :D
@@ -865,7 +875,7 @@ namespace EditorT
 			if(Panel1 != null)
 			{
 				this.Panel1.ahora_no_se_puede_cerrar++;
-				this.Panel1.message = Globales.Textos.get_texto(Textos.Cods.Guardando_Espere, this.idiomaPadre);
+				this.Panel1.set_message(Globales.Textos.get_texto(Globales.Textos.Cods.Guardando_un_fichero, this.idiomaPadre));
 			}
 			guardarcomo(activa);
 			if(Panel1!=null)
@@ -897,11 +907,11 @@ namespace EditorT
 			{
 				try
 				{
-					filew = new StreamWriter(nombre, false, System.Text.Encoding.Default);
+					filew = new StreamWriter(nombre, false, ptd[a].codificacion);
 				}
 				catch(System.IO.IOException)
 				{
-					Panel1.MessageBoxAT.Show(Textos.get_texto(14, nombre,idioma));
+					Panel1.MessageBoxAT.Show(Globales.Textos.get_texto(14, nombre,idioma));
 					return true; //no se pudo guardar así que no se sigue
 				}
 				filew.Write(texts[a].Text);
@@ -913,9 +923,9 @@ namespace EditorT
 			catch(System.IO.IOException)
 			{
 				if(nombra)
-					Panel1.MessageBoxAT.Show(Textos.get_texto(17, nombre, idioma));
+					Panel1.MessageBoxAT.Show(Globales.Textos.get_texto(17, nombre, idioma));
 				else
-					Panel1.MessageBoxAT.Show(Textos.get_texto(Textos.Cods.Not_Saved, idiomaPadre));
+					Panel1.MessageBoxAT.Show(Globales.Textos.get_texto(Globales.Textos.Cods.Noseha_podido_guardar, idiomaPadre));
 				return true; //no se pudo guardar así que no se sigue
 			}
 			return false; //no hubo problemas :D
@@ -934,9 +944,9 @@ namespace EditorT
 			if(ptd[activa].modificado)
 			{
 				int resultado;
-				string[] botones = {Textos.get_texto(Textos.Cods.GUARDAR, idioma),
+				string[] botones = {Textos.get_texto(Textos.Cods.Guardar, idioma),
 									Textos.get_texto(Textos.Cods.NO_GUARDAR, idioma),
-									Textos.get_texto(Textos.Cods.Cancelar, idioma)};
+									Globales.Textos.get_texto(Globales.Textos.Cods.Cancelar, idioma)};
 				resultado = Panel1.ShowMessageWait(get_texto(Textos.Cods.Desea_guardar_cambios)+
 					pestannas[activa].Text+get_texto(Textos.Cods.cambios_cierre), botones, 1);
 				if(resultado==3)//cancel
@@ -948,7 +958,7 @@ namespace EditorT
 				else if(resultado!=2)//if para guardar
 				{
 					if(Panel1!=null)
-						Panel1.message = Textos.get_texto(Textos.Cods.Guardando_Espere, this.idiomaPadre);
+						Panel1.set_message(Globales.Textos.get_texto(Globales.Textos.Cods.Guardando_un_fichero, this.idiomaPadre));
 					modvacio = guardar(activa); //si no hubo problemas pues datos no modificados
 				}
 			}
@@ -963,7 +973,7 @@ namespace EditorT
 			if(Panel1!=null)
 			{
 				this.Panel1.ahora_no_se_puede_cerrar++;
-				this.Panel1.message = Globales.Textos.get_texto(Textos.Cods.Guardartodo_Espere, this.idiomaPadre);
+				this.Panel1.set_message(Globales.Textos.get_texto(Globales.Textos.Cods.Guardando_ficheros, this.idiomaPadre));
 			}
 			guardartodo();
 			if(Panel1!=null)
@@ -1006,7 +1016,7 @@ namespace EditorT
 					if(selec!=2)
 					{
 						if(Panel1!=null)
-							Panel1.message = Panel1.mensaje_pordefecto;
+							Panel1.set_message(Panel1.mensaje_pordefecto);
 						
 						mzn = get_texto(Textos.Cods.Desea_guardar_cambios) + pestannas[activa].Text +
 							get_texto(Textos.Cods.cambios_cierre);
@@ -1022,12 +1032,12 @@ namespace EditorT
 					if(selec==1 || selec==2)
 					{ //si el resultado es sí o guardar_todos
 						if(Panel1!=null)
-							Panel1.message = Globales.Textos.get_texto(Textos.Cods.Guardartodo_Espere, this.idiomaPadre);
+							Panel1.set_message(Globales.Textos.get_texto(Globales.Textos.Cods.Guardando_ficheros, this.idiomaPadre));
 						error = guardar(activa);
 					}
 					if(Panel1!=null)
 					{
-						Panel1.message = mznant;
+						Panel1.set_message(mznant);
 						Panel1.ahora_no_se_puede_cerrar--;
 					}
 					if(selec==5)//cancel
@@ -1273,7 +1283,9 @@ namespace EditorT
 		}
 		protected override void update_idioma()
 		{
-			this.PanelMenu1.gLabels("Archivo").Text = Textos.get_texto(Textos.Cods.Archivo,idioma);
+			if(Panel1 != null)
+				this.idiomaPadre = Panel1.Idioma;
+			this.PanelMenu1.gLabels("Archivo").Text = Globales.Textos.get_texto(Globales.Textos.Cods.Archivo,idioma);
 			ANueva.Text = this.get_texto(Textos.Cods.NuevaPestaña);
 			AAbrir.Text = this.get_texto(Textos.Cods.Abrir);
 			ARecargar.Text = this.get_texto(Textos.Cods.Recargar);

@@ -1,4 +1,4 @@
-using InterComAerotri;
+using static Aerotri.InterComAerotri;
 using Calibracion.InterComCalibracion;
 
 namespace Aerotri

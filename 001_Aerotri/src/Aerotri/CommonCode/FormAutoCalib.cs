@@ -507,7 +507,7 @@ namespace Aerotri
 			lbl_tanasim.L.Text=get_texto(Textos.Cods.Tangencial)+":";
 			lbl_uvserie1.L.Text=get_texto(Textos.Cods.Serie1)+":";
 			lbl_uvserie2.L.Text=get_texto(Textos.Cods.Serie2)+":";
-			if (idioma==Globales.Idioma.English)
+			if (idioma==Globales.Idioma.Eng)
 				this.Chkdistorsion.Left=128;
 			else
 				this.Chkdistorsion.Left=120;

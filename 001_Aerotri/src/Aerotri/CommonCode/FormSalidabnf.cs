@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using IxvaLin;
-using InterComAerotri;
+using static Aerotri.InterComAerotri;
 
 namespace Aerotri
 {

@@ -3,7 +3,6 @@ using System.IO;	//Path
 
 using Runtime = System.Runtime.InteropServices.Marshal;
 
-using EditorDatos;
 using Globales;
 
 using IxvaLin;
@@ -44,8 +43,8 @@ namespace Aerotri
 			PanelPadre=Form1;
 	        InitializeComponent();
 			this.AcceptButton=Transformar;
-			Tffot1.Indice=Globales.FileTypes.TipoFichero.GPSins_Flight_Traj;
-			Tffot2.Indice=Globales.FileTypes.TipoFichero.Delta_Trayectoria_Fotogramas;
+			Tffot1.Indice=Globales.FileTypes.TipoFichero.PATBori;
+			Tffot2.Indice=Globales.FileTypes.TipoFichero.AerotriGps;
 			Tffot2_IndexChanged();
 			colores();
 	    }
@@ -60,8 +59,8 @@ namespace Aerotri
 			this.Label2=new IxvaLin.BaseLabel();
 			this.TxtBotfot1=new IxvaLin.TxtBotAbrir();
 			this.TxtBotfot2=new IxvaLin.TxtBotAbrir();
-			this.Tffot1=new IxvaLin.Labeltf(Globales.FileTypes.Filtros[Globales.FileTypes.TipoFiltro.ficheroCCPP]);
-			this.Tffot2=new IxvaLin.Labeltf(Globales.FileTypes.Filtros[Globales.FileTypes.TipoFiltro.ficheroTrPuntosGPS]);
+			this.Tffot1=new IxvaLin.Labeltf(Globales.FileTypes.Filtros[Globales.FileTypes.TipoFiltro.GPSTodosLeer]);
+			this.Tffot2=new IxvaLin.Labeltf(Globales.FileTypes.Filtros[Globales.FileTypes.TipoFiltro.GPSTodosEscribir]);
 			this.GBoxOpcionesFormato=new System.Windows.Forms.GroupBox();
 			this.PanelAerotri=new System.Windows.Forms.Panel();
 			this.OptSinMarcar=new System.Windows.Forms.RadioButton();
@@ -183,14 +182,14 @@ namespace Aerotri
 		{
 			PanelPadre.ahora_no_se_puede_cerrar=1;
 			IxvaLin.Methods.BotAbrir_Click(TxtBotfot1,Tffot1,Open1,ref PanelPadre.ConfigPrograma.OpenPath,
-				FileTypes.buildfiltro(FileTypes.TipoFiltro.ficheroCCPP,this.idioma));
+				FileTypes.buildfiltro(FileTypes.TipoFiltro.GPSTodosLeer,this.idioma));
 			PanelPadre.ahora_no_se_puede_cerrar=0;
 		}
 		void TxtBotfot2_Click(object sender, EventArgs e)
 		{
 			PanelPadre.ahora_no_se_puede_cerrar=1;
 			IxvaLin.Methods.BotAbrir_Click(TxtBotfot2,Tffot2,Save1,ref PanelPadre.ConfigPrograma.OpenPath,
-				FileTypes.buildfiltro(FileTypes.TipoFiltro.ficheroTrPuntosGPS,this.idioma));
+				FileTypes.buildfiltro(FileTypes.TipoFiltro.GPSTodosEscribir,this.idioma));
 			PanelPadre.ahora_no_se_puede_cerrar=0;
 
 			Tffot2_IndexChanged();
@@ -201,11 +200,11 @@ namespace Aerotri
 			Panelori.Visible=false;
 			PanelIMaster.Visible=false;
 			System.Windows.Forms.Panel role=null;
-			if (Tffot2.Indice ==Globales.FileTypes.TipoFichero.GPSins_BasesLineas)	//aerotri
+			if (Tffot2.Indice ==Globales.FileTypes.TipoFichero.Aerotriccpp)	//aerotri
 				role=this.PanelAerotri;
-			else if (Tffot2.Indice ==Globales.FileTypes.TipoFichero.GPSins_Flight_Traj)	//ori
+			else if (Tffot2.Indice ==Globales.FileTypes.TipoFichero.PATBori)	//ori
 				role=this.Panelori;
-			else if (Tffot2.Indice ==Globales.FileTypes.TipoFichero.TFM)	//ImageMaster
+			else if (Tffot2.Indice ==Globales.FileTypes.TipoFichero.IMasterpairlist)	//ImageMaster
 				role=this.PanelIMaster;
 
 			if (role==null)
@@ -225,11 +224,11 @@ namespace Aerotri
 				PanelPadre.MessageBoxAT.Show(get_texto(Textos.Cods.Debe_indicar_ambos_ficheros));
 				return;
 			}
-			if (!IxvaLin.Methods.CheckExtension(PanelPadre.MessageBoxAT,this.TxtBotfot1.Text,Tffot1.Indice,FileTypes.TipoFiltro.ficheroCCPP,idioma))
+			if (!IxvaLin.Methods.CheckExtension(PanelPadre.MessageBoxAT,this.TxtBotfot1.Text,Tffot1.Indice,FileTypes.TipoFiltro.GPSTodosLeer,idioma))
 			{
 				return;
 			}
-			if (!IxvaLin.Methods.CheckExtension(PanelPadre.MessageBoxAT,this.TxtBotfot2.Text,Tffot2.Indice,FileTypes.TipoFiltro.ficheroTrPuntosGPS,idioma))
+			if (!IxvaLin.Methods.CheckExtension(PanelPadre.MessageBoxAT,this.TxtBotfot2.Text,Tffot2.Indice,FileTypes.TipoFiltro.GPSTodosEscribir,idioma))
 			{
 				return;
 			}
@@ -237,18 +236,18 @@ namespace Aerotri
 			int error;
 
             InterComAerotri.OpcionesFormato op;
-            if (Tffot2.Indice == Globales.FileTypes.TipoFichero.GPSins_BasesLineas)//aerotri
+            if (Tffot2.Indice == Globales.FileTypes.TipoFichero.Aerotriccpp)//aerotri
             {
                 if (OptSinMarcar.Checked) op.var_formato = 0;
                 else if (OptMarcadoprm.Checked) op.var_formato = 1;
                 else op.var_formato = 2;
             }
-            else if (Tffot2.Indice == Globales.FileTypes.TipoFichero.GPSins_Flight_Traj)//ori
+            else if (Tffot2.Indice == Globales.FileTypes.TipoFichero.PATBori)//ori
             {
                 if (Optori0.Checked) op.var_formato = 0;
                 else op.var_formato = 1;
             }
-            else if (Tffot2.Indice == Globales.FileTypes.TipoFichero.TFM)	//ImageMaster
+            else if (Tffot2.Indice == Globales.FileTypes.TipoFichero.IMasterpairlist)	//ImageMaster
             {
                 if (OptPairsOne.Checked) op.var_formato = 0;
                 else op.var_formato = 1;
@@ -281,7 +280,7 @@ namespace Aerotri
 			{
 				error=-2;
 			}
-			PanelPadre.message=PanelPadre.mensaje_pordefecto;
+			PanelPadre.set_message(PanelPadre.mensaje_pordefecto);
 
 			if (error!=-1)
 			{
@@ -329,8 +328,8 @@ namespace Aerotri
 			labelPares.Text=get_texto(Textos.Cods.Pares_a_generar);
 			OptPairsOne.Text=get_texto(Textos.Cods.Pairs_one);//imagemaster
 			OptPairsBoth.Text=get_texto(Textos.Cods.Pairs_both);//imagemaster
-			Tffot1.textos=Globales.FileTypes.GetShortNames(Globales.FileTypes.TipoFiltro.ficheroCCPP,idioma);
-			Tffot2.textos=Globales.FileTypes.GetShortNames(Globales.FileTypes.TipoFiltro.ficheroTrPuntosGPS,idioma);
+			Tffot1.textos=Globales.FileTypes.GetShortNames(Globales.FileTypes.TipoFiltro.GPSTodosLeer,idioma);
+			Tffot2.textos=Globales.FileTypes.GetShortNames(Globales.FileTypes.TipoFiltro.GPSTodosEscribir,idioma);
 			Tffot1.actualiza();
 			Tffot2.actualiza();
 		}

@@ -3,7 +3,6 @@ using System.IO;	//Path
 
 using Runtime = System.Runtime.InteropServices.Marshal;
 
-using EditorDatos;
 using Globales;
 
 using IxvaLin;
@@ -32,8 +31,8 @@ namespace Aerotri
 			PanelPadre=Form1;
 	        InitializeComponent();
 			this.AcceptButton=Transformar;
-			Tffot1.Indice=Globales.FileTypes.TipoFichero.Fotogramas;
-			Tffot2.Indice=Globales.FileTypes.TipoFichero.Texto;
+			Tffot1.Indice=Globales.FileTypes.TipoFichero.AerotriFotos;
+			Tffot2.Indice=Globales.FileTypes.TipoFichero.PATBFotos;
 			colores();
 	    }
 
@@ -48,8 +47,8 @@ namespace Aerotri
             this.TxtBotfot2 = new TxtBotAbrir();
             this.Label1 = new BaseLabel();
             this.Label2 = new BaseLabel();
-            this.Tffot1 = new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.Fotogramas]);
-            this.Tffot2 = new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.Texto]);
+            this.Tffot1 = new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.FotogramasLeer]);
+            this.Tffot2 = new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.FotogramasEscribir]);
             this.Transformar = new BotAceptar();
             this.Save1 = new System.Windows.Forms.SaveFileDialog();
             this.Open1 = new System.Windows.Forms.OpenFileDialog();
@@ -105,14 +104,14 @@ namespace Aerotri
 		{
 			PanelPadre.ahora_no_se_puede_cerrar++;
 			IxvaLin.Methods.BotAbrir_Click(TxtBotfot1,Tffot1,Open1,ref PanelPadre.ConfigPrograma.OpenPath,
-				FileTypes.buildfiltro(FileTypes.TipoFiltro.Fotogramas,this.idioma));
+				FileTypes.buildfiltro(FileTypes.TipoFiltro.FotogramasLeer,this.idioma));
 			PanelPadre.ahora_no_se_puede_cerrar--;
 		}
 		void TxtBotfot2_Click(object sender, EventArgs e)
 		{
 			PanelPadre.ahora_no_se_puede_cerrar++;
 			IxvaLin.Methods.BotAbrir_Click(TxtBotfot2,Tffot2,Save1,ref PanelPadre.ConfigPrograma.OpenPath,
-				FileTypes.buildfiltro(FileTypes.TipoFiltro.Texto,this.idioma));
+				FileTypes.buildfiltro(FileTypes.TipoFiltro.FotogramasEscribir,this.idioma));
 			PanelPadre.ahora_no_se_puede_cerrar--;
 		}
 		private void Transformar_Click(object sender, System.EventArgs e)
@@ -123,16 +122,16 @@ namespace Aerotri
 				PanelPadre.MessageBoxAT.Show(get_texto(Textos.Cods.Debe_indicar_ambos_ficheros));
 				return;
 			}
-			if (!IxvaLin.Methods.CheckExtension(PanelPadre.MessageBoxAT,this.TxtBotfot1.Text,Tffot1.Indice,FileTypes.TipoFiltro.Fotogramas,idioma))
+			if (!IxvaLin.Methods.CheckExtension(PanelPadre.MessageBoxAT,this.TxtBotfot1.Text,Tffot1.Indice,FileTypes.TipoFiltro.FotogramasLeer,idioma))
 			{
 				return;
 			}
-			if (Path.GetExtension(this.TxtBotfot2.Text)==".ftm" && Tffot2.Indice!=Globales.FileTypes.TipoFichero.Fotogramas)
+			if (Path.GetExtension(this.TxtBotfot2.Text)==".ftm" && Tffot2.Indice!=Globales.FileTypes.TipoFichero.AerotriFotos)
 			{
 				PanelPadre.MessageBoxAT.Show(get_texto(Textos.Cods.La_extensión_ftm_está_reservada));
 				return;
 			}
-			if (!IxvaLin.Methods.CheckExtension(PanelPadre.MessageBoxAT,this.TxtBotfot2.Text,Tffot2.Indice,FileTypes.TipoFiltro.Texto,idioma))
+			if (!IxvaLin.Methods.CheckExtension(PanelPadre.MessageBoxAT,this.TxtBotfot2.Text,Tffot2.Indice,FileTypes.TipoFiltro.FotogramasEscribir,idioma))
 			{
 				return;
 			}
@@ -163,7 +162,7 @@ namespace Aerotri
 			{
 				error=-2;
 			}
-			PanelPadre.message=PanelPadre.mensaje_pordefecto;
+			PanelPadre.set_message(PanelPadre.mensaje_pordefecto);
 
 			if (error!=-1)
 			{
@@ -197,12 +196,12 @@ namespace Aerotri
 
 		protected override void update_idioma()
 		{
-			this.Text=get_texto(Textos.Cods.Transformación_de_ficheros_de_puntos);
+			this.Text=get_texto(Textos.Cods.Transformación_de_ficheros_de_fotogramas);
 			Label1.Text=get_texto(Textos.Cods.Fichero_de_origen);
 			Label2.Text=get_texto(Textos.Cods.Fichero_a_generar);
 			Transformar.Text=get_texto(Textos.Cods.Transformar);
-			Tffot1.textos=Globales.FileTypes.GetShortNames(Globales.FileTypes.TipoFiltro.Fotogramas,idioma);
-			Tffot2.textos=Globales.FileTypes.GetShortNames(Globales.FileTypes.TipoFiltro.Texto,idioma);
+			Tffot1.textos=Globales.FileTypes.GetShortNames(Globales.FileTypes.TipoFiltro.FotogramasLeer,idioma);
+			Tffot2.textos=Globales.FileTypes.GetShortNames(Globales.FileTypes.TipoFiltro.FotogramasEscribir,idioma);
 			Tffot1.actualiza();
 			Tffot2.actualiza();
 		}

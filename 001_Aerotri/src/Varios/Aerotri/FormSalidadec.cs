@@ -2,13 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using IxvaLin;
-using EditordeDatos;
 using Globales;
 using Calibracion;
 using PanelesSub;
-using EditordeTexto;
 using Basicas;
-using InterComAerotri;
+using static Aerotri.InterComAerotri;
 
 namespace Aerotri
 {
@@ -429,5 +427,16 @@ namespace Aerotri
    public class TwoStrings
    {
       public String s1, s2;
+   }
+
+   // unidades de imagen, foto y terreno
+   public class ThreeStrings
+   {
+      public String p, f, t;
+   }
+
+   public class Cbool
+   {
+      public bool b;
    }
 }

@@ -116,11 +116,11 @@ namespace Calibracion
             ChkExternaY.Text = "Y";
             ChkExternaZ.Text = "Z";
             ChkExternaW.L.Font = new Font("Symbol", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(2)));
-            ChkExternaW.Text = "W";
+            ChkExternaW.Text = "Ω";
             ChkExternaFI.L.Font = ChkExternaW.L.Font;
-            ChkExternaFI.Text = "F";
+            ChkExternaFI.Text = "Φ";
             ChkExternak.L.Font = ChkExternaW.L.Font;
-            ChkExternak.Text = "K";
+            ChkExternak.Text = "Κ";
 
             TextExternaWapr.Text = "0";
             TextExternaFIapr.Text = "0";

@@ -82,7 +82,7 @@ namespace Calibracion
             Txtx.L.Text = Textos.get_texto(Textos.Cods.No_de_puntos_x, this.idioma);
             Txty.L.Text = Textos.get_texto(Textos.Cods.No_de_puntos_y, this.idioma);
             txt = Textos.get_texto(Textos.Cods.Valor_erróneo_de_puntos_en_malla, this.idioma);
-            txt2 = Textos.get_texto(Textos.Cods.Tiene_que_ser_al_menos_2, this.idioma);
+            txt2 = Textos.get_texto(Textos.Cods.Tiene_que_ser_al_menos_3, this.idioma);
         }
     }
 }

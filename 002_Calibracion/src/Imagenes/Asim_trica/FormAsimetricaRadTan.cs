@@ -137,8 +137,8 @@ namespace Calibracion
             ssen = get_texto(Textos.Cods.sen);
             scos = get_texto(Textos.Cods.cos);
 
-            Aceptar.Text = Textos.get_texto(Globales.Textos.Cods.Aceptar,idioma);
-            Cancelar.Text = Textos.get_texto(Globales.Textos.Cods.Cancelar,idioma);
+            Aceptar.Text = Globales.Textos.get_texto(Globales.Textos.Cods.Aceptar,idioma);
+            Cancelar.Text = Globales.Textos.get_texto(Globales.Textos.Cods.Cancelar,idioma);
             formulas();
         }
 

@@ -93,7 +93,7 @@ namespace IxvaLin
 			Msg = FileTypes.CheckExtension(tipofiltro, supposed_filetype, extension, idioma);
 			if (Msg != "")
 			{
-				msgbox.Show(Msg, Textos.YesNo(idioma), 1);
+				msgbox.Show(Msg, Globales.Textos.YesNo(idioma), 1);
 				if (msgbox.returnedButton != 1)
 				{
 					return false;

@@ -12,12 +12,12 @@ namespace IxvaLin
 		/// <summary>
 		/// Control interno para pintar trocito de borde.
 		/// </summary>
-		protected NoControl Label1;
+		protected NoControl Label1 = new NoControl();
 		
 		/// <summary>
 		/// Control interno para pintar trocito de borde.
 		/// </summary>
-		protected NoControl Label2;
+		protected NoControl Label2 = new NoControl();
 
 		/// <summary>
 		/// Constructor por defecto.

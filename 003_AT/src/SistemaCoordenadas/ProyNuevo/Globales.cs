@@ -124,6 +124,6 @@ namespace IxvaLin.SistemadeCoordenadas
     /// </summary>
     public enum Proyeccion
     {
-        Rectangular, Conforme, Lambert, Mercator, Mercator_Transversa, Geograficas = 10
+        Rectangular, Conforme, Lambert, Mercator, Mercator_Transversa, utm, Geograficas = 10
     }
 }

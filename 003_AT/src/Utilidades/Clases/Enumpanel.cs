@@ -12,6 +12,6 @@ namespace IxvaLin
 	/// </summary>
 	public enum PositionModeY
 	{
-		None, FirstBaseLine, LastBaseLine, MidLine, NearestBaseline
+		None, FirstBaseLine, LastBaseLine, MidLine, NearestBaseline, Custom
 	}
 }

@@ -20,7 +20,7 @@ namespace EditorT
 
 		public delegado_annade rannade_ficheros;
 
-		internal TextoFicheroCollection grupos;
+		internal TextoFicheroCollection grupos = new TextoFicheroCollection();
 		internal float[] anchos;
 		internal float[] anchos_aux;
 
@@ -37,18 +37,20 @@ namespace EditorT
 		{
 			this.sizable=true;
 			InitializeComponent();
+            this.rannade_ficheros = new delegado_annade(annade_ficheros);
 		}
 
 		public PanelEditorT()
 		{
 			this.sizable=true;
 			InitializeComponent();
+            this.rannade_ficheros = new delegado_annade(annade_ficheros);
 		}
 
 		protected override void inizializeb(string[] argv)
         {
             // Carpeta de la aplicación, en el perfil del usuario
-            AppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Selbelix\\";
+            AppData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Selbelix") + Path.DirectorySeparatorChar;
             if (!System.IO.Directory.Exists(AppData))
             {
                 System.IO.Directory.CreateDirectory(AppData);
@@ -65,10 +67,6 @@ namespace EditorT
             FormAcercade1.LabelIcono.Image = icono.ToBitmap();
             ((Form)FormAcercade1).Owner = (Form)ParentForm;
 
-
-            this.rannade_ficheros = new delegado_annade(annade_ficheros);
-
-            this.grupos = new TextoFicheroCollection();
 
             this.font = null;
             this.ajustelinea=false;
@@ -271,11 +269,18 @@ namespace EditorT
                 grupos[0].annade_pestanna("", false);
                 return;
             }
+            if (n_args==0) return; //los grupos ya existen y no hay nada que añadir
 
             //primero, el grupo del primer argumento (o el por defecto)
             if (argv[0][0]!='-')
             {
-                this.annade_grupo(grupos.grupo_default);
+                try
+                {
+                    this.annade_grupo(grupos.grupo_default);
+                }
+                catch (ArgumentException)
+                {
+                }
                 grupo=grupos.grupo_default;
             }
 
@@ -290,7 +295,6 @@ namespace EditorT
                         if (nombre[0]=='-')
                         {
                             if (nombre=="-g") {k=1;}
-                            i--;
                             break;//si el argumento es un botón, sólo cambiamos el estado interno
                         }
 
@@ -543,7 +547,7 @@ namespace EditorT
 		private void AGuardar_Click(object sender, EventArgs e)
 		{
             this.ahora_no_se_puede_cerrar=1;
-            this.mensaje_estado=Textos.get_texto(Textos.Cods.ConfirmarAll, idioma);
+            this.mensaje_estado=Globales.Textos.get_texto(Globales.Textos.Cods.Guardando_ficheros, idioma);
             for (int i=0; i<grupos.Count; i++)
             {
                 this.grupos[i].guardartodo();
@@ -569,17 +573,23 @@ namespace EditorT
             this.FormAcercade1.cabecera=this.get_texto(Textos.Cods.FullTitle);
 			switch (idioma)
 			{
-				case Globales.Idioma.Inglés:
+				case Globales.Idioma.Eng:
 					FormAcercade1.fecha="18th October 2010";
 					break;
-				case Globales.Idioma.Italiano:
+				case Globales.Idioma.It:
 					FormAcercade1.fecha="18 ottobre 2010";
 					break;
-				case Globales.Idioma.Castellano:
+				case Globales.Idioma.Esp:
 				default:
 					FormAcercade1.fecha="18 de octubre de 2010";
 					break;
 			}
+
+            //el idioma llega a todos los grupos
+            for (int i=0; i<this.grupos.Count; i++)
+            {
+                this.grupos[i].set_idioma(idioma);
+            }
         }
 
 

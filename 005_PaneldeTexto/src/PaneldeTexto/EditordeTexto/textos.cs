@@ -7,7 +7,7 @@ namespace EditorT
   {
    public enum Cods : uint {NuevaPestaña,Abrir,Recargar,Guardar,GuardarComo,GuardarTodo,Cerrar,Edición,BuscarReemplazar,BuscarSiguiente,BR_enTodos,SeleccionarTodo,Formato,
                              AjustedeLínea,Fuente,Sintítulo,Antiguo,Acercade,Manualpath,Seguro,Elfichero,Elfichero_antiguo,está_abierto_y_modificado,ha_sido_modificado,
-                            No_se_encontró_texto,wasnt_found,nombre_no_válido,Desea_guardar_cambios,cambios_cierre,Caption,MsgCaption,FullTitle,NuevoGrupo,NTEXTOS};
+                            No_se_encontró_texto,wasnt_found,nombre_no_válido,Desea_guardar_cambios,cambios_cierre,Caption,MsgCaption,FullTitle,NuevoGrupo,NO_GUARDAR,NTEXTOS};
    static readonly string[] esp,eng,it;
    static readonly string[][] textos;
    
@@ -69,6 +69,7 @@ namespace EditorT
 	esp[(uint) Cods.nombre_no_válido]="' no es un nombre válido para un fichero";
 	esp[(uint) Cods.Desea_guardar_cambios]="¿Desea guardar los cambios al fichero '";
 	esp[(uint) Cods.cambios_cierre]="'?";
+	esp[(uint) Cods.NO_GUARDAR]="No guardar";
    }
    static void setup_eng()
    {
@@ -105,6 +106,7 @@ namespace EditorT
 	eng[(uint) Cods.nombre_no_válido]="' is not a valid file name";
 	eng[(uint) Cods.Desea_guardar_cambios]="Do you want to save the changes to the file '";
 	eng[(uint) Cods.cambios_cierre]="'?";
+	eng[(uint) Cods.NO_GUARDAR]="Don't save";
    }
    static void setup_it()
    {
@@ -141,6 +143,7 @@ namespace EditorT
 	it[(uint) Cods.nombre_no_válido]="' non è un nome valido per un file";
 	it[(uint) Cods.Desea_guardar_cambios]="Vuole salvare le modifiche sul file '";
 	it[(uint) Cods.cambios_cierre]="'?";
+	it[(uint) Cods.NO_GUARDAR]="Non salvare";
    }
 
  }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 using IxvaLin;
@@ -26,6 +27,57 @@ class AcercadeMaster : System.Windows.Forms.Form
         public IxvaLin.BaseLabel lblproducto;
         public IxvaLin.BaseLabel lblversion;
         public IxvaLin.BaseLabel lblfecha;
+
+        // icono, nombre, versión del ensamblado y su fecha
+        public grupoproducto(Producto p)
+        {
+            lblicono = new Label();
+            lblproducto = new IxvaLin.BaseLabel();
+            lblversion = new IxvaLin.BaseLabel();
+            lblfecha = new IxvaLin.BaseLabel();
+
+            Icon ico = p.icono();
+            if (ico != null)
+                lblicono.Image = ico.ToBitmap();
+            lblicono.Location = new Point(0, 2);
+            lblicono.Size = new Size(20, 20);
+
+            lblproducto.Font = FontProducto;
+            lblproducto.RefLocation = new Point(28, 4);
+            lblproducto.Text = p.nombre;
+
+            if (p.tipo != null)
+            {
+                System.Reflection.Assembly a = p.tipo.Assembly;
+                lblversion.RefLocation = new Point(150, 4);
+                lblversion.Text = a.GetName().Version.ToString();
+                lblfecha.RefLocation = new Point(220, 4);
+                lblfecha.Text = File.GetLastWriteTime(a.Location).ToShortDateString();
+            }
+
+            Size = new Size(310, 24);
+            Controls.Add(lblicono);
+            Controls.Add(lblproducto);
+            Controls.Add(lblversion);
+            Controls.Add(lblfecha);
+        }
+    }
+
+    /////////////////////////////////////////////////////////////////////////
+
+    // una fila por producto bajo "Programas cargados"
+    unsafe public AcercadeMaster(Producto[] productos)
+    {
+        Icon = Icon.FromHandle((System.IntPtr)(void*)Module1.MasterIcon);
+        InitializeComponent();
+        colores();
+
+        for (int i = 0; i < productos.Length; i++)
+        {
+            grupoproducto g = new grupoproducto(productos[i]);
+            g.Location = new Point(24, 160 + 28 * i);
+            Controls.Add(g);
+        }
     }
 
     /////////////////////////////////////////////////////////////////////////

@@ -197,6 +197,45 @@ class Administrador : System.Windows.Forms.Form
     }
 
 
+    // la fila de un producto que arranca
+    unsafe public void annade(int Id, HICON__* image, char* nombre)
+    {
+        grupothread gt = new grupothread(image, nombre);
+        gt.ThreadId = Id;
+        gt.avisa_cerrar = new CerrarProceso_delegate(cierre_forzado);
+        gt.Location = new Point(10, 10 + 30 * (int)n);
+        if (grupos == null || grupos.Length <= n)
+            Array.Resize(ref grupos, (int)n + 1);
+        grupos[n] = gt;
+        n++;
+        Controls.Add(gt);
+        __actualiza((int)n - 1, "", 2);
+    }
+
+    // fuera la fila de un producto que ha acabado; las de debajo suben
+    public void quita(int Id)
+    {
+        int i = 0;
+        while (i < n && grupos[i].ThreadId != Id) i++;
+        if (i == n) return;
+        Controls.Remove(grupos[i]);
+        grupos[i].Dispose();
+        n--;
+        for (; i < n; i++)
+        {
+            grupos[i] = grupos[i + 1];
+            grupos[i].Top = 10 + 30 * i;
+        }
+        grupos[n] = null;
+    }
+
+    unsafe public void pon_nombre(int Id, char* nombre)
+    {
+        for (int i = 0; i < n; i++)
+            if (grupos[i].ThreadId == Id)
+                grupos[i].lblnombre.Text = new string(nombre);
+    }
+
     ///////////////////////////////////////////////////////////////////////////
 
     private void Administrador_Closing(Object A_0, CancelEventArgs e)

@@ -4,8 +4,12 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using System.Diagnostics;
+using System.ComponentModel;
+using System.IO;
 
+using Globales;
 using IxvaLin;
+using PanelesSub;
 
 class FormMaster:System.Windows.Forms.Form
 {
@@ -32,6 +36,11 @@ class FormMaster:System.Windows.Forms.Form
     public byte this_resizing;
 
     public uint idioma;
+
+    // los productos, uno por botón
+    public Producto[] productos;
+    // el Manager se cierra en cuanto acaben los productos
+    public bool cerrando;
 
     unsafe public FormMaster(uint notros)
     {
@@ -130,6 +139,11 @@ class FormMaster:System.Windows.Forms.Form
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.Menu = this.mainMenu1;
+            this.HAdministrador.Click += new EventHandler(HAdministrador_Click);
+            this.AAcercade.Click += new EventHandler(AAcercade_Click);
+            this.AManual.Click += new EventHandler(AManual_Click);
+            this.SizeChanged += new EventHandler(FormMaster_SizeChanged);
+            this.Closing += new CancelEventHandler(FormMaster_Closing);
 
             {
                 System.Drawing.Size rr = new System.Drawing.Size(sizemin, this.Height);
@@ -230,5 +244,152 @@ class FormMaster:System.Windows.Forms.Form
         HAdministrador.Text = "Visore di processi";
         AAcercade.Text = "Su Aerotri Manager";
         AManual.Text = "Manuale";
+    }
+
+    // Productos y mensajes de los paneles
+
+    // un botón por producto: el icono de su panel (o el del Manager), su nombre y lanzarlo
+    public void pon_productos(Producto[] _productos)
+    {
+        productos = _productos;
+        for (int i = 0; i < productos.Length; i++)
+        {
+            Icon ico = productos[i].icono();
+            OtherButtons[i].Image = new Icon(ico != null ? ico : Icon, 32, 32).ToBitmap();
+            ToolTip1.SetToolTip(OtherButtons[i], productos[i].nombre);
+            OtherButtons[i].Click += new EventHandler(OtherButtons_Click);
+        }
+    }
+
+    private void OtherButtons_Click(Object sender, EventArgs e)
+    {
+        productos[Array.IndexOf(OtherButtons, sender)].arranca(this, new string[0]);
+    }
+
+    private Producto producto(int Id)
+    {
+        foreach (Producto p in productos)
+            if (p.host != null && p.ThreadId == Id)
+                return p;
+        return null;
+    }
+
+    // un producto ya corre en su ventana: su fila en el visor de procesos
+    unsafe public void producto_arrancado(Producto p)
+    {
+        Icon ico = p.panel.icono != null ? p.panel.icono : Icon;
+        fixed (char* nombre = p.nombre)
+            AppState.Visor1.annade(p.ThreadId, (HICON__*)ico.Handle.ToPointer(), nombre);
+    }
+
+    // un producto ha acabado: fuera su fila; si el Manager se cerraba y no queda ninguno, se cierra
+    public void producto_terminado(Producto p)
+    {
+        AppState.Visor1.quita(p.ThreadId);
+        p.host = null;
+        p.panel = null;
+        p.hilo = null;
+        if (cerrando && Array.TrueForAll(productos, delegate (Producto q) { return q.hilo == null; }))
+            Close();
+    }
+
+    unsafe public void estado_producto(int Id, string estado, uint cerrar)
+    {
+        // un panel que no se deja cerrar para el cierre del Manager
+        if (cerrar == 2) cerrando = false;
+        fixed (char* s = estado)
+            AppState.Visor1.actualiza(Id, s, cerrar);
+    }
+
+    // el cierre de un producto (Administrador, Salir del panel): grado 0 pregunta al panel, >= 1 sin preguntar
+    public void cierra_producto(int Id, int grado)
+    {
+        Producto p = producto(Id);
+        if (p == null) return;
+        if (grado == 0)
+            p.host.BeginInvoke(new MethodInvoker(p.host.Close));
+        else
+            p.host.BeginInvoke(new MethodInvoker(p.host.fuerza_salida));
+    }
+
+    unsafe protected override void WndProc(ref Message m)
+    {
+        uint msg = (uint)m.Msg;
+        int Id = (int)(long)m.WParam;
+
+        if (msg == varias.MASTERM_ESTADO)
+        {
+            // el panel que se está cerrando dice qué le detiene
+            if (m.LParam != IntPtr.Zero)
+                AppState.Visor1.actualiza(Id, (char*)m.LParam.ToPointer(), 3);
+            return;
+        }
+        if (msg == varias.MASTERM_IDIOMA)
+        {
+            uint i = (uint)(long)m.LParam;
+            etiquetas(i);
+            AppState.Visor1.etiquetas(i);
+            AppState.Acercade1.etiquetas(i);
+            foreach (Producto p in productos)
+            {
+                PanelSubordinado panel = p.panel;
+                if (p.host != null)
+                    panel.BeginInvoke(new MethodInvoker(delegate () { panel.set_idioma((Idioma)i); }));
+            }
+            return;
+        }
+        if (msg == varias.MASTERM_CIERRA)
+        {
+            cierra_producto(Id, 0);
+            return;
+        }
+        if (msg == varias.MASTERM_TITULO)
+        {
+            // llega con SendMessage: se copia antes de volver
+            string titulo = new string((char*)m.LParam.ToPointer());
+            Producto p = producto(Id);
+            if (p == null) return;
+            fixed (char* s = titulo)
+                AppState.Visor1.pon_nombre(Id, s);
+            FormProducto host = p.host;
+            host.BeginInvoke(new MethodInvoker(delegate () { host.Text = titulo; }));
+            return;
+        }
+        base.WndProc(ref m);
+    }
+
+    // cerrar el Manager pide antes a cada producto que se cierre
+    private void FormMaster_Closing(Object sender, CancelEventArgs e)
+    {
+        if (productos == null) return;
+        foreach (Producto p in productos)
+            if (p.hilo != null)
+            {
+                e.Cancel = true;
+                cerrando = true;
+                if (p.host != null) cierra_producto(p.ThreadId, 0);
+            }
+    }
+
+    private void HAdministrador_Click(Object sender, EventArgs e)
+    {
+        AppState.Visor1.Show();
+        AppState.Visor1.Activate();
+    }
+
+    private void AAcercade_Click(Object sender, EventArgs e)
+    {
+        AppState.Acercade1.ShowDialog(this);
+    }
+
+    private void AManual_Click(Object sender, EventArgs e)
+    {
+        if (File.Exists(AppState.ManualPath))
+            Process.Start(AppState.ManualPath);
+        else
+            AppState.MessageBox.Show(Textos.get_texto(Textos.Cods.No_se_encuentra_el_manual, (Idioma)idioma)
+                + Path.GetFileName(AppState.ManualPath) + ",\n\n"
+                + Textos.get_texto(Textos.Cods.que_debe_estar_en_el_directorio, (Idioma)idioma)
+                + Path.GetDirectoryName(AppState.ManualPath));
     }
 }

@@ -70,7 +70,7 @@ namespace Modelos
 
 		protected override void inizializeb(String[] argv)
 		{
-			AppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Aerotri\\";
+			AppData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Aerotri") + Path.DirectorySeparatorChar;
 			if (!Directory.Exists(AppData))
 			{
 				Directory.CreateDirectory(AppData);
@@ -86,10 +86,10 @@ namespace Modelos
 			FormAcercade1.Owner = ParentForm;
 			FormSalida1.Owner = ParentForm;
 			idioma_read = false;
-			Tfapr1.Indice = Globales.FileTypes.TipoFichero.APR;
-			Tfapr2.Indice = Globales.FileTypes.TipoFichero.APR;
+			Tfapr1.Indice = Globales.FileTypes.TipoFichero.Aerotriccpp;
+			Tfapr2.Indice = Globales.FileTypes.TipoFichero.Aerotriccpp;
 			lee_ficheroConfiguracion ("Modelos.config");
-			if (!idioma_read && Myowner.modo == PanelesSub.Duenno.TipoPrograma.Independiente)
+			if (!idioma_read && Myowner.modo == 0 /* Independiente */)
 			{
 				idioma_read = PanelesSub.varias.read_reg_language("Aerotri", "InstallLanguage", ref idioma);
 			}
@@ -149,8 +149,8 @@ namespace Modelos
 			Txtsigma1fZ = new IxvaLin.FloatTextBox();
 			Label9 = new System.Windows.Forms.Label();
 			Label10 = new System.Windows.Forms.Label();
-			Tfapr1 = new IxvaLin.Labeltf(Globales.FileTypes.Filtros[Globales.FileTypes.TipoFiltro.APR]);
-			Tfapr2 = new IxvaLin.Labeltf(Globales.FileTypes.Filtros[Globales.FileTypes.TipoFiltro.APR]);
+			Tfapr1 = new IxvaLin.Labeltf(Globales.FileTypes.Filtros[Globales.FileTypes.TipoFiltro.Aproximadas]);
+			Tfapr2 = new IxvaLin.Labeltf(Globales.FileTypes.Filtros[Globales.FileTypes.TipoFiltro.Aproximadas]);
 			Transformar = new System.Windows.Forms.Button();
 			ConfigSalida = new System.Windows.Forms.MenuItem();
 			MenuOpciones = new System.Windows.Forms.ContextMenu();
@@ -387,13 +387,13 @@ namespace Modelos
 			// 
 			// Optfijas1
 			// 
+			Optfijas1.CheckedChanged += Optfijas1_CheckedChanged;
 			Optfijas1.Checked = true;
 			Optfijas1.CheckState = System.Windows.Forms.CheckState.Checked;
 			Optfijas1.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			Optfijas1.Location = new System.Drawing.Point(184, 16);
 			Optfijas1.Size = new System.Drawing.Size(112, 16);
 			Optfijas1.TabIndex = 0;
-			Optfijas1.CheckedChanged += Optfijas1_CheckedChanged;
 			// 
 			// GroupBox5
 			// 
@@ -465,14 +465,14 @@ namespace Modelos
 		private void Botabrirapr1_Click (Object sender, System.EventArgs e)
 		{
 			ahora_no_se_puede_cerrar = 1;
-			Methods.BotAbrir_Click (TxtBotapr1.T, Tfapr1, Open1, ref ConfigPrograma.OpenPath, Globales.FileTypes.buildfiltro (Globales.FileTypes.TipoFiltro.APR, idioma));
+			Methods.BotAbrir_Click (TxtBotapr1.T, Tfapr1, Open1, ref ConfigPrograma.OpenPath, Globales.FileTypes.buildfiltro (Globales.FileTypes.TipoFiltro.Aproximadas, idioma));
 			ahora_no_se_puede_cerrar = 0;
 		}
 
 		private void Botabrirapr2_Click (Object sender, System.EventArgs e)
 		{
 			ahora_no_se_puede_cerrar = 1;
-			Methods.BotAbrir_Click (TxtBotapr2.T, Tfapr2, Open1, ref ConfigPrograma.OpenPath, Globales.FileTypes.buildfiltro (Globales.FileTypes.TipoFiltro.APR, idioma));
+			Methods.BotAbrir_Click (TxtBotapr2.T, Tfapr2, Open1, ref ConfigPrograma.OpenPath, Globales.FileTypes.buildfiltro (Globales.FileTypes.TipoFiltro.Aproximadas, idioma));
 			ahora_no_se_puede_cerrar = 0;
 		}
 
@@ -801,11 +801,11 @@ namespace Modelos
 
 			t1 = Tfapr1.Indice;
 			t2 = Tfapr2.Indice;
-			if (!Methods.CheckExtension (MessageBoxAT, TxtBotapr1.Text, t1, FileTypes.TipoFiltro.APR, idioma))
+			if (!Methods.CheckExtension (MessageBoxAT, TxtBotapr1.Text, t1, FileTypes.TipoFiltro.Aproximadas, idioma))
 			{
 				return;
 			}
-			if (!Methods.CheckExtension (MessageBoxAT, TxtBotapr2.Text, t2, FileTypes.TipoFiltro.APR, idioma))
+			if (!Methods.CheckExtension (MessageBoxAT, TxtBotapr2.Text, t2, FileTypes.TipoFiltro.Aproximadas, idioma))
 			{
 				return;
 			}
@@ -952,7 +952,7 @@ namespace Modelos
 				}
 				// En este momento de la ejecución ya no va a generarse la ventana de salida independiente
 				ahora_no_se_puede_cerrar = 1;
-				message = "Esperando a que termine el cálculo";
+				set_message ("Esperando a que termine el cálculo");
 				resul = Marshal.AllocHGlobal (512);
 				if (primeras)
 				{
@@ -969,7 +969,7 @@ namespace Modelos
 					                     Convert.ToByte (OGrandes_rotaciones.Checked), CSalida.S, resul, (Byte) idioma);
 				}
 				mensaje = Marshal.PtrToStringUni (resul);
-				message = mensaje_pordefecto;
+				set_message (mensaje_pordefecto);
 				MessageBoxAT.Show (mensaje);
 			}
 			finally
@@ -1084,18 +1084,18 @@ namespace Modelos
 			Transformar.Text = get_texto (Textos.Cods.Transformar);
 			switch (idioma)
 			{
-				case Globales.Idioma.ENG:
+				case Globales.Idioma.Eng:
 					FormAcercade1.fecha = "23rd June 2011";
 					break;
-				case Globales.Idioma.ITA:
+				case Globales.Idioma.It:
 					FormAcercade1.fecha = "23 giugno 2011";
 					break;
-				case Globales.Idioma.ESP:
+				case Globales.Idioma.Esp:
 				default:
 					FormAcercade1.fecha = "23 de junio de 2011";
 					break;
 			}
-			String[] textos = Globales.FileTypes.GetShortNames (Globales.FileTypes.TipoFiltro.APR, idioma);
+			String[] textos = Globales.FileTypes.GetShortNames (Globales.FileTypes.TipoFiltro.Aproximadas, idioma);
 			Tfapr1.textos = textos;
 			Tfapr2.textos = textos;
 			Tfapr1.actualiza();

@@ -11,12 +11,10 @@ namespace PanelesSub
 		// * Internos y comunicaciones generales  ********
 		// ***********************************************
 
-		[DllImport("User32.dll", EntryPoint="PostMessageW")]
-		internal unsafe static extern int PostMessageW(
-			void * hwnd, uint msg, UIntPtr wparam, IntPtr lparam);
-		[DllImport("User32.dll", EntryPoint="SendMessageW")]
-		internal unsafe static extern IntPtr SendMessageW(
-			void * hwnd, uint msg, UIntPtr wparam, IntPtr lparam);
+		internal unsafe static int PostMessageW(
+			void * hwnd, uint msg, UIntPtr wparam, IntPtr lparam) { return User32.PostMessageW(hwnd, msg, wparam, lparam); }
+		internal unsafe static IntPtr SendMessageW(
+			void * hwnd, uint msg, UIntPtr wparam, IntPtr lparam) { return User32.SendMessageW(hwnd, msg, wparam, lparam); }
 
 		public static readonly uint MASTERM_BASE = 1360u;
 		public static readonly uint MASTERM_ESTADO = MASTERM_BASE + 5;
@@ -29,13 +27,10 @@ namespace PanelesSub
 		// ******************************
 
 		// una copia de la de enlaces.hpp
-		[DllImport("SubordinadaForms.dll", EntryPoint="get_enlace_nombre")]
-		public unsafe static extern char * get_enlace_nombre(void *enlace);
-		[DllImport("SubordinadaForms.dll", EntryPoint="get_enlace_hwnd")]
-		public unsafe static extern void * get_enlace_hwnd(void *enlace);
+		public unsafe static char * get_enlace_nombre(void *enlace) { return SubordinadaForms.get_enlace_nombre(enlace); }
+		public unsafe static void * get_enlace_hwnd(void *enlace) { return SubordinadaForms.get_enlace_hwnd(enlace); }
 
-		[DllImport("SubordinadaForms.dll", EntryPoint="get_enlace_Panel")]
-		public unsafe static extern ulong get_enlace_Panel(void *enlace);
+		public unsafe static ulong get_enlace_Panel(void *enlace) { return SubordinadaForms.get_enlace_Panel(enlace); }
 
 		// ***********
 		// * accion  *

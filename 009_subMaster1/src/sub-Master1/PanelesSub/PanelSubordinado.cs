@@ -178,7 +178,7 @@ namespace PanelesSub
 			// para poder notificar al propietario mis sometimientos
 			P_mensaje_estado = IntPtr.Zero;
 
-			AppPath = Application.StartupPath + "\\";
+			AppPath = Application.StartupPath + Path.DirectorySeparatorChar;
 
 			// El MessageBoxAT por defecto.!!
 			MessageBoxAT = new IxvaLin.MessageBoxAT();
@@ -487,12 +487,12 @@ namespace PanelesSub
 				return;
 			}
 			// si no esta suspenso, el propietario no enviara el evento
-			idioma = _idioma;
+			set_idioma( _idioma );
 		}
 
 		private void IdEsp_Click(object sender, System.EventArgs e) { idioma_clicked( Idioma.Esp ); }
 		private void IdEng_Click(object sender, System.EventArgs e) { idioma_clicked( Idioma.Eng ); }
-		private void IdIt_Click(object sender, System.EventArgs e) { idioma_clicked( Idioma.Itl ); }
+		private void IdIt_Click(object sender, System.EventArgs e) { idioma_clicked( Idioma.It ); }
 
 		private void AAcercade_Click(object sender, System.EventArgs e)
 		{
@@ -509,9 +509,9 @@ namespace PanelesSub
 			}
 			catch(System.ComponentModel.Win32Exception) {		
 				ahora_no_se_puede_cerrar++;
-				MessageBoxAT.Show( get_texto(Textos.Cods.ManualFileNotSup)
+				MessageBoxAT.Show( get_texto(Textos.Cods.No_se_encuentra_el_manual)
 						+ Path.GetFileName(ManualPath) +",\n\n"
-						+ get_texto(Textos.Cods.ManualFileNoEst)
+						+ get_texto(Textos.Cods.que_debe_estar_en_el_directorio)
 						+ AppPath + Path.GetDirectoryName(ManualPath) + "\\");
 				ahora_no_se_puede_cerrar--;
 		}	}
@@ -532,16 +532,16 @@ namespace PanelesSub
 
 		protected override void update_idioma()
 		{
-			PanelMenu1.gLabels("Archivo").Text = get_texto(Textos.Cods.MenuF);
-			ASalir.Text = get_texto(Textos.Cods.MenuFE);
+			PanelMenu1.gLabels("Archivo").Text = get_texto(Textos.Cods.Archivo);
+			ASalir.Text = get_texto(Textos.Cods.Salir);
 
-			PanelMenu1.gLabels("Configuracion").Text = get_texto(Textos.Cods.MenuC);
-			CIdioma.Text = get_texto(Textos.Cods.MenuCL);
+			PanelMenu1.gLabels("Configuracion").Text = get_texto(Textos.Cods.Configuración);
+			CIdioma.Text = get_texto(Textos.Cods.Idioma);
 
-			PanelMenu1.gLabels("Ayuda").Text = get_texto(Textos.Cods.MenuA);
-			AManual.Text = get_texto(Textos.Cods.MenuAM);
+			PanelMenu1.gLabels("Ayuda").Text = get_texto(Textos.Cods.Ayuda);
+			AManual.Text = get_texto(Textos.Cods.Manual);
 
-			mensaje_pordefecto = get_texto(Textos.Cods.MensajeInicial);
+			mensaje_pordefecto = get_texto(Textos.Cods.Esperando_respuesta_usuario);
 		}
 		private String get_texto(Textos.Cods cod)
 		{ return Textos.get_texto(cod, idioma); }

@@ -392,7 +392,7 @@ namespace Aerotri {
             this.ParentForm.Text = "Aerotri";
 
             colores();
-            ((IdiomaControl)this).update_idioma();
+            update_idioma();
 
             lbltdgps.Text = nombres_tdgps[(byte)(datosgps.tdgps + 1)] + "/" + nombres_tdgps[(byte)(datosgps.tdins + 1)];
         }
@@ -452,11 +452,11 @@ namespace Aerotri {
             this.TxtBotapr = new LabelTxtBotAbrir();
             this.TxtBotapy = new LabelTxtBotAbrir();
             this.TxtBotgps = new LabelTxtBotAbrir(3);
-            this.Tffot = new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.aerotri]);
-            this.Tfint = new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.camaraAT]);
-            this.Tfapr = new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.apriori]);
-            this.Tfapy = new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.terreno]);
-            this.Tfgps = new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.gps]);
+            this.Tffot = new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.FotogramasLeer]);
+            this.Tfint = new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.InternaLeer]);
+            this.Tfapr = new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.Aproximadas]);
+            this.Tfapy = new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.Apoyo]);
+            this.Tfgps = new Labeltf(FileTypes.Filtros[FileTypes.TipoFiltro.GPSLeer]);
             this.FotisFolder = new ContainerControl();
             this.Fotfolder0 = new LabelRadio();
             this.Fotfolder1 = new LabelRadio();
@@ -1307,7 +1307,7 @@ namespace Aerotri {
         private void Botabrirfot_Click(object sender, EventArgs e) {
 		    ahora_no_se_puede_cerrar = 1;
 
-		    Methods.BotAbrir_Click(TxtBotfot.T, Tffot, this.Open1, ref ConfigPrograma.OpenPath, FileTypes.buildfiltro(FileTypes.TipoFiltro.aerotri, idioma));
+		    Methods.BotAbrir_Click(TxtBotfot.T, Tffot, this.Open1, ref ConfigPrograma.OpenPath, FileTypes.buildfiltro(FileTypes.TipoFiltro.FotogramasLeer, idioma));
 
 		    ahora_no_se_puede_cerrar = 0;
 	    }
@@ -1315,7 +1315,7 @@ namespace Aerotri {
 	    private void Botabrirapr_Click(object sender, EventArgs e) {
 		    ahora_no_se_puede_cerrar = 1;
 
-		    Methods.BotAbrir_Click(TxtBotapr.T, Tfapr, this.Open1, ref ConfigPrograma.OpenPath, FileTypes.buildfiltro(FileTypes.TipoFiltro.apriori, idioma));
+		    Methods.BotAbrir_Click(TxtBotapr.T, Tfapr, this.Open1, ref ConfigPrograma.OpenPath, FileTypes.buildfiltro(FileTypes.TipoFiltro.Aproximadas, idioma));
 
 		    ahora_no_se_puede_cerrar = 0;
 	    }
@@ -1323,7 +1323,7 @@ namespace Aerotri {
 	    private void Botabrirapy_Click(object sender, EventArgs e) {
 		    ahora_no_se_puede_cerrar = 1;
 
-		    Methods.BotAbrir_Click(TxtBotapy.T, Tfapy, this.Open1, ref ConfigPrograma.OpenPath, FileTypes.buildfiltro(FileTypes.TipoFiltro.terreno, idioma));
+		    Methods.BotAbrir_Click(TxtBotapy.T, Tfapy, this.Open1, ref ConfigPrograma.OpenPath, FileTypes.buildfiltro(FileTypes.TipoFiltro.Apoyo, idioma));
 
 		    ahora_no_se_puede_cerrar = 0;
 	    }
@@ -1331,7 +1331,7 @@ namespace Aerotri {
 	    private void Botabrirgps_Click(object sender, EventArgs e) {
 		    ahora_no_se_puede_cerrar = 1;
 
-		    Methods.BotAbrir_Click(TxtBotgps.T, Tfgps, this.Open1, ref ConfigPrograma.OpenPath, FileTypes.buildfiltro(FileTypes.TipoFiltro.gps, idioma));
+		    Methods.BotAbrir_Click(TxtBotgps.T, Tfgps, this.Open1, ref ConfigPrograma.OpenPath, FileTypes.buildfiltro(FileTypes.TipoFiltro.GPSLeer, idioma));
 
 		    ahora_no_se_puede_cerrar = 0;
 	    }
@@ -1339,7 +1339,7 @@ namespace Aerotri {
 	    private void Botabrirint_Click(object sender, EventArgs e) {
 		    ahora_no_se_puede_cerrar = 1;
 
-		    Methods.BotAbrir_Click(TxtBotint.T, Tfint, this.OpenCam, ref ConfigPrograma.OpenPathCam, FileTypes.buildfiltro(FileTypes.TipoFiltro.camaraAT, idioma));
+		    Methods.BotAbrir_Click(TxtBotint.T, Tfint, this.OpenCam, ref ConfigPrograma.OpenPathCam, FileTypes.buildfiltro(FileTypes.TipoFiltro.InternaLeer, idioma));
 
 		    ahora_no_se_puede_cerrar = 0;
 	    }
@@ -1377,7 +1377,7 @@ namespace Aerotri {
 		
 		    ahora_no_se_puede_cerrar = 1;
 		
-		    s = Methods.AAbrir(this.Open1, ref ConfigPrograma.OpenPath, FileTypes.buildfiltro(FileTypes.TipoFiltro.trabajo, idioma), 1);
+		    s = Methods.AAbrir(this.Open1, ref ConfigPrograma.OpenPath, FileTypes.buildfiltro(FileTypes.TipoFiltro.TrabajoAerotri, idioma), 1);
 		
 		    if (s != null) {
 			    Abre_trabajo(s);
@@ -1390,7 +1390,7 @@ namespace Aerotri {
 		    String Nombre;
 
 		    ahora_no_se_puede_cerrar = 1;
-            Nombre = Methods.AAbrir(this.Save1, ref ConfigPrograma.OpenPath, FileTypes.buildfiltro(FileTypes.TipoFiltro.trabajo, idioma), 1);
+            Nombre = Methods.AAbrir(this.Save1, ref ConfigPrograma.OpenPath, FileTypes.buildfiltro(FileTypes.TipoFiltro.TrabajoAerotri, idioma), 1);
 
 		    if (Nombre != null) {
 			    GuardaTrabajo(Nombre, true);
@@ -1406,7 +1406,7 @@ namespace Aerotri {
 		    // ya que cambia y no vuelve al mensaje anterior...
 		    ahora_no_se_puede_cerrar++;
 		
-		    message = get_texto(Textos.Cods.Leyendo_el_fichero_de_trabajo);
+		    set_message(get_texto(Textos.Cods.Leyendo_el_fichero_de_trabajo));
 		    try {
                 if (Path.GetDirectoryName(s)!= string.Empty) {
                     Environment.CurrentDirectory = Path.GetDirectoryName(s);
@@ -1415,6 +1415,9 @@ namespace Aerotri {
 		    }
 		    catch (System.IO.IOException) {
 			    MessageBoxAT.Show(get_texto(15, s));
+			    set_message(mensaje_pordefecto);
+			    ahora_no_se_puede_cerrar--;
+			    return;
 		    }
 
 		    nombretrabajo = s;
@@ -1426,7 +1429,7 @@ namespace Aerotri {
 		     }
 		    NotificaTitulo(s);
 		
-		    message = mensaje_pordefecto;
+		    set_message(mensaje_pordefecto);
 		
 		    ahora_no_se_puede_cerrar--;
 	    }
@@ -1453,7 +1456,7 @@ namespace Aerotri {
                 return;
             }
             catch (UnauthorizedAccessException) {
-                MessageBoxAT.Show(get_global_texto(Globales.Textos.Cods.Error_de_seguridad));
+                MessageBoxAT.Show(get_global_texto(Globales.Textos.Cods.No_permiso_para_escribir));
                 return;
             }
             catch (Exception) {
@@ -1480,7 +1483,7 @@ namespace Aerotri {
 		
 		    if (m != 0) {
 			    if (modo) {
-				    return; // no bloquea, no mira esto tampoco
+				    throw new System.IO.IOException(); // no bloquea, no mira esto tampoco
 			    }
 		    }
 
@@ -1576,19 +1579,19 @@ namespace Aerotri {
                     Fotfolder1.Checked = true;
                 }
 
-                Tffot.Indice = FileTypes.tipofichero___aerotri(FileTypes.TipoFiltro.aerotri, tffot, FileTypes.TipoFichero.pfl);
+                Tffot.Indice = FileTypes.tipofichero___aerotri(FileTypes.TipoFiltro.FotogramasLeer, tffot, FileTypes.TipoFichero.AerotriFotos);
                 Tffot.actualiza();
 
-                Tfapr.Indice = FileTypes.tipofichero___aerotri(FileTypes.TipoFiltro.apriori, trabajo.tipoficheros.tfapr, FileTypes.TipoFichero.xmrk);
+                Tfapr.Indice = FileTypes.tipofichero___aerotri(FileTypes.TipoFiltro.Aproximadas, trabajo.tipoficheros.tfapr, FileTypes.TipoFichero.Aerotriccpp);
                 Tfapr.actualiza();
 
-                Tfapy.Indice = FileTypes.tipofichero___aerotri(FileTypes.TipoFiltro.terreno, trabajo.tipoficheros.tfapy, FileTypes.TipoFichero.xyz1);
+                Tfapy.Indice = FileTypes.tipofichero___aerotri(FileTypes.TipoFiltro.Apoyo, trabajo.tipoficheros.tfapy, FileTypes.TipoFichero.AerotriApoyo);
                 Tfapy.actualiza();
 
-                Tfgps.Indice = FileTypes.tipofichero___aerotri(FileTypes.TipoFiltro.gps, trabajo.tipoficheros.tfgps, FileTypes.TipoFichero.tNMEA);
+                Tfgps.Indice = FileTypes.tipofichero___aerotri(FileTypes.TipoFiltro.GPSLeer, trabajo.tipoficheros.tfgps, FileTypes.TipoFichero.AerotriGps);
                 Tfgps.actualiza();
 
-                Tfint.Indice = FileTypes.tipofichero___aerotri(FileTypes.TipoFiltro.camaraAT, trabajo.tipoficheros.tfint, FileTypes.TipoFichero.cal);
+                Tfint.Indice = FileTypes.tipofichero___aerotri(FileTypes.TipoFiltro.InternaLeer, trabajo.tipoficheros.tfint, FileTypes.TipoFichero.RapidCal);
                 Tfint.actualiza();
             }
 
@@ -1716,7 +1719,7 @@ namespace Aerotri {
                         CSalida.S.General.decrot = -8; // formato de Aerotri 2006
                     } else {
                         if (~CSalida.S.General.decrot < 3) {
-                            CSalida.S.General.decrot = 3;
+                            CSalida.S.General.decrot = ~3;
                         }
                     }
                 }
@@ -1750,7 +1753,7 @@ namespace Aerotri {
                 // x falta de un ajs...
                 muestra_html.b = (trabajo.salidatrabajo.muestra_html != 0);
                 FLog1.Chkajuste.Checked = (trabajo.salidatrabajo.log_ajuste != 0);
-                FLog1.process_log_level(trabajo.salidatrabajo.log_level);
+                FLog1.process_log_level((ushort)trabajo.salidatrabajo.log_level);
                 FLog1.Chkpdfs.Checked = (trabajo.salidatrabajo.log_pdfs != 0);
             }
 		
@@ -2300,8 +2303,8 @@ namespace Aerotri {
             if ((e.X >= LabelCalib.Left) && (e.X < LabelCalib.Left + LabelCalib.Width) &&
                 (e.Y >= LabelCalib.Top) && (e.Y < LabelCalib.Top + LabelCalib.Height)) {
                 ChkAutoCalib.Checked = true;
+                ChkAutoCalib_Click(this, EventArgs.Empty);
             }
-            ChkAutoCalib_Click(this, EventArgs.Empty);
         }
 
         private void lbltdgps_Click(object sender, EventArgs e) {
@@ -2326,7 +2329,7 @@ namespace Aerotri {
                 MessageBoxAT.Show(get_texto(Textos.Cods.Debe_indicar_modelo_local));
             } else if (TxtBotapr.Text.IndexOfAny(Path.GetInvalidPathChars()) != -1) {
                 MessageBoxAT.Show(get_texto(Textos.Cods.ajbloque_Nombre_valores_aproximados_no_válido));
-            } else if (CheckExtension(TxtBotapr.Text, Tfapr.Indice, FileTypes.TipoFiltro.apriori)) {
+            } else if (CheckExtension(TxtBotapr.Text, Tfapr.Indice, FileTypes.TipoFiltro.Aproximadas)) {
                 // q tal si pasamos a puntero en la propia llamada, por si hay errores...
                 P_ap_filenames = Marshal.StringToHGlobalUni(TxtBotapr.Text + new String('\0', 4));
 
@@ -2334,7 +2337,7 @@ namespace Aerotri {
                     MessageBoxAT.Show(get_texto(Textos.Cods.Debe_indicar_apoyo));
                 } else if (TxtBotapy.Text.IndexOfAny(Path.GetInvalidPathChars()) != -1) {
                     MessageBoxAT.Show(get_texto(Textos.Cods.ajbloque_Nombre_apoyo_no_válido));
-                } else if (CheckExtension(TxtBotapy.Text, Tfapy.Indice, FileTypes.TipoFiltro.terreno)) {
+                } else if (CheckExtension(TxtBotapy.Text, Tfapy.Indice, FileTypes.TipoFiltro.Apoyo)) {
                     // q tal si pasamos a puntero en la propia llamada, por si hay errores...
                     P_apy_filenames = Marshal.StringToHGlobalUni(TxtBotapy.Text + new String('\0', 4));
 
@@ -2422,7 +2425,8 @@ namespace Aerotri {
 
             calculando_disable();
 
-            InterComEditorD.FicheroBnf EDatos;
+            try {
+            EditorD.InterComEditorD.FicheroBnf EDatos;
             EDatos.plist = 0;
             EDatos.punteros = null;
             EDatos.enes = null;
@@ -2480,7 +2484,7 @@ namespace Aerotri {
                 P_filenames = Marshal.AllocHGlobal(1024);
             
                 if (SoloRel.Checked || trabajo.ficheros.aproximadas == IntPtr.Zero) {
-                    message = get_texto(Textos.Cods.Esperando_a_que_termine_el_cálculo);
+                    set_message(get_texto(Textos.Cods.Esperando_a_que_termine_el_cálculo));
                     lblinfo.Text = get_texto(Textos.Cods.Calculando_valores_aproximados);
                     lblinfo.Refresh();
                     m = InterComAerotri.calcula_relativa(Handle, 1168, Dataptr, null, P_filenames, Convert.ToByte(idioma));
@@ -2497,7 +2501,7 @@ namespace Aerotri {
                         malditopuntoNETEditorT.annade_ficheros(enlaces.EnlaceEdTexto, Ficheros);
                     }
 
-                    message = mensaje_pordefecto;
+                    set_message(mensaje_pordefecto);
 
                     s3 = null;
                     if (m != -1) {
@@ -2530,7 +2534,7 @@ namespace Aerotri {
                             extension3(p, 'p', 'r', 'm');
 
                             this.TxtBotapr.Text = Marshal.PtrToStringUni(Str);
-                            this.Tfapr.Indice = FileTypes.TipoFichero.pfl;
+                            this.Tfapr.Indice = FileTypes.TipoFichero.Aerotriccpp;
                             this.Tfapr.actualiza();
                             trabajo.ficheros.aproximadas = Marshal.StringToHGlobalUni(this.TxtBotapr.Text);
                             trabajo.tipoficheros.tfapr = 0; // prm
@@ -2560,7 +2564,7 @@ namespace Aerotri {
                 if (m != 0) {
                     MessageBoxAT.Show(get_texto((Textos.Cods)(126 + m)));
                 } else {
-                    message = get_texto(Textos.Cods.Esperando_a_que_termine_el_cálculo);
+                    set_message(get_texto(Textos.Cods.Esperando_a_que_termine_el_cálculo));
                     lblinfo.Text = get_texto(Textos.Cods.Realizando_el_ajuste_del_bloque);
                     lblinfo.Refresh();
                     try {
@@ -2589,7 +2593,7 @@ namespace Aerotri {
                         s3 = "Excepción no controlada en el ajuste del bloque";
                         m = -3;
                     } finally {
-                        message = mensaje_pordefecto;
+                        set_message(mensaje_pordefecto);
                     }
 
                     lblinfo.Text = "";
@@ -2633,10 +2637,10 @@ namespace Aerotri {
                                     this.TxtBotapr.Text = Marshal.PtrToStringUni(Str);
                                     this.Chkaprajs.Checked = true;
 
-                                    Tfapr.Indice = FileTypes.TipoFichero.xmrk;
+                                    Tfapr.Indice = FileTypes.TipoFichero.Aerotriccpp;
 
                                     Tfapr.actualiza();
-                                } else if (Tfapr.Indice != FileTypes.TipoFichero.xmrk && (trabajo.ficheros.generar & 0x2) != 0) {
+                                } else if (Tfapr.Indice != FileTypes.TipoFichero.Aerotriccpp && (trabajo.ficheros.generar & 0x2) != 0) {
                                     // guarda el valor aproximado en xmrk
                                     IntPtr Str3;
                                     {
@@ -2652,14 +2656,14 @@ namespace Aerotri {
                                     this.TxtBotapr.Text = Marshal.PtrToStringUni(Str3);
                                     Marshal.FreeHGlobal(Str3);
 
-                                    Tfapr.Indice = FileTypes.TipoFichero.xmrk;
+                                    Tfapr.Indice = FileTypes.TipoFichero.Aerotriccpp;
 
                                     Tfapr.actualiza();
                                 }
                             }
 
                             if (m < i || m > 5) {
-                                if (trabajo.ficheros.apoyo != IntPtr.Zero && this.Tfapy.Indice != FileTypes.TipoFichero.xyz1 && (trabajo.ficheros.generar & 0x4) != 0) {
+                                if (trabajo.ficheros.apoyo != IntPtr.Zero && this.Tfapy.Indice != FileTypes.TipoFichero.AerotriApoyo && (trabajo.ficheros.generar & 0x4) != 0) {
                                     // guarda el terreno en pym igual, tal cual du punto de viste de AT ese pym es un xyz1 generado
                                     IntPtr Str2;
                                     {
@@ -2672,7 +2676,7 @@ namespace Aerotri {
                                         q = pointat((ushort*)Str2.ToPointer());
                                         extension3(q, 'p', 'y', 'm');
                                     }
-                                    Tfapy.Indice = FileTypes.TipoFichero.xyz1;
+                                    Tfapy.Indice = FileTypes.TipoFichero.AerotriApoyo;
 
                                     Tfapy.actualiza();
                                     this.TxtBotapy.Text = Marshal.PtrToStringUni(Str2);
@@ -2775,12 +2779,13 @@ namespace Aerotri {
             if (to.id != (IntPtr)(-1)) {
                 InterComAerotri.toclose(&to);
             }
-
+            } finally {
             this.calculando = false;
 
             ahora_no_se_puede_cerrar = 0;
 
             fin_calculando_enable();
+            }
         }
 
         private void calculando_disable() {
@@ -3064,11 +3069,11 @@ namespace Aerotri {
 
             lbltdgps.Text = nombres_tdgps[(byte)(datosgps.tdgps + 1)] + "/" + nombres_tdgps[(byte)(datosgps.tdins + 1)];
 
-            Tffot.textos = FileTypes.GetShortNames(FileTypes.TipoFiltro.aerotri, idioma);
-            Tfint.textos = FileTypes.GetShortNames(FileTypes.TipoFiltro.camaraAT, idioma);
-            Tfapr.textos = FileTypes.GetShortNames(FileTypes.TipoFiltro.apriori, idioma);
-            Tfapy.textos = FileTypes.GetShortNames(FileTypes.TipoFiltro.terreno, idioma);
-            Tfgps.textos = FileTypes.GetShortNames(FileTypes.TipoFiltro.gps, idioma);
+            Tffot.textos = FileTypes.GetShortNames(FileTypes.TipoFiltro.FotogramasLeer, idioma);
+            Tfint.textos = FileTypes.GetShortNames(FileTypes.TipoFiltro.InternaLeer, idioma);
+            Tfapr.textos = FileTypes.GetShortNames(FileTypes.TipoFiltro.Aproximadas, idioma);
+            Tfapy.textos = FileTypes.GetShortNames(FileTypes.TipoFiltro.Apoyo, idioma);
+            Tfgps.textos = FileTypes.GetShortNames(FileTypes.TipoFiltro.GPSLeer, idioma);
 
             Tffot.actualiza();
             Tfapr.actualiza();
@@ -3077,39 +3082,39 @@ namespace Aerotri {
             Tfint.actualiza();
 
             // delegando a tos mis hijos
-            ControlSistema.idioma = idioma;
+            ControlSistema.set_idioma(idioma);
             if (FormAutoCalib1.Visible) {
-                FormAutoCalib1.idioma = idioma;
+                FormAutoCalib1.set_idioma(idioma);
             }
             if (FPdf1.Visible) {
-                FPdf1.idioma = idioma;
+                FPdf1.set_idioma(idioma);
             }
             if (FUni1.Visible) {
-                FUni1.idioma = idioma;
+                FUni1.set_idioma(idioma);
             }
             if (FDec1.Visible) {
-                FDec1.idioma = idioma;
+                FDec1.set_idioma(idioma);
             }
             if (FPares1.Visible) {
-                FPares1.idioma = idioma;
+                FPares1.set_idioma(idioma);
             }
             if (FInf1.Visible) {
-                FInf1.idioma = idioma;
+                FInf1.set_idioma(idioma);
             }
             if (FBnf1.Visible) {
-                FBnf1.idioma = idioma;
+                FBnf1.set_idioma(idioma);
             }
             if (FDigi1.Visible) {
-                FDigi1.idioma = idioma;
+                FDigi1.set_idioma(idioma);
             }
             if (FImaster1.Visible) {
-                FImaster1.idioma = idioma;
+                FImaster1.set_idioma(idioma);
             }
             if (FStd1.Visible) {
-                FStd1.idioma = idioma;
+                FStd1.set_idioma(idioma);
             }
             if (FLog1.Visible) {
-                FLog1.idioma = idioma;
+                FLog1.set_idioma(idioma);
             }
         }
 

@@ -60,7 +60,7 @@ namespace IxvaLin.SistemadeCoordenadas
 
 		public ControlSistema() // constructor
 		{
-			initialize(Idioma.Espa);
+			initialize(Idioma.Esp);
 		}
 		public ControlSistema(Idioma _idioma) // constructor: se le puede pasar el idioma
 		{
@@ -78,7 +78,7 @@ namespace IxvaLin.SistemadeCoordenadas
 		{
 			get 
 			{ 
-				return new Size(204, 65);
+				return new Size(204, 100);
 			}
 		}
 
@@ -148,7 +148,7 @@ namespace IxvaLin.SistemadeCoordenadas
 			Comsis=new ComboBox();
 			Comelip=new ComboBox();
 			TxtOndulacion= new FloatTextBox();
-			Controls.AddRange(new Control[] { Labelsis, Comsis, Labelelip, Comelip});
+			Controls.AddRange(new Control[] { Labelsis, Comsis, Labelelip, Comelip, Labelond, TxtOndulacion});
 
 			// datos del cuadro combo de sistemas
 			Comsis.DropDownStyle=ComboBoxStyle.DropDownList;
@@ -451,6 +451,7 @@ namespace IxvaLin.SistemadeCoordenadas
 		{
 			llamadaSis=true;
 			TxtOndulacion.Text=fl.ToString();
+			sis.sis.ond=fl;
 			llamadaSis=false;
 		}
 

@@ -188,6 +188,7 @@ namespace EditorD {
 			// pop1EInsertarfotoarr
 			// 
 			this.pop1EInsertarfotoarr.Index = 3;
+			this.pop1EInsertarfotoarr.Click += new System.EventHandler(this.pop1EInsertarfotoarr_Click);
 			// 
 			// pop1EInsertarfotoab
 			// 
@@ -506,6 +507,7 @@ namespace EditorD {
 			if(Tabinfo[activa].tipo == "fotogramas" ||
 			   Tabinfo[activa].tipo == "GPS" ||
 			   Tabinfo[activa].tipo == "res_porpuntos") {
+				DataGrid1.CurrentCellChanged -= new System.EventHandler(this.DataGrid1_CurrentCellChanged);
 				DataGrid1.CurrentCellChanged += new System.EventHandler(this.DataGrid1_CurrentCellChanged);
 			}
 			else {
@@ -544,7 +546,7 @@ namespace EditorD {
 		private void AGuardar_Click(object sender, System.EventArgs e) {
 			if(Panel1 != null) {
 				Panel1.ahora_no_se_puede_cerrar++;
-				Panel1.message = Textos.get_texto(Textos.Cods.Guardando_un_fichero_podria, idioma);
+				Panel1.set_message(Textos.get_texto(Textos.Cods.Guardando_un_fichero_podria, idioma));
 			}
 			guardar();
 			if(Panel1 != null) Panel1.ahora_no_se_puede_cerrar--;
@@ -576,7 +578,7 @@ namespace EditorD {
 		private void AGuardarcomo_Click(object sender, System.EventArgs e) {
 			if(Panel1 != null) {
 				Panel1.ahora_no_se_puede_cerrar++;
-				Panel1.message = Textos.get_texto(Textos.Cods.Guardando_un_fichero_podria, idioma);
+				Panel1.set_message(Textos.get_texto(Textos.Cods.Guardando_un_fichero_podria, idioma));
 			}
 			guardarcomo();
 			if(Panel1 != null) Panel1.ahora_no_se_puede_cerrar--;
@@ -669,6 +671,7 @@ namespace EditorD {
 				}
 				activa++;
 			}
+			activa = oldactiva;
 			return false;
 		}
 		// Guardar las clases en sus ficheros //
@@ -717,6 +720,7 @@ namespace EditorD {
 				Tabinfo[a].modificado = false;
 			}
 			catch(System.IO.IOException) {
+				try { filew.Close(); } catch(System.IO.IOException) {}
 				Panel1.MessageBoxAT.Show(Textos.get_texto((short)Textos.Cods.CTfwrite, fichero, base.idioma));
 				return true;
 			}
@@ -789,6 +793,7 @@ namespace EditorD {
 				Tabinfo[a2].modificado = false;
 			} 
 			catch(System.IO.IOException) {
+				try { filew.Close(); } catch(System.IO.IOException) {}
 				Panel1.MessageBoxAT.Show(Textos.get_texto((short)Textos.Cods.CTfwrite, fichero, base.idioma));
 				return true;
 			}
@@ -837,6 +842,7 @@ namespace EditorD {
 				Tabinfo[a].modificado = false;
 			} 
 			catch(System.IO.IOException) {
+				try { filew.Close(); } catch(System.IO.IOException) {}
 				Panel1.MessageBoxAT.Show(Textos.get_texto((short)Textos.Cods.CTfwrite, fichero, base.idioma));
 				return true;
 			}
@@ -1009,6 +1015,7 @@ namespace EditorD {
 				Tabinfo[a].modificado = false;
 			} 
 			catch(System.IO.IOException) {
+				try { filew.Close(); } catch(System.IO.IOException) {}
 				Panel1.MessageBoxAT.Show(Textos.get_texto((short)Textos.Cods.CTfwrite, fichero, base.idioma));
 				return true;
 			}
@@ -1097,7 +1104,7 @@ namespace EditorD {
 			}
 		}
 		private void Tables_RowChanged(object sender, System.Data.DataRowChangeEventArgs e) {
-			Tabinfo[activa].modificado = true;
+			Tabinfo[DS.Tables.IndexOf((DataTable)sender)].modificado = true;
 		}
 
 		// deshacer

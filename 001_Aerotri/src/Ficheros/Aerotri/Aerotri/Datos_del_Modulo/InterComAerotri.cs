@@ -31,53 +31,32 @@ namespace Aerotri
 {      
 	public static class InterComAerotri
 	{
-		[DllImport("kernel32.dll", CharSet = CharSet.Auto)]
-		public static extern int GetLongPathName( string name, System.Text.StringBuilder longname,int length);
-		[DllImport("ATcrt.dll", CallingConvention = CallingConvention.Cdecl)]
-		public static extern void free_plist(uint k);
-        [DllImport("ATcrt.dll", CallingConvention = CallingConvention.Cdecl)]
-        public static extern void relative_path16(IntPtr relpath, uint buf_size, IntPtr pathref, IntPtr filename);
-        [DllImport("ATcrt.dll", CallingConvention = CallingConvention.Cdecl)]
-        public unsafe static extern int toopen(IntPtr fichero, Buffer_to* buf);
+		public static int GetLongPathName( string name, System.Text.StringBuilder longname,int length) { return kernel32.GetLongPathName(name, longname, length); }
+		public static void free_plist(uint k) { ATcrt.free_plist(k); }
+        public static void relative_path16(IntPtr relpath, uint buf_size, IntPtr pathref, IntPtr filename) { ATcrt.relative_path16(relpath, buf_size, pathref, filename); }
+        public unsafe static int toopen(IntPtr fichero, Buffer_to* buf) { return ATcrt.toopen(fichero, buf); }
 
-        [DllImport("ATcrt.dll", CallingConvention = CallingConvention.Cdecl)]
-        public unsafe static extern void toclose(Buffer_to* buf);
-        [DllImport("ATcrt.dll", CallingConvention = CallingConvention.Cdecl)]
-        public unsafe static extern int towrite_string(Buffer_to* buf, sbyte* s);
-        [DllImport("aerotri_trabajos.dll", CallingConvention = CallingConvention.Cdecl)]
-        public static extern IntPtr get_relativa_params();
-        [DllImport("aerotri_trabajos.dll", CallingConvention = CallingConvention.Cdecl)]
-        public static extern IntPtr get_absoluta_calldata();
-		[DllImport("aerotri_trabajos.dll", CallingConvention = CallingConvention.Cdecl)]
-		public static extern void ATtrabajos_free(IntPtr p);
-        [DllImport("aerotri_trabajos.dll", CallingConvention = CallingConvention.Cdecl)]
-        unsafe public static extern int lee_trabajoAT(IntPtr ficherot, Trabajo* trabajo);
-        [DllImport("aerotri_trabajos.dll", CallingConvention = CallingConvention.Cdecl)]
-        unsafe public static extern void libera_trabajoAT(Trabajo* trabajo);
-		[DllImport("aerotri_trabajos.dll", CallingConvention = CallingConvention.Cdecl)]
-		unsafe public static extern int escribe_trabajoAT(IntPtr ficherot, Trabajo* trabajo, uint modo);
+        public unsafe static void toclose(Buffer_to* buf) { ATcrt.toclose(buf); }
+        public unsafe static int towrite_string(Buffer_to* buf, sbyte* s) { return ATcrt.towrite_string(buf, s); }
+        public static IntPtr get_relativa_params() { return aerotri_trabajos.get_relativa_params(); }
+        public static IntPtr get_absoluta_calldata() { return aerotri_trabajos.get_absoluta_calldata(); }
+		public static void ATtrabajos_free(IntPtr p) { aerotri_trabajos.ATtrabajos_free(p); }
+        unsafe public static int lee_trabajoAT(IntPtr ficherot, Trabajo* trabajo) { return aerotri_trabajos.lee_trabajoAT(ficherot, trabajo); }
+        unsafe public static void libera_trabajoAT(Trabajo* trabajo) { aerotri_trabajos.libera_trabajoAT(trabajo); }
+		unsafe public static int escribe_trabajoAT(IntPtr ficherot, Trabajo* trabajo, uint modo) { return aerotri_trabajos.escribe_trabajoAT(ficherot, trabajo, modo); }
 		[DllImport("aerotri_trabajos.dll", CallingConvention = CallingConvention.Cdecl)]
 		unsafe public static extern int calcula_trabajoAT(IntPtr hwnd, int log_code, Trabajo* trabajo, uint allow_empty, IntPtr mensaje, uint idioma);
-        [DllImport("aerotri_trabajos.dll", CallingConvention = CallingConvention.Cdecl)]
-        unsafe public static extern int prepara_trabajo_relativa(Trabajo* trabajo, IntPtr P_rparams);
-        [DllImport("aerotri_trabajos.dll", CallingConvention = CallingConvention.Cdecl)]
-        unsafe public static extern int prepara_trabajo_absoluta(Trabajo* trabajo, IntPtr P_aparams, uint allow_empty);
-        [DllImport("aerotri_trabajos.dll", CallingConvention = CallingConvention.Cdecl)]
-        unsafe public static extern void change_absparams(IntPtr aparams, uint kind, uint valor);
-        [DllImport("aerotri_trabajos.dll", CallingConvention = CallingConvention.Cdecl)]
-        unsafe public static extern int calcula_relativa(IntPtr hwnd_main, int log_code,  IntPtr P_rparams, void* pinfomalos,  IntPtr mensaje, uint idioma);
-        [DllImport("aerotri_trabajos.dll", CallingConvention = CallingConvention.Cdecl)]
-        unsafe public static extern int calcula_absoluta(IntPtr hwnd_main, int log_code, Buffer_to* log_file, IntPtr P_aparams, EditorD.InterComEditorD.FicheroBnf* fichbnf,  IntPtr mensaje, uint idioma);
-        [DllImport("transformacion.dll")]
-        unsafe public static extern int transforma_terreno_a_local(IntPtr ficheroapr1, uint prm1, SistemadeCoordenadas.Sistema *sis1, IntPtr ficheroapr2, uint prm2, uint escala,  IntPtr mensaje, uint idioma);
-        [DllImport("transfficheros.dll", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int Trficheros_fotogramas(IntPtr ficherof1,uint mar1,IntPtr ficherof2,uint mar2,IntPtr P_mensaje,uint idioma);
+        unsafe public static int prepara_trabajo_relativa(Trabajo* trabajo, IntPtr P_rparams) { return aerotri_trabajos.prepara_trabajo_relativa(trabajo, P_rparams); }
+        unsafe public static int prepara_trabajo_absoluta(Trabajo* trabajo, IntPtr P_aparams, uint allow_empty) { return aerotri_trabajos.prepara_trabajo_absoluta(trabajo, P_aparams, allow_empty); }
+        unsafe public static void change_absparams(IntPtr aparams, uint kind, uint valor) { aerotri_trabajos.change_absparams(aparams, kind, valor); }
+        unsafe public static int calcula_relativa(IntPtr hwnd_main, int log_code,  IntPtr P_rparams, void* pinfomalos,  IntPtr mensaje, uint idioma) { return aerotri_trabajos.calcula_relativa(hwnd_main, log_code, P_rparams, pinfomalos, mensaje, idioma); }
+        unsafe public static int calcula_absoluta(IntPtr hwnd_main, int log_code, Buffer_to* log_file, IntPtr P_aparams, EditorD.InterComEditorD.FicheroBnf* fichbnf,  IntPtr mensaje, uint idioma) { return aerotri_trabajos.calcula_absoluta(hwnd_main, log_code, log_file, P_aparams, fichbnf, mensaje, idioma); }
+        unsafe public static int transforma_terreno_a_local(IntPtr ficheroapr1, uint prm1, IxvaLin.SistemadeCoordenadas.Sistema *sis1, IntPtr ficheroapr2, uint prm2, uint escala,  IntPtr mensaje, uint idioma) { return transformacion.transforma_terreno_a_local(ficheroapr1, prm1, sis1, ficheroapr2, prm2, escala, mensaje, idioma); }
+        public static int Trficheros_fotogramas(IntPtr ficherof1,uint mar1,IntPtr ficherof2,uint mar2,IntPtr P_mensaje,uint idioma) { return transfficheros.Trficheros_fotogramas(ficherof1, mar1, ficherof2, mar2, P_mensaje, idioma); }
         [DllImport("transfficheros.dll", CallingConvention = CallingConvention.Cdecl)]
         public static extern int Trficheros_puntos(IntPtr ficherof1,uint apr1,IntPtr ficherof2,uint apr2, uint prec2,IntPtr P_mensaje,uint idioma);
-        [DllImport("transfficheros.dll", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int Trficheros_ccpp(IntPtr ficherof1,uint apr1,uint signoins,IntPtr ficherof2,uint apr2,OpcionesFormato opts,IntPtr P_mensaje,uint idioma);
-        [DllImport("transfficheros.dll", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int Trficheros_camara(IntPtr ficherof1,uint inm1,IntPtr ficherof2,uint inm2,IntPtr mensaje, uint idioma);
+        public static int Trficheros_ccpp(IntPtr ficherof1,uint apr1,uint signoins,IntPtr ficherof2,uint apr2,OpcionesFormato opts,IntPtr P_mensaje,uint idioma) { return transfficheros.Trficheros_ccpp(ficherof1, apr1, signoins, ficherof2, apr2, opts, P_mensaje, idioma); }
+        public static int Trficheros_camara(IntPtr ficherof1,uint inm1,IntPtr ficherof2,uint inm2,IntPtr mensaje, uint idioma) { return transfficheros.Trficheros_camara(ficherof1, inm1, ficherof2, inm2, mensaje, idioma); }
  		// Errores y avisos en la transformacion de ficheros.
         // Simple enumeration, CAUTION: if modified, modify also spanish.h file.
 		public enum CalculaAbsoluta {		// Empieza en  76000
@@ -174,7 +153,7 @@ namespace Aerotri
             public IxvaLin.SistemadeCoordenadas.Tierra tierra;
             public IxvaLin.SistemadeCoordenadas.ValoresSistemas valoressistemas;
             }
-		public struct Opciones {
+		public unsafe struct Opciones {
 			public byte unigiros;
 			public byte reescribe_cpp;
 			public byte estimador;
@@ -183,11 +162,8 @@ namespace Aerotri
 			public byte completo;
 			public byte interp_gps;
             public byte interp_resgps;
-            [StructLayout(LayoutKind.Sequential, Size = 80)]
-            [System.Runtime.CompilerServices.UnsafeValueType]
-            public struct d { public float FixedElementField; }
             public byte escalaresiduos;
-            public d residuos_escala;
+            public fixed float residuos_escala[20];
 		}
 		public struct Precisiones {
 			public float f;

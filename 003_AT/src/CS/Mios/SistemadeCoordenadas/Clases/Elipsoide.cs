@@ -25,16 +25,16 @@ namespace IxvaLin.SistemadeCoordenadas
 		};// International elipsoide, WGS84, Bessel elipsoide, Krasovsky elipsoide, Australian elipsoide
 	}
 	
-	public class CElipsoide
+	public class CElipsoide : CData
 	{
 		public ElipsoideOtro V;
 	}
 	
-	public class CTierra
+	public class CTierra : CData
 	{
 		public IxvaLin.SistemadeCoordenadas.Tierra V;
 	}
-	public class CValoresSistemas
+	public class CValoresSistemas : CData
 	{
 		public ValoresSistemas V;
 	}

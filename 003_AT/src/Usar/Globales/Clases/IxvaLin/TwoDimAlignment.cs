@@ -7,6 +7,11 @@ namespace IxvaLin
 		public float AlignX;
 		public float AlignY;
 
+		/// <summary>
+		/// Abajo y en el centro
+		/// </summary>
+		public static readonly TwoDimAlignment BCent = new TwoDimAlignment(0.5F, 1.0F);
+
 		public TwoDimAlignment(float X, float Y)
 		{
 			AlignX=X;

@@ -132,7 +132,7 @@ namespace IxvaLin
 		protected override void update_idioma()
 		{
 			label1.Text = Textos.get_texto(Textos.Cods.Tipo_de_grupo, idioma);
-			Aceptar.Text = Textos.get_texto(Textos.Cods.Botón_aceptar, idioma);
+			Aceptar.Text = Globales.Textos.get_texto(Globales.Textos.Cods.Aceptar, idioma);
 		}
 	}
 }
