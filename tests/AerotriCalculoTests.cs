@@ -142,9 +142,8 @@ namespace Tests
             Campo<IxvaLin.LabelTxtBotAbrir>(p, "TxtBotapr").Text = Path.Combine(d, "local.prm");
             Campo<IxvaLin.LabelTxtBotAbrir>(p, "TxtBotapy").Text = Path.Combine(d, "utm.pym");
             Campo<IxvaLin.Labeltf>(p, "Tfapy").Indice = FileTypes.TipoFichero.AerotriApoyo;
-            // UTM (acepta sus parámetros) sobre WGS 84
-            Cuando(f => f is IxvaLin.SistemadeCoordenadas.Formsis, Aceptar);
-            p.ControlSistema.Controls.OfType<System.Windows.Forms.ComboBox>().ElementAt(0).SelectedIndex = 3;
+            // UTM, el sistema de la configuración por defecto, sobre WGS 84
+            Assert.Equal(IxvaLin.SistemadeCoordenadas.Proyeccion.utm, p.ControlSistema.Sistema.sis.proy);
             p.ControlSistema.Controls.OfType<System.Windows.Forms.ComboBox>().ElementAt(1).SelectedIndex = 1;
             var msg = Mensaje(p);
             Llama(p, "Calcular_Click", p, EventArgs.Empty);

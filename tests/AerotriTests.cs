@@ -64,7 +64,7 @@ namespace Tests
         static Func<string> Mensaje(PanelAerotri p)
         {
             string msg = null;
-            Cuando(f => f.GetType().Name == "FormMessageBox", f => { msg = p.MessageBoxAT.Label1.Text; f.Close(); });
+            Cuando(f => f.GetType().Name == "FormMessageBox" && f.Owner == p.ParentForm, f => { msg = p.MessageBoxAT.Label1.Text; f.Close(); });
             return () => msg;
         }
 
@@ -234,7 +234,7 @@ namespace Tests
 
             // valores aproximados: modal
             string m1 = null;
-            Cuando(f => f is FormValoresAproximados, f => {
+            Cuando(f => f is FormValoresAproximados && f.Owner == p.ParentForm, f => {
                 Campo<RadioButton>(f, "opthachaValor").Checked = true;
                 Campo<IxvaLin.IntegerTextBox>(f, "txthacha").Text = "70000";
                 var m = Mensaje(p);

@@ -40,7 +40,7 @@ namespace Tests
         static Func<string> Mensaje(PanelCalibracion p)
         {
             string msg = null;
-            Cuando(f => f.GetType().Name == "FormMessageBox", f => { msg = p.MessageBoxAT.Label1.Text; f.Close(); });
+            Cuando(f => f.GetType().Name == "FormMessageBox" && f.Owner == p.ParentForm, f => { msg = p.MessageBoxAT.Label1.Text; f.Close(); });
             return () => msg;
         }
 
