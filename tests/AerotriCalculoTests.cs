@@ -197,5 +197,22 @@ namespace Tests
             Assert.False(File.Exists(Path.Combine(d, "copia.f")));
             p.ParentForm.Dispose();
         }
+
+        [Fact]
+        public void Guardar_configuracion_escribe_porDefecto_y_el_siguiente_arranque_la_lee()
+        {
+            var p = Panel();
+            string cfg = Campo<string>(p, "AppData") + @"Configuraciones\Aerotri" + @"\porDefecto.cfg";
+            try {
+                Campo<IxvaLin.LTFloatPos>(p, "txtsigmaINSK").Text = "0.75";
+                Cuando(f => f.GetType().Name == "FormMessageBox" && f.Owner == p.ParentForm, f => f.AcceptButton.PerformClick());
+                Llama(p, "AGuardarConfiguracion_Click", p, EventArgs.Empty);
+                Assert.Contains("apriori.insK = 0.75", File.ReadAllLines(cfg));
+                Assert.DoesNotContain(File.ReadAllLines(cfg), l => l.StartsWith("ficheros.fotos"));
+                Assert.Equal("0.75", Campo<IxvaLin.LTFloatPos>(Panel(), "txtsigmaINSK").Text);
+            } finally {
+                File.Delete(cfg);
+            }
+        }
     }
 }

@@ -235,7 +235,7 @@ namespace Aerotri {
             nombretrabajo = null;
             calculando = false;
 
-            AppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Aerotri\\";
+            AppData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Aerotri") + Path.DirectorySeparatorChar;
 
             if (!Directory.Exists(AppData))
                 Directory.CreateDirectory(AppData);
