@@ -22,6 +22,18 @@ namespace IxvaLin
 				return new Size(75, 23);
 			}
 		}
+
+		/// <summary>
+		/// Mono no pinta el texto de un botón cuya línea no cabe entera dentro del borde (los de 20 px de alto
+		/// de los formularios): entonces se pinta aquí.
+		/// </summary>
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			if (Type.GetType("Mono.Runtime") != null && Font.Height >= ClientSize.Height - 8)
+				TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+					TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoPadding);
+		}
 	}
 
 	/// <summary>
