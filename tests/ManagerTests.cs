@@ -9,7 +9,8 @@ using Xunit;
 
 namespace Tests
 {
-    // Los hilos de los productos no deben coincidir con los de otras pruebas (X11 y libgdiplus de Mono)
+    // Los hilos de los productos no deben coincidir con los de otras pruebas (X11 y libgdiplus de Mono): una
+    // colección sin paralelismo, que xunit pasa al final, después de las demás
     [CollectionDefinition("Manager", DisableParallelization = true)]
     public class ManagerColeccion { }
 
