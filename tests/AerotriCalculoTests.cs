@@ -4,6 +4,7 @@ using System.Linq;
 using Aerotri;
 using Globales;
 using Xunit;
+using static Tests.Ayudas;
 
 namespace Tests
 {

@@ -6,32 +6,15 @@ using Aerotri;
 using Globales;
 using PanelesSub;
 using Xunit;
+using static Tests.Ayudas;
 
 namespace Tests
 {
     public partial class AerotriTests
     {
-        // El panel como lo aloja el Manager: en su ventana, antes de Setup
-        static PanelAerotri Panel()
-        {
-            Form host = new Form();
-            var p = new PanelAerotri(new Duenno { modo = 1 }, Idioma.Esp, IntPtr.Zero);
-            host.Controls.Add(p);
-            p.Setup(new string[0]);
-            host.Show();
-            return p;
-        }
+        static PanelAerotri Panel() { return Alojado(new PanelAerotri(new Duenno { modo = 1 }, Idioma.Esp, IntPtr.Zero)); }
 
         const BindingFlags Todo = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-
-        static T Campo<T>(object o, string nombre)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType) {
-                FieldInfo f = t.GetField(nombre, Todo);
-                if (f != null) return (T)f.GetValue(o);
-            }
-            throw new MissingFieldException(nombre);
-        }
 
         static object Llama(object o, string metodo, params object[] args)
         {
@@ -40,32 +23,6 @@ namespace Tests
             } catch (TargetInvocationException e) {
                 throw e.InnerException;
             }
-        }
-
-        static void Pulsa(Control c)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-        }
-
-        // Cuando se abra (modal) el formulario que cumpla cual, hace accion dentro de su bucle
-        static void Cuando(Func<Form, bool> cual, Action<Form> accion)
-        {
-            var t = new Timer { Interval = 50 };
-            t.Tick += (s, e) => {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && cual(x));
-                if (f == null) return;
-                t.Stop(); t.Dispose();
-                accion(f);
-            };
-            t.Start();
-        }
-
-        // El próximo mensaje del panel: lo apunta y lo cierra
-        static Func<string> Mensaje(PanelAerotri p)
-        {
-            string msg = null;
-            Cuando(f => f.GetType().Name == "FormMessageBox" && f.Owner == p.ParentForm, f => { msg = p.MessageBoxAT.Label1.Text; f.Close(); });
-            return () => msg;
         }
 
         // El trabajo que el panel genera para calcular o guardar

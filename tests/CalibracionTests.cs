@@ -7,48 +7,13 @@ using Calibracion.InterComCalibracion;
 using Globales;
 using PanelesSub;
 using Xunit;
+using static Tests.Ayudas;
 
 namespace Tests
 {
     public class CalibracionTests
     {
-        // El panel como lo aloja el Manager: en su ventana, antes de Setup
-        static PanelCalibracion Panel()
-        {
-            Form host = new Form();
-            var p = new PanelCalibracion(new Duenno { modo = 1 }, Idioma.Esp, IntPtr.Zero);
-            host.Controls.Add(p);
-            p.Setup(new string[0]);
-            host.Show();
-            return p;
-        }
-
-        // Cuando se abra (modal) el formulario que cumpla cual, hace accion dentro de su bucle
-        static void Cuando(Func<Form, bool> cual, Action<Form> accion)
-        {
-            var t = new Timer { Interval = 50 };
-            t.Tick += (s, e) => {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && cual(x));
-                if (f == null) return;
-                t.Stop(); t.Dispose();
-                accion(f);
-            };
-            t.Start();
-        }
-
-        // El próximo mensaje del panel: lo apunta y lo cierra
-        static Func<string> Mensaje(PanelCalibracion p)
-        {
-            string msg = null;
-            Cuando(f => f.GetType().Name == "FormMessageBox" && f.Owner == p.ParentForm, f => { msg = p.MessageBoxAT.Label1.Text; f.Close(); });
-            return () => msg;
-        }
-
-        static void Pulsa(Control c)
-        {
-            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(c, new object[] { EventArgs.Empty });
-        }
+        static PanelCalibracion Panel() { return Alojado(new PanelCalibracion(new Duenno { modo = 1 }, Idioma.Esp, IntPtr.Zero)); }
 
         [Fact]
         public void Formularios_de_parametros_se_abren_y_guardan_lo_puesto_al_cerrarse()

@@ -12,6 +12,7 @@ using EditorD.InterComEditorD;
 using Globales;
 using PanelesSub;
 using Xunit;
+using static Tests.Ayudas;
 
 namespace Tests
 {
@@ -33,36 +34,7 @@ namespace Tests
             }).ToArray();
         }
 
-        // El panel como lo aloja el Manager: en su ventana, antes de Setup
-        static PanelEditorD Panel(params string[] argv)
-        {
-            Form host = new Form();
-            var p = new PanelEditorD(new Duenno { modo = 1 }, Idioma.Esp, IntPtr.Zero);
-            host.Controls.Add(p);
-            p.Setup(argv);
-            host.Show();
-            return p;
-        }
-
-        // Cuando se abra (modal) el formulario que cumpla cual, hace accion dentro de su bucle
-        static void Cuando(Func<Form, bool> cual, Action<Form> accion)
-        {
-            var t = new Timer { Interval = 50 };
-            t.Tick += (s, e) => {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && cual(x));
-                if (f == null) return;
-                t.Stop(); t.Dispose();
-                accion(f);
-            };
-            t.Start();
-        }
-
-        static Control Busca(Control c, Func<Control, bool> cual)
-        {
-            if (cual(c)) return c;
-            foreach (Control h in c.Controls) { Control r = Busca(h, cual); if (r != null) return r; }
-            return null;
-        }
+        static PanelEditorD Panel(params string[] argv) { return Alojado(new PanelEditorD(new Duenno { modo = 1 }, Idioma.Esp, IntPtr.Zero), argv); }
 
         // responde al FormSiNo pulsando el botón de ese texto
         static void Responde(string boton)
@@ -71,17 +43,9 @@ namespace Tests
                    f => ((IButtonControl)Busca(f, c => c is IButtonControl && c.Text == boton)).PerformClick());
         }
 
-        // El próximo mensaje del panel: lo apunta y lo cierra
-        static Func<string> Mensaje(PanelEditorD p)
-        {
-            string msg = null;
-            Cuando(f => f.GetType().Name == "FormMessageBox" && f.Owner == p.ParentForm, f => { msg = p.MessageBoxAT.Label1.Text; f.Close(); });
-            return () => msg;
-        }
-
         static void Menu(PanelEditorD p, string nombre)
         {
-            ((MenuItem)typeof(DataGridTab).GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p.Datos)).PerformClick();
+            Campo<MenuItem>(p.Datos, nombre).PerformClick();
         }
 
         static string[] Orden(PanelEditorD p, int col)

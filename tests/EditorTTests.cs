@@ -11,6 +11,7 @@ using EditorT;
 using Globales;
 using PanelesSub;
 using Xunit;
+using static Tests.Ayudas;
 using Timer = System.Windows.Forms.Timer;
 
 namespace Tests
@@ -54,11 +55,6 @@ namespace Tests
             string s = Path.Combine(dir, nombre);
             File.WriteAllText(s, texto);
             return s;
-        }
-
-        static T Campo<T>(object o, string nombre)
-        {
-            return (T)o.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         static void Pulsa(object o, string menu) { Campo<MenuItem>(o, menu).PerformClick(); }

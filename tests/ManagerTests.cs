@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Globales;
 using PanelesSub;
 using Xunit;
+using static Tests.Ayudas;
 
 namespace Tests
 {
@@ -48,15 +49,6 @@ namespace Tests
         static ContainerControl[] Filas()
         {
             return AppState.Visor1.Controls.OfType<ContainerControl>().ToArray();
-        }
-
-        static T Campo<T>(object o, string nombre)
-        {
-            Type t = o.GetType();
-            FieldInfo f = null;
-            for (; f == null && t != null; t = t.BaseType)
-                f = t.GetField(nombre, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            return (T)f.GetValue(o);
         }
 
         // hace accion en el hilo del panel y espera a que acabe
@@ -174,15 +166,7 @@ namespace Tests
         {
             FormMaster m = Manager();
             string dicho = null;
-            var t = new System.Windows.Forms.Timer { Interval = 50 };
-            t.Tick += (s, e) => {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.GetType().Name == "FormMessageBox");
-                if (f == null) return;
-                t.Stop();
-                dicho = AppState.MessageBox.Label1.Text;
-                f.Close();
-            };
-            t.Start();
+            Cuando(f => f.GetType().Name == "FormMessageBox", f => { dicho = AppState.MessageBox.Label1.Text; f.Close(); });
             m.AManual.PerformClick();
             Assert.StartsWith("No se encuentra el manual: AerotriManager.htm", dicho);
             m.Close();

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using Modelos;
 using PanelesSub;
 using Xunit;
+using static Tests.Ayudas;
 
 namespace Tests
 {
@@ -33,35 +34,12 @@ namespace Tests
             return (PanelModelos)f.Controls[0];
         }
 
-        static T Campo<T>(object o, string nombre)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType) {
-                FieldInfo fi = t.GetField(nombre, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (fi != null) return (T)fi.GetValue(o);
-            }
-            throw new MissingFieldException(nombre);
-        }
-
-        // Cuando se abra (modal) un formulario de la ventana del panel que cumpla cual, hace accion en su bucle
-        static void Cuando(PanelModelos p, Func<Form, bool> cual, Action<Form> accion)
-        {
-            var t = new Timer { Interval = 50 };
-            t.Tick += (s, e) => {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.Owner == p.ParentForm && cual(x));
-                if (f == null) return;
-                t.Stop(); t.Dispose();
-                accion(f);
-            };
-            t.Start();
-        }
-
         // Pulsa Transformar y devuelve el mensaje que muestra el panel (y lo cierra)
         static string Transformar(PanelModelos p)
         {
-            string msg = null;
-            Cuando(p, f => f.GetType().Name == "FormMessageBox", f => { msg = p.MessageBoxAT.Label1.Text; f.Close(); });
+            Func<string> msg = Mensaje(p);
             Campo<Button>(p, "Transformar").PerformClick();
-            return msg;
+            return msg();
         }
 
         static void Ficheros(PanelModelos p, string ref1, string tr2)
@@ -180,7 +158,7 @@ namespace Tests
             Assert.Equal("0.03", Campo<Control>(p, "Txtsigma2pZ").Text);
 
             // Configuración > Información de salida: sin residuos de los puntos
-            Cuando(p, x => x is FormSalida_Mod, x => {
+            Cuando(x => x is FormSalida_Mod && x.Owner == p.ParentForm, x => {
                 Campo<CheckBox>(x, "ChkR1").Checked = false;
                 Campo<Button>(x, "Aceptar").PerformClick();
             });
