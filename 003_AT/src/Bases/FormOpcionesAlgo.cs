@@ -9,10 +9,10 @@ namespace IxvaLin
 	/// <summary>
 	/// Formulario de opciones que edita unos datos por referencia (ref_to_Data).
 	/// Crea Aceptar y Cancelar y luego llama a InitializeComponent, que ponen
-	/// las subclases. Cada vez que se muestra toma el idioma del Entorno y
+	/// las subclases. Cada vez que se muestra toma el idioma del Entorno (DependentForm) y
 	/// vuelve a leer los datos; al cerrarse sólo se oculta.
 	/// </summary>
-	public class FormOpcionesAlgo : FormAerotri
+	public class FormOpcionesAlgo : DependentForm
 	{
 		protected BotAceptar Aceptar;
 		protected BotAceptar Cancelar;
@@ -20,7 +20,6 @@ namespace IxvaLin
 		/// Datos que se editan.
 		/// </summary>
 		protected object ref_to_Data;
-		protected IEntorno Entorno;
 		/// <summary>
 		/// MessageBoxAT del entorno.
 		/// </summary>
@@ -30,8 +29,8 @@ namespace IxvaLin
 		}
 
 		public FormOpcionesAlgo(IEntorno _Entorno, Control _Where, object _Data)
+			: base(_Entorno)
 		{
-			Entorno = _Entorno;
 			ref_to_Data = _Data;
 			Aceptar = new BotAceptar();
 			Cancelar = new BotAceptar();
@@ -47,7 +46,6 @@ namespace IxvaLin
 			CancelButton = Cancelar;
 			BackColor = Colores.NETColor(Colores.cForm);
 			FormBorderStyle = FormBorderStyle.FixedToolWindow;
-			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.Manual;
 			ClientSize = new Size(224, 100);
 			Controls.Add(Aceptar);
@@ -95,12 +93,9 @@ namespace IxvaLin
 
 		protected override void OnVisibleChanged(EventArgs e)
 		{
-			if (Visible)
-			{
-				set_idioma(Entorno.Idioma);
-				update_data();
-			}
 			base.OnVisibleChanged(e);
+			if (Visible)
+				update_data();
 		}
 
 		protected override void OnClosing(CancelEventArgs e)

@@ -36,9 +36,8 @@ class AcercadeMaster : System.Windows.Forms.Form
             lblversion = new IxvaLin.BaseLabel();
             lblfecha = new IxvaLin.BaseLabel();
 
-            Icon ico = p.icono();
-            if (ico != null)
-                lblicono.Image = ico.ToBitmap();
+            if (p.icono != null)
+                lblicono.Image = p.icono.ToBitmap();
             lblicono.Location = new Point(0, 2);
             lblicono.Size = new Size(20, 20);
 
@@ -46,14 +45,11 @@ class AcercadeMaster : System.Windows.Forms.Form
             lblproducto.RefLocation = new Point(28, 4);
             lblproducto.Text = p.nombre;
 
-            if (p.tipo != null)
-            {
-                System.Reflection.Assembly a = p.tipo.Assembly;
-                lblversion.RefLocation = new Point(150, 4);
-                lblversion.Text = a.GetName().Version.ToString();
-                lblfecha.RefLocation = new Point(220, 4);
-                lblfecha.Text = File.GetLastWriteTime(a.Location).ToShortDateString();
-            }
+            System.Reflection.Assembly a = p.tipo.Assembly;
+            lblversion.RefLocation = new Point(150, 4);
+            lblversion.Text = a.GetName().Version.ToString();
+            lblfecha.RefLocation = new Point(220, 4);
+            lblfecha.Text = File.GetLastWriteTime(a.Location).ToShortDateString();
 
             Size = new Size(310, 24);
             Controls.Add(lblicono);

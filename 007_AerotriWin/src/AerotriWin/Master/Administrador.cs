@@ -229,11 +229,11 @@ class Administrador : System.Windows.Forms.Form
         grupos[n] = null;
     }
 
-    unsafe public void pon_nombre(int Id, char* nombre)
+    public void pon_nombre(int Id, string nombre)
     {
         for (int i = 0; i < n; i++)
             if (grupos[i].ThreadId == Id)
-                grupos[i].lblnombre.Text = new string(nombre);
+                grupos[i].lblnombre.Text = nombre;
     }
 
     ///////////////////////////////////////////////////////////////////////////

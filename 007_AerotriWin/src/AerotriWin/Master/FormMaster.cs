@@ -254,8 +254,7 @@ class FormMaster:System.Windows.Forms.Form
         productos = _productos;
         for (int i = 0; i < productos.Length; i++)
         {
-            Icon ico = productos[i].icono();
-            OtherButtons[i].Image = new Icon(ico != null ? ico : Icon, 32, 32).ToBitmap();
+            OtherButtons[i].Image = new Icon(productos[i].icono != null ? productos[i].icono : Icon, 32, 32).ToBitmap();
             ToolTip1.SetToolTip(OtherButtons[i], productos[i].nombre);
             OtherButtons[i].Click += new EventHandler(OtherButtons_Click);
         }
@@ -349,8 +348,7 @@ class FormMaster:System.Windows.Forms.Form
             string titulo = new string((char*)m.LParam.ToPointer());
             Producto p = producto(Id);
             if (p == null) return;
-            fixed (char* s = titulo)
-                AppState.Visor1.pon_nombre(Id, s);
+            AppState.Visor1.pon_nombre(Id, titulo);
             FormProducto host = p.host;
             host.BeginInvoke(new MethodInvoker(delegate () { host.Text = titulo; }));
             return;

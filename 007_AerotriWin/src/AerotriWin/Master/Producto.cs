@@ -17,6 +17,8 @@ class Producto
     public Type tipo;
     // nombre del enlace con que le ven los demás paneles (EditordeTexto, EditordeDatos), o null
     public string enlace;
+    // el icono que lleva el ensamblado del producto (Espacio.IconEspacio.ico), o null
+    public readonly Icon icono;
 
     public Thread hilo;
     public int ThreadId;
@@ -29,21 +31,13 @@ class Producto
         nombre = _nombre;
         tipo = _tipo;
         enlace = _enlace;
-    }
-
-    // el icono que lleva el ensamblado del producto (Espacio.IconEspacio.ico), o null
-    public Icon icono()
-    {
-        if (tipo == null) return null;
         Stream s = tipo.Assembly.GetManifestResourceStream(tipo.Namespace + ".Icon" + tipo.Namespace + ".ico");
-        if (s == null) return null;
-        return new Icon(s);
+        if (s != null) icono = new Icon(s);
     }
 
     // lanza el producto en su propio hilo; si ya corre, trae su ventana al frente
     public unsafe void arranca(FormMaster master, string[] argv)
     {
-        if (tipo == null) return;
         if (hilo != null) {
             if (host != null)
                 host.BeginInvoke(new MethodInvoker(host.al_frente));
