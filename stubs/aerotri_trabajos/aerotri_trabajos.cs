@@ -32,7 +32,7 @@ namespace Aerotri
 
         public static IntPtr get_absoluta_calldata()
         {
-            return GCHandle.ToIntPtr(GCHandle.Alloc(new DatosCalculo()));
+            return get_relativa_params();
         }
 
         public static void ATtrabajos_free(IntPtr p)
@@ -60,15 +60,13 @@ namespace Aerotri
                 string nombre = prefijo + f.Name;
                 Type ft = f.FieldType;
                 var fijo = f.GetCustomAttribute<FixedBufferAttribute>();
-                if (fijo == null && ft.IsValueType && !ft.IsPrimitive && !ft.IsEnum && ft.GetField("FixedElementField") != null)
-                    fijo = new FixedBufferAttribute(ft.GetField("FixedElementField").FieldType, Marshal.SizeOf(ft) / Marshal.SizeOf(ft.GetField("FixedElementField").FieldType));
                 if (fijo != null) {
                     int n = Marshal.SizeOf(fijo.ElementType);
                     for (int i = 0; i < fijo.Length; i++)
                         hoja(nombre + "[" + i + "]", fijo.ElementType, (IntPtr)(q + i * n));
                 } else if (ft.IsPointer) {
                     continue; // punteros de la sesión (ventana, listas de ficheros): no se guardan
-                } else if (ft.IsPrimitive || ft.IsEnum) {
+                } else if (ft.IsPrimitive) {
                     hoja(nombre, ft, (IntPtr)q);
                 } else {
                     recorre(ft, q, nombre + ".", hoja);
@@ -78,8 +76,6 @@ namespace Aerotri
 
         private static string valor(Type t, IntPtr q)
         {
-            if (t.IsEnum)
-                t = Enum.GetUnderlyingType(t);
             if (t == typeof(IntPtr)) {
                 IntPtr s = *(IntPtr*)q;
                 return s == IntPtr.Zero ? "" : "\"" + Marshal.PtrToStringUni(s) + "\"";
@@ -94,8 +90,6 @@ namespace Aerotri
 
         private static void asigna(Type t, IntPtr q, string s)
         {
-            if (t.IsEnum)
-                t = Enum.GetUnderlyingType(t);
             if (t == typeof(IntPtr)) {
                 *(IntPtr*)q = s.Length < 2 ? IntPtr.Zero : Marshal.StringToHGlobalUni(s.Substring(1, s.Length - 2));
                 return;
@@ -109,8 +103,6 @@ namespace Aerotri
             else if (t == typeof(ushort)) *(ushort*)q = ushort.Parse(s, ci);
             else if (t == typeof(int)) *(int*)q = int.Parse(s, ci);
             else if (t == typeof(uint)) *(uint*)q = uint.Parse(s, ci);
-            else if (t == typeof(long)) *(long*)q = long.Parse(s, ci);
-            else if (t == typeof(ulong)) *(ulong*)q = ulong.Parse(s, ci);
         }
 
         // modo 0: configuración por defecto, sin los nombres de los ficheros de entrada

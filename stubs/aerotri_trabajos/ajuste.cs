@@ -43,6 +43,7 @@ namespace Aerotri
         private static int lee_bloque(DatosCalculo d, IntPtr hwnd, int log_code, uint idioma, Bloque b, out string malo)
         {
             malo = d.fotos;
+            int codigo = 2;
             try {
                 avance(hwnd, log_code, aviso(idioma, 3) + d.fotos);
                 if (d.trabajo.tipoficheros.tffot != 0)
@@ -55,11 +56,11 @@ namespace Aerotri
                 if (b.fotos.Count == 0)
                     return 2;
                 if (d.camara != null) {
-                    malo = d.camara;
+                    malo = d.camara; codigo = 3;
                     File.ReadAllText(d.camara);
                 }
                 if (d.aproximadas != null) {
-                    malo = d.aproximadas;
+                    malo = d.aproximadas; codigo = 4;
                     avance(hwnd, log_code, aviso(idioma, 3) + d.aproximadas);
                     var apr = FicherosAerotri.lee(d.aproximadas);
                     foreach (var f in apr.de("-ccpp"))
@@ -68,13 +69,13 @@ namespace Aerotri
                         b.pp.AddRange(f.lineas);
                 }
                 if (d.apoyo != null) {
-                    malo = d.apoyo;
+                    malo = d.apoyo; codigo = 5;
                     avance(hwnd, log_code, aviso(idioma, 3) + d.apoyo);
                     foreach (var f in FicherosAerotri.lee(d.apoyo).bloques)
                         b.apoyo.AddRange(f.lineas.Where(l => l.Length >= 4));
                 }
                 if (d.gpsins != null) {
-                    malo = d.gpsins;
+                    malo = d.gpsins; codigo = 6;
                     avance(hwnd, log_code, aviso(idioma, 3) + d.gpsins);
                     foreach (var f in FicherosAerotri.lee(d.gpsins).bloques)
                         if (f.cabecera.Length > 0 && f.cabecera[0].StartsWith("-"))
@@ -85,7 +86,7 @@ namespace Aerotri
                 }
             }
             catch (Exception) {
-                return malo == d.fotos ? 2 : malo == d.camara ? 3 : malo == d.aproximadas ? 4 : malo == d.apoyo ? 5 : 6;
+                return codigo;
             }
             return 0;
         }
