@@ -720,10 +720,5 @@ namespace EditorD
 		{
 			return Textos.get_texto(cod, idioma);
 		}
-
-		protected override void colores()
-		{
-			base.colores();
-		}
 	}
 }

@@ -16,7 +16,6 @@ namespace Calibracion
         private Label Label1, Label3, Label4;
 
         public readonly byte serie;
-        protected readonly bool simple;
         private string ssen, scos;
 
         public FormAsimetricauv(IEntorno _Entorno, byte serie, string letra, bool simple)
@@ -30,7 +29,6 @@ namespace Calibracion
             PanelParams.Height = checkboxes[12].Bottom + 12;
 
             this.serie = serie;
-            this.simple = simple;
         }
 
         private void InitializeComponent()

@@ -147,7 +147,6 @@ namespace Calibracion
 			foreach (LabelCheck c in FormCalExterna1.ChkExterna) c.Checked = true;
 			lbl_radsim.T.Text = Convert.ToString(FRadial1.npar);
 			lbl_tansim.T.Text = Convert.ToString(FTangencial1.npar);
-			CBoxasim_SelectedIndexChanged(this, EventArgs.Empty);
 
 			idioma_read = false;
 			lee_ficheroConfiguracion("Calibracion.config");
