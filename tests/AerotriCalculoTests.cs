@@ -126,8 +126,8 @@ namespace Tests
             Assert.Equal(4, DS.Tables["res_porfotos"].Rows.Count);
             Assert.Equal(new object[] { "F1", "101" }, DS.Tables["res_porfotos"].Rows[0].ItemArray.Take(2));
             Assert.Equal(new object[] { "101", "1" }, DS.Tables["res_apoyo"].Rows[0].ItemArray.Take(2));
-            PanelesSub.SubordinadaForms.quita_enlace("EditordeTexto");
-            PanelesSub.SubordinadaForms.quita_enlace("EditordeDatos");
+            PanelesSub.SubordinadaForms.pon_enlace("EditordeTexto", null, null);
+            PanelesSub.SubordinadaForms.pon_enlace("EditordeDatos", null, null);
             foreach (var f in new[] { p.ParentForm, et.ParentForm, ed.ParentForm })
                 f.Dispose();
         }

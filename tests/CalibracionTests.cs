@@ -214,7 +214,7 @@ namespace Tests
             Assert.Contains(Enumerable.Range(0, ed.grupos.Count).SelectMany(i => ed.grupos[i].texts),
                 t => t != null && t.Text.Contains("No se ha calculado ninguna calibración"));
 
-            SubordinadaForms.quita_enlace("EditordeTexto");
+            SubordinadaForms.pon_enlace("EditordeTexto", null, null);
             Directory.Delete(dir, true);
             p.ParentForm.Dispose(); host.Dispose(); hed.Dispose();
         }

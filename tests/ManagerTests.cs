@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Globales;
@@ -10,12 +12,11 @@ using static Tests.Ayudas;
 
 namespace Tests
 {
-    // Los hilos de los productos no deben coincidir con los de otras pruebas (X11 y libgdiplus de Mono): una
-    // colección sin paralelismo, que xunit pasa al final, después de las demás
+    // Una colección sin paralelismo, que xunit pasa al final, después de las demás
     [CollectionDefinition("Manager", DisableParallelization = true)]
     public class ManagerColeccion { }
 
-    // El Manager como lo arranca main; el hilo de la prueba hace de hilo del Manager
+    // El Manager como lo arranca main; el hilo de la prueba hace de hilo del Manager y de sus productos
     [Collection("Manager")]
     public class ManagerTests
     {
@@ -41,9 +42,7 @@ namespace Tests
         static Producto EditorT(FormMaster m)
         {
             m.OtherButtons[3].PerformClick();
-            Producto p = m.productos[3];
-            Espera(() => Filas().Length == 1);
-            return p;
+            return m.productos[3];
         }
 
         static ContainerControl[] Filas()
@@ -51,51 +50,67 @@ namespace Tests
             return AppState.Visor1.Controls.OfType<ContainerControl>().ToArray();
         }
 
-        // hace accion en el hilo del panel y espera a que acabe
-        static void EnSuHilo(Producto p, Action accion)
+        // el enlace EditordeTexto que guarda Aerotri (Enlaces.EnlaceEdTexto, su segundo puntero; Mono no lee
+        // por reflexión un campo puntero)
+        static unsafe void* EnlaceEdTexto(Producto a)
         {
-            IAsyncResult r = p.panel.BeginInvoke(accion);
-            Espera(() => r.IsCompleted);
+            object enlaces = Campo<object>(a.panel, "enlaces");
+            IntPtr b = Marshal.AllocHGlobal(Marshal.SizeOf(enlaces));
+            Marshal.StructureToPtr(enlaces, b, false);
+            void* e = ((void**)b)[1];
+            Marshal.FreeHGlobal(b);
+            return e;
         }
 
         [Fact]
-        public void Un_producto_corre_en_su_hilo_con_su_fila_y_Salir_lo_cierra_por_el_Manager()
+        public void Un_producto_corre_en_su_ventana_con_su_fila_y_Salir_lo_cierra_por_el_Manager()
         {
             FormMaster m = Manager();
+            // Aerotri antes que el editor: le ve por el enlace que existe desde el arranque
+            m.OtherButtons[0].PerformClick();
+            Producto a = m.productos[0];
             Producto p = EditorT(m);
 
             Assert.IsType<EditorT.PanelEditorT>(p.panel);
-            Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, p.ThreadId);
+            Assert.True(p.host.Visible);
+            Assert.Equal(4, p.panel.Myowner.ThreadId);
             Assert.Equal(p.host, p.panel.ParentForm);
             unsafe { Assert.True(p.panel.Myowner.parent == m.hwnd); }
             Assert.Equal(1, p.panel.Myowner.modo);
 
             // la fila del visor: nombre y botón de cierre
-            Control[] fila = Filas()[0].Controls.Cast<Control>().ToArray();
+            Control[] fila = Filas()[1].Controls.Cast<Control>().ToArray();
             Assert.Equal("Editor de texto", fila[1].Text);
             Assert.Equal("Cerrar", fila.OfType<Button>().Single().Text);
 
-            // el editor queda enlazado para los paneles que se abran después
+            // Aerotri, abierto antes, ve al editor por su enlace
             unsafe {
-                void** e = (void**)SubordinadaForms.get_enlaces().ToPointer();
-                Assert.Equal("EditordeTexto", new string(varias.get_enlace_nombre(e[0])));
-                Assert.Same(p.panel, varias.get_Panel(e[0]));
+                void* e = EnlaceEdTexto(a);
+                Assert.Equal("EditordeTexto", new string(varias.get_enlace_nombre(e)));
+                Assert.Same(p.panel, varias.get_Panel(e));
             }
 
             // el título que notifica el panel (SendMessage) va a la fila y al título de su ventana
-            EnSuHilo(p, () => p.panel.GetType().GetMethod("NotificaTitulo", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(p.panel, new object[] { "texto.txt" }));
+            p.panel.GetType().GetMethod("NotificaTitulo", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(p.panel, new object[] { "texto.txt" });
             Espera(() => p.host.Text == "texto.txt");
             Assert.Equal("texto.txt", fila[1].Text);
 
-            // Archivo > Salir del panel
+            // Ayuda > Manual del panel: la ruta de sus Textos, con el separador del sistema
+            var msg = Mensaje(p.panel);
+            Campo<MenuItem>(p.panel, "AManual").PerformClick();
+            Assert.StartsWith("No se encuentra el manual: EditordeTexto.htm,", msg());
+            Assert.EndsWith(Path.Combine("Manuales_html", "esp") + Path.DirectorySeparatorChar, msg());
+
+            // Archivo > Salir del panel: fuera su ventana y su fila, y el enlace queda vacío
             FormProducto host = p.host;
-            EnSuHilo(p, () => Campo<MenuItem>(p.panel, "ASalir").PerformClick());
-            Espera(() => p.hilo == null);
+            Campo<MenuItem>(p.panel, "ASalir").PerformClick();
+            Espera(() => p.host == null);
             Assert.True(host.IsDisposed);
-            Assert.Empty(Filas());
-            unsafe { Assert.True(*(void**)SubordinadaForms.get_enlaces().ToPointer() == null); }
+            Assert.Single(Filas());
+            unsafe { Assert.Null(varias.get_Panel(EnlaceEdTexto(a))); }
             m.Close();
+            Espera(() => m.IsDisposed);
         }
 
         [Fact]
@@ -104,7 +119,7 @@ namespace Tests
             FormMaster m = Manager();
             Producto p = EditorT(m);
 
-            EnSuHilo(p, () => Campo<MenuItem>(p.panel, "IdEng").PerformClick());
+            Campo<MenuItem>(p.panel, "IdEng").PerformClick();
             Espera(() => p.panel.Idioma == Idioma.Eng);
 
             Assert.Equal(1u, m.idioma);
@@ -125,26 +140,26 @@ namespace Tests
 
             // ocupado: Cerrar del visor lo deja para cuando acabe y ofrece forzar la salida
             Producto p = EditorT(m);
-            EnSuHilo(p, () => p.panel.ahora_no_se_puede_cerrar = 1);
+            p.panel.ahora_no_se_puede_cerrar = 1;
             Button cerrar = Filas()[0].Controls.OfType<Button>().Single();
             cerrar.PerformClick();
             Espera(() => cerrar.Text == "Forzar salida");
             Assert.True(p.panel.cerrando);
-            Assert.NotNull(p.hilo);
+            Assert.NotNull(p.host);
 
             // al acabar, el panel pide a su ventana que se cierre (WM_USER + 1)
-            EnSuHilo(p, () => p.panel.ahora_no_se_puede_cerrar = 0);
-            Espera(() => p.hilo == null);
+            p.panel.ahora_no_se_puede_cerrar = 0;
+            Espera(() => p.host == null);
             Assert.Empty(Filas());
 
             // forzar la salida la cierra sin esperar al panel
             p = EditorT(m);
-            EnSuHilo(p, () => p.panel.ahora_no_se_puede_cerrar = 1);
+            p.panel.ahora_no_se_puede_cerrar = 1;
             cerrar = Filas()[0].Controls.OfType<Button>().Single();
             cerrar.PerformClick();
             Espera(() => cerrar.Text == "Forzar salida");
             cerrar.PerformClick();
-            Espera(() => p.hilo == null);
+            Espera(() => p.host == null);
             Assert.Empty(Filas());
             m.Close();
         }
@@ -154,11 +169,17 @@ namespace Tests
         {
             FormMaster m = Manager();
             Producto p = EditorT(m);
+            m.OtherButtons[4].PerformClick();
+            Producto modelos = m.productos[4];
 
+            // el editor pregunta (modal) por su texto cambiado; Modelos se cierra después, no mientras
+            ((EditorT.PanelEditorT)p.panel).grupos[0].texts[0].Text = "cambiado";
+            Cuando(f => f.GetType().Name == "FormSiNo", f => ((IButtonControl)Busca(f, c => c is IButtonControl && c.Text == "No")).PerformClick());
             m.Close();
             Assert.False(m.IsDisposed);
             Espera(() => m.IsDisposed);
-            Assert.Null(p.hilo);
+            Assert.Null(p.host);
+            Assert.Null(modelos.host);
         }
 
         [Fact]

@@ -1,8 +1,8 @@
 // Sustituto de SubordinadaForms.dll (los enlaces entre paneles de enlaces.hpp), que no existe fuera de Windows:
-// una tabla de enlaces {nombre, hwnd, panel} que el Manager llena con los paneles que corren (EditordeTexto,
-// EditordeDatos); un enlace vive en memoria nativa y no se libera, para que quien lo guarde no quede con un
-// puntero suelto: al cerrarse su panel sólo se vacía. get_enlaces da el array void*[] acabado en NULL de los
-// que tienen panel, que recibe el constructor de cada panel nuevo.
+// una tabla de enlaces {nombre, hwnd, panel} que el Manager crea al arrancar (EditordeTexto, EditordeDatos) y
+// llena mientras corre su panel; un enlace vive en memoria nativa y no se libera, para que quien lo guarde no
+// quede con un puntero suelto: al cerrarse su panel sólo se vacía. get_enlaces da el array void*[] acabado en
+// NULL de todos, que recibe el constructor de cada panel nuevo.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -21,7 +21,7 @@ namespace PanelesSub
 
 		static readonly Dictionary<string, IntPtr> tabla = new Dictionary<string, IntPtr>();
 
-		// rellena (o crea) el enlace de nombre dado con la ventana y el panel que corre
+		// rellena (o crea) el enlace de nombre dado con la ventana y el panel que corre; sin panel, lo vacía
 		public static void * pon_enlace(string nombre, void * hwnd, PanelSubordinado panel)
 		{
 			lock(tabla) {
@@ -29,33 +29,23 @@ namespace PanelesSub
 				if(!tabla.TryGetValue(nombre, out p)) {
 					p = Marshal.AllocHGlobal(sizeof(enlace));
 					((enlace *) p)->nombre = (char *) Marshal.StringToHGlobalUni(nombre);
+					((enlace *) p)->Panel = 0;
 					tabla[nombre] = p;
 				} else if(((enlace *) p)->Panel != 0)
 					GCHandle.FromIntPtr((IntPtr) (long) ((enlace *) p)->Panel).Free();
 				((enlace *) p)->hwnd = hwnd;
-				((enlace *) p)->Panel = (ulong) (long) GCHandle.ToIntPtr(GCHandle.Alloc(panel));
+				((enlace *) p)->Panel = panel == null ? 0 : (ulong) (long) GCHandle.ToIntPtr(GCHandle.Alloc(panel));
 				return (void *) p;
 		}	}
 
-		// el panel del enlace se ha cerrado
-		public static void quita_enlace(string nombre)
-		{
-			lock(tabla) {
-				IntPtr p;
-				if(!tabla.TryGetValue(nombre, out p) || ((enlace *) p)->Panel == 0) return;
-				GCHandle.FromIntPtr((IntPtr) (long) ((enlace *) p)->Panel).Free();
-				((enlace *) p)->Panel = 0;
-				((enlace *) p)->hwnd = null;
-		}	}
-
-		// array void*[] acabado en NULL de los enlaces con panel; se libera con Marshal.FreeHGlobal
+		// array void*[] acabado en NULL de los enlaces; se libera con Marshal.FreeHGlobal
 		public static IntPtr get_enlaces()
 		{
 			lock(tabla) {
 				IntPtr a = Marshal.AllocHGlobal(sizeof(void *) * (tabla.Count + 1));
 				void ** e = (void **) a;
 				foreach(IntPtr p in tabla.Values)
-					if(((enlace *) p)->Panel != 0) *e++ = (void *) p;
+					*e++ = (void *) p;
 				*e = null;
 				return a;
 		}	}

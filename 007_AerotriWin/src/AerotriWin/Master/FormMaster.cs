@@ -254,6 +254,7 @@ class FormMaster:System.Windows.Forms.Form
         productos = _productos;
         for (int i = 0; i < productos.Length; i++)
         {
+            productos[i].ThreadId = i + 1;
             OtherButtons[i].Image = new Icon(productos[i].icono != null ? productos[i].icono : Icon, 32, 32).ToBitmap();
             ToolTip1.SetToolTip(OtherButtons[i], productos[i].nombre);
             OtherButtons[i].Click += new EventHandler(OtherButtons_Click);
@@ -281,14 +282,13 @@ class FormMaster:System.Windows.Forms.Form
             AppState.Visor1.annade(p.ThreadId, (HICON__*)ico.Handle.ToPointer(), nombre);
     }
 
-    // un producto ha acabado: fuera su fila; si el Manager se cerraba y no queda ninguno, se cierra
+    // un producto ha acabado: fuera su fila; si el Manager se cerraba, sigue con el siguiente o se cierra
     public void producto_terminado(Producto p)
     {
         AppState.Visor1.quita(p.ThreadId);
         p.host = null;
         p.panel = null;
-        p.hilo = null;
-        if (cerrando && Array.TrueForAll(productos, delegate (Producto q) { return q.hilo == null; }))
+        if (cerrando)
             Close();
     }
 
@@ -356,16 +356,18 @@ class FormMaster:System.Windows.Forms.Form
         base.WndProc(ref m);
     }
 
-    // cerrar el Manager pide antes a cada producto que se cierre
+    // cerrar el Manager pide antes a cada producto que se cierre, de uno en uno: mientras uno pregunta
+    // (un diálogo modal) las ventanas de los demás no se cierran
     private void FormMaster_Closing(Object sender, CancelEventArgs e)
     {
         if (productos == null) return;
         foreach (Producto p in productos)
-            if (p.hilo != null)
+            if (p.host != null)
             {
                 e.Cancel = true;
                 cerrando = true;
-                if (p.host != null) cierra_producto(p.ThreadId, 0);
+                cierra_producto(p.ThreadId, 0);
+                return;
             }
     }
 

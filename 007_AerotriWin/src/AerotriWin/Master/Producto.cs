@@ -3,13 +3,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
-using System.Threading;
 using System.Windows.Forms;
 
 using Globales;
 using PanelesSub;
 
-// Un producto del Manager: su nombre, el tipo de su panel y, mientras corre, su hilo, su ventana y su panel.
+// Un producto del Manager: su nombre, el tipo de su panel y, mientras corre, su ventana y su panel.
 class Producto
 {
     public string nombre;
@@ -20,48 +19,37 @@ class Producto
     // el icono que lleva el ensamblado del producto (Espacio.IconEspacio.ico), o null
     public readonly Icon icono;
 
-    public Thread hilo;
+    // el número con que sus mensajes y su fila del visor encuentran al producto (su lugar entre ellos, más uno)
     public int ThreadId;
     public FormProducto host;
     public PanelSubordinado panel;
-    private ManualResetEvent mostrado = new ManualResetEvent(false);
 
-    public Producto(string _nombre, Type _tipo, string _enlace)
+    public unsafe Producto(string _nombre, Type _tipo, string _enlace)
     {
         nombre = _nombre;
         tipo = _tipo;
         enlace = _enlace;
         Stream s = tipo.Assembly.GetManifestResourceStream(tipo.Namespace + ".Icon" + tipo.Namespace + ".ico");
         if (s != null) icono = new Icon(s);
+        // el enlace existe desde el arranque del Manager, vacío mientras el producto no corre
+        if (enlace != null)
+            SubordinadaForms.pon_enlace(enlace, null, null);
     }
 
-    // lanza el producto en su propio hilo; si ya corre, trae su ventana al frente
+    // abre el producto en su ventana, en el hilo del Manager (Mono sólo atiende bien un hilo de ventanas);
+    // si ya corre, trae su ventana al frente
     public unsafe void arranca(FormMaster master, string[] argv)
     {
-        if (hilo != null) {
-            if (host != null)
-                host.BeginInvoke(new MethodInvoker(host.al_frente));
+        if (host != null) {
+            host.al_frente();
             return;
         }
 
         Duenno d = new Duenno();
         d.modo = 1;
         d.parent = master.hwnd;
-        Idioma idioma = (Idioma)master.idioma;
-
-        hilo = new Thread(delegate () { corre(master, d, idioma, argv); });
-        hilo.SetApartmentState(ApartmentState.STA);
-        mostrado.Reset();
-        hilo.Start();
-        // Mono (X11) no deja que otro hilo lea los eventos de X mientras se crea la ventana del producto:
-        // se le espera hasta que se muestre
-        mostrado.WaitOne(20000);
-    }
-
-    private unsafe void corre(FormMaster master, Duenno d, Idioma idioma, string[] argv)
-    {
-        ThreadId = Thread.CurrentThread.ManagedThreadId;
         d.ThreadId = ThreadId;
+        Idioma idioma = (Idioma)master.idioma;
 
         FormProducto f = new FormProducto(this, master);
         f.Text = nombre;
@@ -82,21 +70,20 @@ class Producto
             f.MaximizeBox = false;
         }
         host = f;
-        f.Shown += delegate (object s, EventArgs e) { mostrado.Set(); };
+        f.Closed += delegate (object s, EventArgs e) {
+            if (enlace != null)
+                SubordinadaForms.pon_enlace(enlace, null, null);
+            master.producto_terminado(this);
+        };
 
         if (enlace != null)
             SubordinadaForms.pon_enlace(enlace, f.Handle.ToPointer(), panel);
-        master.BeginInvoke(new MethodInvoker(delegate () { master.producto_arrancado(this); }));
-
-        Application.Run(f);
-
-        if (enlace != null)
-            SubordinadaForms.quita_enlace(enlace);
-        master.BeginInvoke(new MethodInvoker(delegate () { master.producto_terminado(this); }));
+        f.Show();
+        master.producto_arrancado(this);
     }
 }
 
-// La ventana de un producto, en el hilo del producto: se cierra a través de cierra_panel() del panel.
+// La ventana de un producto: se cierra a través de cierra_panel() del panel.
 class FormProducto : Form
 {
     private Producto producto;

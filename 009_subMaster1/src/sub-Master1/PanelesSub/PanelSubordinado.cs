@@ -501,6 +501,8 @@ namespace PanelesSub
 
 		private void AManual_Click(object sender, System.EventArgs e)
 		{
+			// la ruta de los Textos va con '\\': se une con el separador del sistema
+			string ManualPath = this.ManualPath.Replace('\\', Path.DirectorySeparatorChar);
 			try {
 				System.Diagnostics.Process.Start
 				(
@@ -512,7 +514,7 @@ namespace PanelesSub
 				MessageBoxAT.Show( get_texto(Textos.Cods.No_se_encuentra_el_manual)
 						+ Path.GetFileName(ManualPath) +",\n\n"
 						+ get_texto(Textos.Cods.que_debe_estar_en_el_directorio)
-						+ AppPath + Path.GetDirectoryName(ManualPath) + "\\");
+						+ AppPath + Path.GetDirectoryName(ManualPath) + Path.DirectorySeparatorChar);
 				ahora_no_se_puede_cerrar--;
 		}	}
 
