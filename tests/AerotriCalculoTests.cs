@@ -42,6 +42,7 @@ namespace Tests
             string d = Bloque();
             var p = Panel();
             Entradas(p, d);
+            p.SoloRel.Checked = true;
             Campo<IxvaLin.LTFloatPos>(p, "txtsigmaINSK").Text = "0.25";
             string art = Path.Combine(d, "vuelo.art");
             Llama(p, "GuardaTrabajo", art, true);
@@ -51,6 +52,7 @@ namespace Tests
             Llama(q, "Abre_trabajo", art);
             Assert.Equal(Path.Combine(d, "vuelo.pym"), Campo<IxvaLin.LabelTxtBotAbrir>(q, "TxtBotapy").Text);
             Assert.Equal("0.25", Campo<IxvaLin.LTFloatPos>(q, "txtsigmaINSK").Text);
+            Assert.True(q.SoloRel.Checked);
             // lo que se vuelve a guardar es lo mismo que se leyó
             Llama(q, "GuardaTrabajo", Path.Combine(d, "otro.art"), true);
             Assert.Equal(File.ReadAllText(art), File.ReadAllText(Path.Combine(d, "otro.art")));
@@ -88,7 +90,7 @@ namespace Tests
             File.Delete(Path.Combine(d, "vuelo.ftm"));
             msg = Mensaje(p);
             Llama(p, "Calcular_Click", p, EventArgs.Empty);
-            Assert.Equal("El nombre indicado para el fichero de fotogramas contiene caracteres no válidos", msg());
+            Assert.Equal("No se ha podido leer el fichero " + Path.Combine(d, "vuelo.ftm"), msg());
             p.ParentForm.Dispose();
         }
 
@@ -149,6 +151,8 @@ namespace Tests
             var msg = Mensaje(p);
             Llama(p, "Calcular_Click", p, EventArgs.Empty);
             Assert.StartsWith("Modelo local escrito en " + Path.Combine(d, "local.prm") + ": 2 puntos", msg());
+            // sin el meridiano central de la proyección no se sabe la longitud
+            Assert.DoesNotContain("longitud", msg());
 
             var l = File.ReadAllLines(Path.Combine(d, "local.prm")).Skip(1).Select(x => x.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).ToArray();
             Assert.Equal(new[] { "A", "B" }, l.Select(x => x[0]));

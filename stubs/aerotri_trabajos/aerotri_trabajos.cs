@@ -198,7 +198,7 @@ namespace Aerotri
             catch (ArgumentException) {
                 return 2;
             }
-            return File.Exists(ruta) ? 0 : 2;
+            return 0;
         }
 
         // comprueba una precisión (texto vacío NaN, no número 1e37): 0 bien, 1 vacía, 2 no número, 3 cero, 4 negativa

@@ -2,6 +2,7 @@
 // de apoyo, los pasa de la proyección y el elipsoide del Sistema recibido a coordenadas geográficas con el
 // paquete ProjNET, de ahí a geocéntricas y a un sistema cartesiano local (X este, Y norte, Z arriba) con
 // origen en el centro de los puntos, y escribe el fichero del modelo local en el formato de aproximadas (-pp).
+// Nada da el meridiano central de la proyección (Λ0): el mensaje dice la latitud del origen, no su longitud.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,11 +19,11 @@ namespace Aerotri
     {
         private static readonly string[][] textos = {
             new[] { "No se ha podido leer el fichero de apoyo ", "No se ha podido escribir el fichero ", "Este sustituto no transforma desde la proyección Conforme genérica",
-                    "Modelo local escrito en {0}: {1} puntos, origen en latitud {2:F6}°, longitud {3:F6}°" },
+                    "Modelo local escrito en {0}: {1} puntos, origen en latitud {2:F6}°" },
             new[] { "The control point file could not be read: ", "The file could not be written: ", "This replacement does not transform from the generic Conformal projection",
-                    "Local model written to {0}: {1} points, origin at latitude {2:F6}°, longitude {3:F6}°" },
+                    "Local model written to {0}: {1} points, origin at latitude {2:F6}°" },
             new[] { "Non è stato possibile leggere il file di appoggio ", "Non è stato possibile scrivere il file ", "Questo sostituto non trasforma dalla proiezione Conforme generica",
-                    "Modello locale scritto in {0}: {1} punti, origine in latitudine {2:F6}°, longitudine {3:F6}°" } };
+                    "Modello locale scritto in {0}: {1} punti, origine in latitudine {2:F6}°" } };
 
         private static int mensaje(IntPtr buf, uint idioma, int k, string s, int m)
         {
@@ -119,7 +120,7 @@ namespace Aerotri
             catch (Exception) {
                 return transformacion.mensaje(mensaje, idioma, 1, destino, 3);
             }
-            ATcrt.copia16(mensaje, 512, string.Format(CultureInfo.InvariantCulture, textos[idioma < 3 ? idioma : 0][3], destino, puntos.Count, lat0, lon0));
+            ATcrt.copia16(mensaje, 512, string.Format(CultureInfo.InvariantCulture, textos[idioma < 3 ? idioma : 0][3], destino, puntos.Count, lat0));
             return 0;
         }
     }

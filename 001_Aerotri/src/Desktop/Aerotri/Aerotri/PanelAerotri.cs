@@ -1550,9 +1550,9 @@ namespace Aerotri {
             }
 
             if (trabajo.modos.modo_ajuste == 1) {
-                SoloRel.Select(); // que sinose elige automáticamente ajuste completo
+                SoloRel.Checked = true; // que sinose elige automáticamente ajuste completo
             } else {
-                Ajcompleto.Select();
+                Ajcompleto.Checked = true;
             }
 
             if (modo) {
@@ -2230,7 +2230,16 @@ namespace Aerotri {
 	    }
 
 	    private void HVCmd_Click(object sender, EventArgs e) {
+            if (Environment.OSVersion.Platform != PlatformID.Unix) {
 			Process.Start("cmd", "/K SET PATH=%PATH%;" + AppPath + "\n cd \"" + System.Environment.CurrentDirectory + "\"");
+                return;
+            }
+            // sin cmd: el terminal del sistema, en el mismo directorio y con AppPath en el PATH
+            ProcessStartInfo terminal = new ProcessStartInfo("x-terminal-emulator");
+            terminal.UseShellExecute = false;
+            terminal.WorkingDirectory = System.Environment.CurrentDirectory;
+            terminal.EnvironmentVariables["PATH"] = Environment.GetEnvironmentVariable("PATH") + Path.PathSeparator + AppPath;
+            Process.Start(terminal);
         }
 
         private void HModelos_Click(object sender, EventArgs e) {
