@@ -232,6 +232,40 @@ namespace Tests
                 .Select(r => (string)r[0] != "" ? (string)r[0] : (string)r[1]));
         }
 
+        // Archivo > Abrir...: responde al diálogo con el fichero
+        static void Abre(PanelEditorD p, string item, string fichero)
+        {
+            Cuando(f => f.GetType().Name == "DialogForm", f => {
+                Busca(f, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = fichero;
+                f.AcceptButton.PerformClick();
+            });
+            Campo<MenuItem>(p, item).PerformClick();
+        }
+
+        [Fact]
+        public void Archivo_abre_un_fichero_en_sus_tablas_y_Guardar_todo_lo_escribe()
+        {
+            string[] f = Copia();
+            var p = Panel();
+            DataSet DS = p.Datos.DS;
+            Abre(p, "AAbrirApoyo", f[2]);
+            Assert.Equal(new[] { 0, 0, 0, 3, 0 }, Enumerable.Range(0, 5).Select(i => DS.Tables[i].Rows.Count));
+            object config = Campo<object>(p, "ConfigPrograma");
+            Assert.Equal(Path.GetDirectoryName(f[2]), config.GetType().GetField("OpenPath").GetValue(config));
+
+            DS.Tables["apoyo"].Rows[1][1] = 1091.5;
+            Campo<MenuItem>(p, "AGuardarTodo").PerformClick();
+            Assert.Contains("       P2      1091.500      1990.000        99.000   3  ;0.05 ;0.1", File.ReadAllText(f[2]));
+
+            // un número que no se lee: lo dice, y la tabla queda vacía y sin fichero
+            File.WriteAllText(f[2], "-pp\n P1 1010.0 2010.0 100.0 3\n P2 mil 1990.0 99.0 3\n");
+            var msg = Mensaje(p);
+            Abre(p, "AAbrirApoyo", f[2]);
+            Assert.Contains(f[2], msg());
+            Assert.Equal(0, DS.Tables["apoyo"].Rows.Count);
+            Assert.Equal("", p.Datos.Tabinfo[3].fichero);
+        }
+
         [Fact]
         public void Cerrar_con_cambios_pregunta_y_hace_lo_respondido()
         {

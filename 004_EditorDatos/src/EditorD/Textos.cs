@@ -10,7 +10,8 @@ namespace EditorD
                             CTfopen,CTfwrite,Focal,Marca,Punto,PrecisiónParticular,OffsetX,OffsetY,OffsetZ,tipogps,tipoins,Nombre,Tipo,Aviso,Fotograma,Residuox,Residuoy,Ordx,Ordy,
                             Archivo_M,Guardar,GComo,Ordenar_por,Orden_por_defecto,Edición,Insertar_punto_arriba,Insertar_punto_abajo,Eliminar_punto,Insertar_fg_arriba,Insertar_fg_abajo,
                             Eliminar_fg,Deshacer,Residuo,Residuo_normalizado,
-                            Caption,MsgCaption,Acercade,FullTitle,Manualpath,Fotogramas,Aproximadas_ccpp,Aproximadas_pp,Apoyo,GPS,Res_porfotos,Res_porpuntos,Res_apoyo,Res_GPS,Grupo,NTEXTOS};
+                            Caption,MsgCaption,Acercade,FullTitle,Manualpath,Fotogramas,Aproximadas_ccpp,Aproximadas_pp,Apoyo,GPS,Res_porfotos,Res_porpuntos,Res_apoyo,Res_GPS,Grupo,
+                            Abrir_fotogramas,Abrir_aproximadas,Abrir_apoyo,Abrir_GPS,Guardar_todo,NTEXTOS};
    static readonly string[] esp,eng,it;
    static readonly string[][] textos;
 
@@ -83,6 +84,11 @@ namespace EditorD
     esp[(uint) Cods.Archivo_M]="Archivo";
     esp[(uint) Cods.Guardar]="Guardar";
     esp[(uint) Cods.GComo]="Guardar como...";
+    esp[(uint) Cods.Abrir_fotogramas]="Abrir fotogramas...";
+    esp[(uint) Cods.Abrir_aproximadas]="Abrir aproximadas...";
+    esp[(uint) Cods.Abrir_apoyo]="Abrir apoyo...";
+    esp[(uint) Cods.Abrir_GPS]="Abrir GPS/INS...";
+    esp[(uint) Cods.Guardar_todo]="Guardar todo";
     esp[(uint) Cods.Ordenar_por]="Ordenar por";
     esp[(uint) Cods.Orden_por_defecto]="Orden por defecto";
     esp[(uint) Cods.Edición]="Edición";
@@ -139,6 +145,11 @@ namespace EditorD
     eng[(uint) Cods.Archivo_M]="File";
     eng[(uint) Cods.Guardar]="Save";
     eng[(uint) Cods.GComo]="Save as...";
+    eng[(uint) Cods.Abrir_fotogramas]="Open photos...";
+    eng[(uint) Cods.Abrir_aproximadas]="Open approximate values...";
+    eng[(uint) Cods.Abrir_apoyo]="Open control...";
+    eng[(uint) Cods.Abrir_GPS]="Open GPS/INS...";
+    eng[(uint) Cods.Guardar_todo]="Save all";
     eng[(uint) Cods.Ordenar_por]="Sort by";
     eng[(uint) Cods.Orden_por_defecto]="Default order";
     eng[(uint) Cods.Edición]="Edit";
@@ -195,6 +206,11 @@ namespace EditorD
     it[(uint) Cods.Archivo_M]="File";
     it[(uint) Cods.Guardar]="Salva";
     it[(uint) Cods.GComo]="Salva con nome...";
+    it[(uint) Cods.Abrir_fotogramas]="Apri fotogrammi...";
+    it[(uint) Cods.Abrir_aproximadas]="Apri valori approssimati...";
+    it[(uint) Cods.Abrir_apoyo]="Apri appoggio...";
+    it[(uint) Cods.Abrir_GPS]="Apri GPS/INS...";
+    it[(uint) Cods.Guardar_todo]="Salva tutto";
     it[(uint) Cods.Ordenar_por]="Ordina per";
     it[(uint) Cods.Orden_por_defecto]="Ordine predefinito";
     it[(uint) Cods.Edición]="Modifica";

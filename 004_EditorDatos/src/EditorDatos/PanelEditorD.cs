@@ -29,6 +29,10 @@ namespace EditorD
 		internal ConfiguracionPrograma ConfigPrograma;
 		private bool idioma_read;
 
+		// Archivo: abrir cada fichero de entrada y guardar todos
+		private MenuItem AAbrirFotogramas, AAbrirAproximadas, AAbrirApoyo, AAbrirGPS, AGuardarTodo;
+		private OpenFileDialog Open1;
+
 		// tablas, en el orden de las pestañas y de Tabinfo
 		static readonly string[] nombres = { "fotogramas", "aproximadas_ccpp", "aproximadas_pp", "apoyo", "GPS",
 											   "res_porfotos", "porpuntos", "res_apoyo", "res_GPS" };
@@ -61,6 +65,23 @@ namespace EditorD
 			this.Datos.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			this.Datos.Splitter1.Visible = false;
 			this.Datos.tabControl1.SelectedIndexChanged += new System.EventHandler(this.Pestannas_SelectedIndexChanged);
+			// 
+			// MenuArchivo
+			// 
+			this.Open1 = new OpenFileDialog();
+			this.AAbrirFotogramas = new MenuItem();
+			this.AAbrirAproximadas = new MenuItem();
+			this.AAbrirApoyo = new MenuItem();
+			this.AAbrirGPS = new MenuItem();
+			this.AGuardarTodo = new MenuItem();
+			this.AAbrirFotogramas.Click += new EventHandler((s, e) => abre(FileTypes.TipoFiltro.FotogramasLeer, 0, Datos.borra_fotogramas, Datos.inicializa2_fotogramas));
+			this.AAbrirAproximadas.Click += new EventHandler((s, e) => abre(FileTypes.TipoFiltro.Aproximadas, 1, Datos.borra_aproximadas, Datos.inicializa2_aproximadas));
+			this.AAbrirApoyo.Click += new EventHandler((s, e) => abre(FileTypes.TipoFiltro.Apoyo, 3, Datos.borra_apoyo, Datos.inicializa2_apoyo));
+			this.AAbrirGPS.Click += new EventHandler((s, e) => abre(FileTypes.TipoFiltro.GPSLeer, 4, Datos.borra_gps, Datos.inicializa2_gps));
+			this.AGuardarTodo.Click += new EventHandler((s, e) => Datos.guardatodo());
+			this.MenuArchivo.MenuItems.Remove(this.ASalir);
+			this.MenuArchivo.MenuItems.AddRange(new MenuItem[] { this.AAbrirFotogramas, this.AAbrirAproximadas, this.AAbrirApoyo, this.AAbrirGPS,
+																  this.AGuardarTodo, this.ASalir });
 			// 
 			// altura del menú
 			//
@@ -340,6 +361,20 @@ namespace EditorD
 			lee_ficheros(ref fotos, ref aproximadas, ref apoyo, ref GPS);
 			Datos.inicializa2(fotos, aproximadas, apoyo, GPS);
 		}
+		/// <summary>
+		/// Archivo > Abrir: el diálogo con los filtros de Aerotri para ese fichero; vacía sus tablas y lo lee en ellas.
+		/// </summary>
+		private void abre(FileTypes.TipoFiltro filtro, int a, Action borra, Action<string> inicializa2)
+		{
+			Open1.Filter = FileTypes.buildfiltro(filtro, idioma);
+			Open1.FileName = "";
+			Open1.InitialDirectory = ConfigPrograma.OpenPath;
+			if (subOpen.ShowDialog(this, Open1) != DialogResult.OK) return;
+			ConfigPrograma.OpenPath = Path.GetDirectoryName(Open1.FileName);
+			borra();
+			inicializa2(lee_fichero(Open1.FileName, a) ? Open1.FileName : "");
+		}
+
 		// el nombre de un fichero que no se ha podido leer queda vacío
 		private void lee_ficheros(ref string fotos, ref string aproximadas, ref string apoyo, ref string GPS)
 		{
@@ -379,6 +414,9 @@ namespace EditorD
 			}
 			catch (System.FormatException)
 			{
+				// sin las filas leídas antes de la mala
+				Datos.DS.Tables[a].Clear();
+				if (a == 1) Datos.DS.Tables[2].Clear();
 				MessageBoxAT.Show(Textos.get_texto(15, fichero, idioma));
 				fin.Close();
 				return false;
@@ -710,6 +748,11 @@ namespace EditorD
 			MessageBoxAT.Caption = get_texto(Textos.Cods.MsgCaption);
 
 			AAcercade.Text = get_texto(Textos.Cods.Acercade);
+			AAbrirFotogramas.Text = get_texto(Textos.Cods.Abrir_fotogramas);
+			AAbrirAproximadas.Text = get_texto(Textos.Cods.Abrir_aproximadas);
+			AAbrirApoyo.Text = get_texto(Textos.Cods.Abrir_apoyo);
+			AAbrirGPS.Text = get_texto(Textos.Cods.Abrir_GPS);
+			AGuardarTodo.Text = get_texto(Textos.Cods.Guardar_todo);
 			ManualPath = get_texto(Textos.Cods.Manualpath);
 
 			FormAcercade1.titulo = get_texto(Textos.Cods.Acercade);
