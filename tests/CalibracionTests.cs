@@ -179,8 +179,9 @@ namespace Tests
             Directory.CreateDirectory(dir);
             File.WriteAllLines(Path.Combine(dir, "medidas.txt"), new[] { "1 0.1 0.2", "2 0.3 0.4" });
 
-            // sin el editor de texto: avisa con un mensaje
-            var p = Panel();
+            // sin el editor de texto (su enlace existe vacío, como lo da el Manager): avisa con un mensaje
+            SubordinadaForms.pon_enlace("EditordeTexto", null, null);
+            var p = Alojado(new PanelCalibracion(new Duenno { modo = 1 }, Idioma.Esp, SubordinadaForms.get_enlaces()));
             var msg = Mensaje(p);
             Pulsa(p.Calcular);
             Assert.Equal("Debe indicar el fichero de fotocoordenadas medidas", msg());

@@ -437,7 +437,7 @@ namespace Calibracion
 				return;
 			}
 			unsafe {
-				if (enlaces.EnlaceEdTexto != null) {
+				if (enlaces.EnlaceEdTexto != null && varias.get_Panel(enlaces.EnlaceEdTexto) != null) {
 					malditopuntoNET.enlaceEdT(enlaces.EnlaceEdTexto, new string[] { trabajo.fich_informe });
 					return;
 				}
