@@ -75,11 +75,14 @@ namespace Tests
             string d = Bloque();
             var p = Panel();
             Entradas(p, d);
+            // el .ajs pedido ahora, no en el cálculo anterior, pasa a ser el fichero de aproximadas
+            Campo<System.Windows.Forms.CheckBox>(p, "Chkajs").Checked = true;
             var msg = Mensaje(p);
             Llama(p, "Calcular_Click", p, EventArgs.Empty);
             Assert.StartsWith("Sustituto del motor de Aerotri: no se ha calculado ningún ajuste.", msg());
             Assert.Contains("Fotogramas: 2, puntos medidos: 4", File.ReadAllText(Path.Combine(d, "vuelo.inf")));
             Assert.True(p.Calcular.Enabled);
+            Assert.Equal(Path.Combine(d, "vuelo.ajs"), Campo<IxvaLin.LabelTxtBotAbrir>(p, "TxtBotapr").Text);
 
             // sin precisión de las fotocoordenadas, o sin el fichero de fotogramas, se para con su mensaje
             Campo<IxvaLin.LTFloatPos>(p, "txtsigmaf").Text = "";

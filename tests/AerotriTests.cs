@@ -72,6 +72,11 @@ namespace Tests
             Assert.Equal(2, t.tipoficheros.tfint);
             Assert.Equal(0, t.sensor);
             Libera(p, t);
+            // estimador robusto elegido sobre una configuración de mínimos cuadrados
+            p.Rob1.Checked = true;
+            t = Trabajo(p);
+            Assert.Equal(1, t.opciones.estimador);
+            Libera(p, t);
 
             // modelo local: sin pestañas avanzadas, el fichero de aproximadas pasa a modelo local
             Campo<MenuItem>(p, "CSmodelo").PerformClick();

@@ -100,6 +100,8 @@ public class FormSalidainf:FormOpcionesAlgo {
 		Top+=16;
 		ChkP4.CheckedChanged+=new EventHandler(ChkP4_CheckedChanged);
 		ChkP5.CheckedChanged+=new EventHandler(ChkP5_CheckedChanged);
+		Preccp.Enabled=false;
+		Precp.Enabled=false;
 		Top+=18;
 		Aceptar.Location=new Point(28,Top);
 		Cancelar.Location=new Point(136,Top);

@@ -199,6 +199,7 @@ namespace Aerotri
 			this.lbl_radsim.TextLocation=new System.Drawing.Point(110,10);
 			this.lbl_radsim.TabIndex=1;
 			this.lbl_radsim.T.Text="3";
+			this.lbl_radsim.Enabled=false;
 			this.lbl_radsim.Click+=new System.EventHandler(this.Lblradsim_Click);
 			
 			this.lbl_tansim.TextLocation=new System.Drawing.Point(242,lbl_radsim.Top);

@@ -146,7 +146,7 @@ namespace Aerotri
          Tp += 18;
          Lblajsdeducir.Location = new System.Drawing.Point(100, Tp);
          Lblajsdeducir.Size = new System.Drawing.Size(84, 17);
-         Lblres2.TabIndex = Tabi++;
+         Lblajsdeducir.TabIndex = Tabi++;
          Lblajsvalor.Location = new System.Drawing.Point(176, Tp);
          Lblajsvalor.Size = new System.Drawing.Size(96, 17);
          Lblajsvalor.TabIndex = Tabi++;

@@ -925,6 +925,7 @@ namespace Aerotri {
 
             this.Comestimador.DropDownStyle = ComboBoxStyle.DropDownList;
             this.Comestimador.Items.AddRange(new object[] { "Aerotri" });
+            this.Comestimador.SelectedIndex = 0;
 
             this.Txt_limiteajuste.Text = "12";
             this.Txt_limiteajuste2.Text = "15";
@@ -2627,6 +2628,9 @@ namespace Aerotri {
                         }
 
                         if (m >= 0) {
+                            CSalida.S.SalidaF0 = trabajo.configsalida.SalidaF0;
+                            CSalida.S.SalidaF1 = trabajo.configsalida.SalidaF1;
+
                             if (m == 0 && muestra_html.b && (CSalida.S.SalidaF1 & 0x2) != 0) {
                                 extension4(p, 'h', 't', 'm', 'l');
 
@@ -2693,9 +2697,6 @@ namespace Aerotri {
                                 }
                             }
 
-                            CSalida.S.SalidaF0 = trabajo.configsalida.SalidaF0;
-                            CSalida.S.SalidaF1 = trabajo.configsalida.SalidaF1;
-
                             if ((CSalida.S.SalidaF1 & 0x1) != 0 && enlaces.EnlaceEdTexto != null) {
                                 if (m == 0 || m == 11) {
                                     // lanzamiento automático del editor de texto
@@ -2719,7 +2720,7 @@ namespace Aerotri {
 
                                     s = Path.GetFileNameWithoutExtension(fnombre);
 
-                                    StreamWriter stream;
+                                    StreamWriter stream = null;
 
                                     try {
                                         stream = new StreamWriter(fnombre, false, Encoding.Default);
@@ -2763,7 +2764,9 @@ namespace Aerotri {
                                         }
                                         Process.Start(fnombre);
                                     }
-                                    catch (System.IO.IOException) {
+                                    catch (SystemException ex) when (ex is IOException || ex is UnauthorizedAccessException) {
+                                        try { if (stream != null) stream.Close(); } catch (IOException) { }
+                                        MessageBoxAT.Show(Globales.Textos.get_texto(17, fnombre, idioma));
                                     }
                                 }
                                 if ((CSalida.S.SalidaF1 & 0x4) != 0 && enlaces.EnlaceEdDatos != null) {
@@ -2984,7 +2987,7 @@ namespace Aerotri {
             this.TabSalida.Text = get_texto(Textos.Cods.Ficheros_de_salida);
 
             this.TxtBotfot.L.Text = Textos.get_texto(Textos.Cods.Fichero_fotogramas, idioma);
-            this.TxtBotapr.L.Text = Textos.get_texto(Textos.Cods.Fichero_valores_aproximados, idioma);
+            this.TxtBotapr.L.Text = Textos.get_texto(CSmodelo.Checked ? Textos.Cods.Fichero_de_modelo_local : Textos.Cods.Fichero_valores_aproximados, idioma);
             this.TxtBotapy.L.Text = Textos.get_texto(Textos.Cods.Fichero_apoyo, idioma);
             this.TxtBotgps.L.Text = Textos.get_texto(Textos.Cods.Fichero_gps, idioma);
             this.TxtBotint.L.Text = Textos.get_texto(Textos.Cods.Fichero_cámara, idioma);
