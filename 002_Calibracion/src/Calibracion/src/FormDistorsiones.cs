@@ -179,6 +179,7 @@ namespace Calibracion
         }
         private void Aceptar_Click(object sender, EventArgs e)
         {
+            for (int i = 1; i <= get_nparametros(); i++) this.checkeds[i] = this.checkboxes[i].Checked;
             this.Hide();
         }
 
