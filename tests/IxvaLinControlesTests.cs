@@ -205,6 +205,26 @@ namespace Tests
 		}
 
 		[Fact]
+		public void Pestannas_de_una_fila_la_primera_activa_y_el_borde_de_panel_se_ve()
+		{
+			var s = new SuperTabControl();
+			s.AddRow();
+			var a = new ButtonTab { AssociatedPanel = new ContainerControl() };
+			var b = new ButtonTab { AssociatedPanel = new ContainerControl() };
+			s.Rows[0].AddTabSelector(a);
+			s.Rows[0].AddTabSelector(b);
+			Assert.Same(a, s.CurrentSelector);
+
+			// de un modo de formulario al de panel redimensionable por todos los lados: se ven los bordes
+			var f = new FormBorde { ShowInTaskbar = false };
+			f.BorderMode = BorderMode.FormSizable;
+			f.BorderMode = BorderMode.PanelSizableAll;
+			f.Show();
+			Assert.True(((Control)typeof(FormBorde).GetField("label1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Visible);
+			f.Dispose();
+		}
+
+		[Fact]
 		public void El_color_fijado_desde_el_codigo_llega_a_sus_componentes()
 		{
 			// PanelColor solo recalcula su color cuando los ByteUpDown avisan de su cambio

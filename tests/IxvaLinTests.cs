@@ -210,12 +210,43 @@ namespace Tests
 			Assert.Equal(6371000, s.sis.a);
 			Assert.Equal(0, s.sis.e);
 			Assert.Equal(0, cs.GetElipsoide());
+			Assert.Equal("Esfera", cs.get_elip_name());
+
+			// con coma decimal en el sistema, el elipsoide del usuario se muestra como se lee, con punto
+			var elip = (Formelip)typeof(ControlSistema).GetField("Formelip1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cs);
+			var cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
+			elip.update_data();
+			System.Threading.Thread.CurrentThread.CurrentCulture = cultura;
+			Assert.Equal("0.00672267", Todos(elip).OfType<LabelTexto>().First(l => l.L.Text.StartsWith("Excentricidad")).T.Text);
 
 			// geográficas en orden longitud-latitud
 			new Guion().Con(f => f is FormLatLong, f => { Todos(f).OfType<RadioButton>().Last().Checked = true; Acepta(f); });
 			Combo(cs, 0).SelectedIndex = 4;
 			Assert.Equal(Proyeccion.Geograficas, cs.Sistema.sis.proy);
 			Assert.Equal(1, cs.Csistemas.V.LatLong);
+			Assert.Equal(1L, BitConverter.DoubleToInt64Bits(cs.Sistema.sis.param1.par1));	// el entero 1, no el 1 sobre la latitud de Lambert
+			host.Dispose();
+		}
+
+		[Fact]
+		public void ControlSistema_sin_suscriptores_y_Lambert_de_origen_en_el_polo()
+		{
+			var host = new Form { ShowInTaskbar = false };
+			var cs = new ControlSistema();
+			host.Controls.Add(cs);
+			cs.SetOwner(host);
+			host.Show();
+			// φ0 de 90º: el sistema pasa a ser la estereográfica
+			new Guion().Con(f => f is Formsis, f => { Escribe(f, "Latitud", "90"); Acepta(f); });
+			Combo(cs, 0).SelectedIndex = 0;
+			Assert.Equal("Estereográfica", cs.GetSistemaNombre());
+			Assert.Equal(90, cs.Sistema.sis.param1.par1);
+
+			var txt = cs.Controls.OfType<FloatTextBox>().Single();
+			txt.Text = "";
+			typeof(Control).GetMethod("OnValidated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(txt, new object[] { EventArgs.Empty });
+			Assert.Equal("0", txt.Text);
 			host.Dispose();
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -32,8 +33,8 @@ namespace IxvaLin.SistemadeCoordenadas
 		{
 			CElipsoide k;
 			k=(CElipsoide) obj;
-			LTxta.T.Text = Convert.ToString(k.V.a);
-			LTxte.T.Text = Convert.ToString(k.V.ee);
+			LTxta.T.Text = Convert.ToString(k.V.a, CultureInfo.InvariantCulture);
+			LTxte.T.Text = Convert.ToString(k.V.ee, CultureInfo.InvariantCulture);
 		}
 		protected override void Aceptar_Click(object sender, EventArgs e)
 		{

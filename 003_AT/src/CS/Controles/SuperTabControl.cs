@@ -256,7 +256,7 @@ namespace IxvaLin
 			Rows[nfilasactual].Dock = RowsDock;
 			Rows[nfilasactual].TabIndex = nfilasactual;
 			
-			Rows[nfilasactual].TabSelectorAdded += del_TabSelectorAdded;
+			Rows[nfilasactual].TabSelectorAdded += (r, b) => del_TabSelectorAdded(r, b);
 			
 			Controls.Add(Rows[nfilasactual]);
 			Controls.SetChildIndex(Rows[nfilasactual],1);

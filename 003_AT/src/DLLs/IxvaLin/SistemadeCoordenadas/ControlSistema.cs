@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 using Globales;
@@ -51,7 +52,7 @@ namespace IxvaLin.SistemadeCoordenadas
 		protected static readonly string[] Comsis_nombres = new string[] {"Lambert", "Mercator", "Estereográfica", 
 			"UTM", "Geográficas", "Conforme genérico", "", "Rectangular" };
 		protected static readonly string[] Comelip_nombres = new string[] {"Hayford (Int 24/29)", "GRS 80 / WGS 84", 
-			"Bessel 1841", "Krassovsky", "Sudamerica 1969", null, "Esfera" };
+			"Bessel 1841", "Krassovsky", null, "Esfera" };
 		#endregion campos
 
 		#region eventos y constructores
@@ -253,7 +254,8 @@ namespace IxvaLin.SistemadeCoordenadas
 				else
 					Methods.ShowDialogAboveOf(Comsis, Formsis1);
 			}
-			SistemaChanged(this, EventArgs.Empty);
+			indsis=(byte) Comsis.SelectedIndex; // Formsis pasa Lambert con φ0 de 0º o ±90º a Mercator o estereográfica
+			if(SistemaChanged != null) SistemaChanged(this, EventArgs.Empty);
 		}
 		private unsafe void set_sis_Sistema()
 		{
@@ -276,7 +278,7 @@ namespace IxvaLin.SistemadeCoordenadas
 					sis.sis.param1.par1=0;
 				else
 					fixed (double* par1 = &sis.sis.param1.par1)
-						*(sbyte*)par1=1;
+						*(long*)par1=1;
 			}
 			else
 			{
@@ -344,7 +346,7 @@ namespace IxvaLin.SistemadeCoordenadas
 			{
 				TxtOndulacion.Text="0";
 				sis.sis.ond=0;
-				OndulacionChanged(this, EventArgs.Empty);
+				if(OndulacionChanged != null) OndulacionChanged(this, EventArgs.Empty);
 				return;
 			}
 			try
@@ -355,8 +357,8 @@ namespace IxvaLin.SistemadeCoordenadas
 			{
 				sis.sis.ond=0;
 			}
-			TxtOndulacion.Text=sis.sis.ond.ToString();
-			OndulacionChanged(this, EventArgs.Empty);
+			TxtOndulacion.Text=sis.sis.ond.ToString(CultureInfo.InvariantCulture);
+			if(OndulacionChanged != null) OndulacionChanged(this, EventArgs.Empty);
 		}
 		#region métodos públicos
 
@@ -443,14 +445,14 @@ namespace IxvaLin.SistemadeCoordenadas
 					break;
 			}
 			llamadaSis=false;
-			if (n >= 2 && n < nelip)
+			if (n < nelip)
 				return n;
 			return -1;
 		}
 		public void SetOndulacion(float fl)
 		{
 			llamadaSis=true;
-			TxtOndulacion.Text=fl.ToString();
+			TxtOndulacion.Text=fl.ToString(CultureInfo.InvariantCulture);
 			sis.sis.ond=fl;
 			llamadaSis=false;
 		}
@@ -584,7 +586,7 @@ namespace IxvaLin.SistemadeCoordenadas
 		{
 			CTierra k;
 			k=(CTierra) obj;
-			LTxtR.T.Text = Convert.ToString((k.V.N+k.V.ρ)*0.5);
+			LTxtR.T.Text = Convert.ToString((k.V.N+k.V.ρ)*0.5, CultureInfo.InvariantCulture);
 		}
 		protected override void Aceptar_Click(object sender, EventArgs e)
 		{
@@ -663,11 +665,11 @@ namespace IxvaLin.SistemadeCoordenadas
 		{
 			CTierra k;
 			k=(CTierra) obj;
-			LTxtN.T.Text = Convert.ToString(k.V.N);
-			LTxtρ.T.Text = Convert.ToString(k.V.ρ);
-			LTxta.T.Text = Convert.ToString((k.V.N+k.V.ρ)/2);
-			LTxtconv.T.Text = Convert.ToString(k.V.conv);
-			LTxtk.T.Text = Convert.ToString(k.V.k);
+			LTxtN.T.Text = Convert.ToString(k.V.N, CultureInfo.InvariantCulture);
+			LTxtρ.T.Text = Convert.ToString(k.V.ρ, CultureInfo.InvariantCulture);
+			LTxta.T.Text = Convert.ToString((k.V.N+k.V.ρ)/2, CultureInfo.InvariantCulture);
+			LTxtconv.T.Text = Convert.ToString(k.V.conv, CultureInfo.InvariantCulture);
+			LTxtk.T.Text = Convert.ToString(k.V.k, CultureInfo.InvariantCulture);
 			if(k.V.N!=k.V.ρ || k.V.k!=1)
 				Masmenos.State=true;
 			else
@@ -812,20 +814,20 @@ namespace IxvaLin.SistemadeCoordenadas
 			switch(caso)
 			{
 				case 0:// lambert
-					LTxtk.Text = Convert.ToString(k.V.kLambert);
-					LTxtX.Text = Convert.ToString(k.V.XLambert);
-					LTxtY.Text = Convert.ToString(k.V.YLambert);
+					LTxtk.Text = Convert.ToString(k.V.kLambert, CultureInfo.InvariantCulture);
+					LTxtX.Text = Convert.ToString(k.V.XLambert, CultureInfo.InvariantCulture);
+					LTxtY.Text = Convert.ToString(k.V.YLambert, CultureInfo.InvariantCulture);
 					LTxtFi0.Valor = Grados.ToGrados(k.V.Phi0Lambert);
 					break;
 				case 3:// utm
-					LTxtk.Text = Convert.ToString(k.V.kUTM);
-					LTxtX.Text = Convert.ToString(k.V.XUTM);
-					LTxtY.Text = Convert.ToString(k.V.YUTM);
+					LTxtk.Text = Convert.ToString(k.V.kUTM, CultureInfo.InvariantCulture);
+					LTxtX.Text = Convert.ToString(k.V.XUTM, CultureInfo.InvariantCulture);
+					LTxtY.Text = Convert.ToString(k.V.YUTM, CultureInfo.InvariantCulture);
 					break;
 				default:// el resto
-					LTxtk.Text = Convert.ToString(k.V.kLambert);
-					LTxtX.Text = Convert.ToString(k.V.XLambert);
-					LTxtY.Text = Convert.ToString(k.V.YLambert);
+					LTxtk.Text = Convert.ToString(k.V.kLambert, CultureInfo.InvariantCulture);
+					LTxtX.Text = Convert.ToString(k.V.XLambert, CultureInfo.InvariantCulture);
+					LTxtY.Text = Convert.ToString(k.V.YLambert, CultureInfo.InvariantCulture);
 					LTxtFi0.Valor = Grados.ToGrados(k.V.Phi0Lambert);
 					break;
 			}

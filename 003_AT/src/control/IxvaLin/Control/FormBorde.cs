@@ -385,6 +385,7 @@ namespace IxvaLin {
 						if (this.bordermode == (byte) value) {
 							return;
 						}
+						this.Labels_visibletrue();
 						this.Labels_cursores_all();
 						break;
 				}
