@@ -267,6 +267,38 @@ namespace Tests
         }
 
         [Fact]
+        public void Guardar_como_lleva_el_nombre_a_la_pareja_de_aproximadas_y_abrir_vacia_sus_tablas()
+        {
+            string[] f = Copia();
+            var p = Panel(f);
+            DataSet DS = p.Datos.DS;
+            string otro = Path.Combine(Path.GetDirectoryName(f[1]), "otro.prm");
+            p.Datos.SeleccionaIndice(1);
+            Cuando(x => x.GetType().Name == "DialogForm", x => {
+                Busca(x, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = otro;
+                x.AcceptButton.PerformClick();
+            });
+            Menu(p, "pop1AGuardarcomo");
+            Assert.Equal(new[] { otro, otro }, new[] { p.Datos.Tabinfo[1].fichero, p.Datos.Tabinfo[2].fichero });
+            Assert.Equal(otro, p.Datos.aproximadas);
+            Abre(p, "AAbrirAproximadas", f[1]);
+            Assert.Equal(new[] { 2, 2 }, new[] { DS.Tables[1].Rows.Count, DS.Tables[2].Rows.Count });
+
+            // -ccpp sin su -pp en el mismo fichero: se guarda sola
+            p.Datos.Tabinfo[2].fichero = otro;
+            p.Datos.SeleccionaIndice(1);
+            DS.Tables[1].Rows[0][3] = 1501.5;
+            Menu(p, "pop1AGuardar");
+            Assert.False(p.Datos.Tabinfo[1].modificado);
+            Assert.DoesNotContain("-pp", File.ReadAllText(f[1]));
+
+            // una línea de fotogramas con sólo un comentario no es un punto
+            File.WriteAllText(f[0], "-ff\tF1\t152.000\t1\n ;sin punto\n       P1    -10.125     20.500   11\n");
+            Abre(p, "AAbrirFotogramas", f[0]);
+            Assert.Equal(2, DS.Tables[0].Rows.Count);
+        }
+
+        [Fact]
         public void Cerrar_con_cambios_pregunta_y_hace_lo_respondido()
         {
             string[] f = Copia();

@@ -397,7 +397,7 @@ namespace EditorD
 				MessageBoxAT.Show(Textos.get_texto(16, fichero, idioma));
 				return false;
 			}
-			catch (System.IO.IOException)
+			catch (System.SystemException)
 			{
 				MessageBoxAT.Show(Textos.get_texto(15, fichero, idioma));
 				return false;
@@ -418,10 +418,12 @@ namespace EditorD
 				Datos.DS.Tables[a].Clear();
 				if (a == 1) Datos.DS.Tables[2].Clear();
 				MessageBoxAT.Show(Textos.get_texto(15, fichero, idioma));
-				fin.Close();
 				return false;
 			}
-			fin.Close();
+			finally
+			{
+				fin.Close();
+			}
 			return true;
 		}
 
@@ -442,6 +444,7 @@ namespace EditorD
 				{
 					s = linea.Split(';');
 					w = palabras(s[0]);
+					if (w.Length == 0) continue;
 					DT.Rows.Add(new object[] { "", w[0], palabra(w, 1), palabra(w, 2), resto(w, 3), s.Length > 1 ? s[1].Trim() : "" });
 				}
 			}

@@ -548,8 +548,8 @@ namespace EditorD {
 				Panel1.ahora_no_se_puede_cerrar++;
 				Panel1.set_message(Textos.get_texto(Textos.Cods.Guardando_un_fichero_podria, idioma));
 			}
-			guardar();
-			if(Panel1 != null) Panel1.ahora_no_se_puede_cerrar--;
+			try { guardar(); }
+			finally { if(Panel1 != null) Panel1.ahora_no_se_puede_cerrar--; }
 		}
 		private bool guardar() {
 			string fichero = Tabinfo[activa].fichero;
@@ -580,8 +580,8 @@ namespace EditorD {
 				Panel1.ahora_no_se_puede_cerrar++;
 				Panel1.set_message(Textos.get_texto(Textos.Cods.Guardando_un_fichero_podria, idioma));
 			}
-			guardarcomo();
-			if(Panel1 != null) Panel1.ahora_no_se_puede_cerrar--;
+			try { guardarcomo(); }
+			finally { if(Panel1 != null) Panel1.ahora_no_se_puede_cerrar--; }
 		}
 		private bool guardarcomo() {
 			byte i;
@@ -590,7 +590,7 @@ namespace EditorD {
 			else Save1.FileName = tabControl1.TabPages[activa].Text;
 			if(PanelesSub.subSave.ShowDialog(Panel1, Save1) != System.Windows.Forms.DialogResult.OK) return true;
 			fichero = Save1.FileName;
-			short j;
+			short j = -1;
 			bool err;
 			switch(Tabinfo[activa].tipo) {
 				case "fotogramas":	// Guardamos la tabla de fotogramas en su fichero
@@ -617,9 +617,17 @@ namespace EditorD {
 					return true;
 			}
 			if(!err) {
+				// las tablas del fichero (sin nombre, sólo la activa y su pareja de aproximadas) y el nombre de su clase
+				string viejo = Tabinfo[activa].fichero;
 				for(i = 0; i < TabLimit; i++)
-					if(Tabinfo[i].fichero == Tabinfo[activa].fichero)
+					if(Tabinfo[i].fichero == viejo && (viejo != "" || i == activa || i == j))
 						Tabinfo[i].fichero = fichero;
+				switch(Tabinfo[activa].tipo) {
+					case "fotogramas":	fotos = fichero;		break;
+					case "apoyo":		apoyo = fichero;		break;
+					case "GPS":			GPS = fichero;			break;
+					default:			aproximadas = fichero;	break;
+				}
 			}
 			return err;
 		}
@@ -683,7 +691,7 @@ namespace EditorD {
 				try {
 					filew = new System.IO.StreamWriter(fichero, false, System.Text.Encoding.Default);
 				}
-				catch(System.IO.IOException) {
+				catch(System.SystemException) {
 					Panel1.MessageBoxAT.Show(Textos.get_texto((short)Textos.Cods.CTfopen, fichero, base.idioma));
 					return true;
 				}
@@ -734,7 +742,7 @@ namespace EditorD {
 				try {
 					filew = new System.IO.StreamWriter(fichero, false, System.Text.Encoding.Default);
 				}
-				catch(System.IO.IOException) {
+				catch(System.SystemException) {
 					Panel1.MessageBoxAT.Show(Textos.get_texto((short)Textos.Cods.CTfopen, fichero, base.idioma));
 					return true;
 				}
@@ -789,8 +797,8 @@ namespace EditorD {
 					}
 				}
 				filew.Close();
-				Tabinfo[a1].modificado = false;
-				Tabinfo[a2].modificado = false;
+				if(0 <= a1 && a1 < TabLimit) Tabinfo[a1].modificado = false;
+				if(0 <= a2 && a2 < TabLimit) Tabinfo[a2].modificado = false;
 			} 
 			catch(System.IO.IOException) {
 				try { filew.Close(); } catch(System.IO.IOException) {}
@@ -808,7 +816,7 @@ namespace EditorD {
 				try {
 					filew = new System.IO.StreamWriter(fichero, false, System.Text.Encoding.Default);
 				}
-				catch(System.IO.IOException) {
+				catch(System.SystemException) {
 					Panel1.MessageBoxAT.Show(Textos.get_texto((short)Textos.Cods.CTfopen, fichero, base.idioma));
 					return true;
 				}
@@ -858,7 +866,7 @@ namespace EditorD {
 				try {
 					filew = new System.IO.StreamWriter(fichero, false, System.Text.Encoding.Default);
 				}
-				catch(System.IO.IOException) {
+				catch(System.SystemException) {
 					Panel1.MessageBoxAT.Show(Textos.get_texto((short)Textos.Cods.CTfopen, fichero, base.idioma));
 					return true;
 				}
