@@ -178,6 +178,28 @@ namespace Tests
             g.texts[2].Text = "tres3";
             Tecla(g.texts[2], Keys.Control | Keys.S); // Ctrl+S desde el texto
             Assert.Equal("tres3", File.ReadAllText(b2));
+
+            // donde estaba el fichero hay una carpeta, que no se deja escribir: lo dice y el panel se puede cerrar
+            File.Delete(b2);
+            Directory.CreateDirectory(b2);
+            g.texts[2].Text = "tres4";
+            var m = new List<string>();
+            using (new Dialogos(Mensaje(p, m)))
+                Tecla(g.texts[2], Keys.Control | Keys.S);
+            Assert.Equal(new[] { Globales.Textos.get_texto(14, b2, Idioma.Esp) }, m);
+            Assert.Equal(0, p.ahora_no_se_puede_cerrar);
+        }
+
+        [Fact]
+        public void Grupo_sin_panel_y_Ctrl_R_sin_pestannas()
+        {
+            var host = new Form();
+            anfitriones.Add(host);
+            var g = new TextoFichero("suelto", Idioma.Esp, null, null, false);
+            host.Controls.Add(g);
+            host.Show();
+            Tecla(g.TabControl1, Keys.Control | Keys.R);
+            Assert.Equal(0, g.TabControl1.TabCount);
         }
 
         [Fact]
@@ -344,6 +366,8 @@ namespace Tests
             p.rannade_ficheros(new[] { b });
             p.rannade_ficheros(new[] { c }); // el grupo por defecto ya existe
             Assert.Equal(2, p.grupos["Sin nombre"].TabControl1.TabCount);
+            p.rannade_ficheros(new[] { "", "", Fichero("e.txt", "e") }); // sin los nombres vacíos
+            Assert.Equal(3, p.grupos["Sin nombre"].TabControl1.TabCount);
 
             p.rannade_ficheros(new[] { "-g", "Aerotri", "-x", Fichero("d.txt", "d") });
             Assert.Equal(2, p.grupos["Aerotri"].TabControl1.TabCount);

@@ -215,7 +215,8 @@ namespace EditorT
 							AAbrir_Click(this, EventArgs.Empty);
 							break;
 						case (int) Keys.R:
-							ARecargar_Click(this, EventArgs.Empty);
+							if(ARecargar.Enabled)
+								ARecargar_Click(this, EventArgs.Empty);
 							break;
 						case (int) Keys.S:
 							if(AGuardar.Enabled)
@@ -369,7 +370,8 @@ namespace EditorT
 			texts = new TextBox[n];
 			ptd = new PerTextData[n];
 			this.FormBuscar1 = new FormBuscar(Panel1);
-			this.FormBuscar1.Owner = ((ContainerControl)Panel1).ParentForm;
+			if(this.Panel1 != null)
+				this.FormBuscar1.Owner = ((ContainerControl)Panel1).ParentForm;
 			this.FormBuscar1.busca+=new EventVoid(this.busca);
 			this.FormBuscar1.reemplaza+=new EventVoid(this.reemplaza);
 			this.FormBuscar1.reemplazatodo+=new EventVoid(this.reemplazatodo);
@@ -494,7 +496,7 @@ namespace EditorT
 					Panel1.MessageBoxAT.Show(Globales.Textos.get_texto(16, fichero, this.idioma));
 					return;
 				}
-				catch(System.IO.IOException)
+				catch(System.SystemException)
 				{
 					Panel1.MessageBoxAT.Show(Globales.Textos.get_texto(15, fichero, this.idioma));
 					return;
@@ -850,7 +852,7 @@ namespace EditorT
 				{
 					filew = new StreamWriter(pestannas[a].Name, false, ptd[a].codificacion);
 				}
-				catch(System.IO.IOException)
+				catch(System.SystemException)
 				{
 					Panel1.MessageBoxAT.Show(Globales.Textos.get_texto(14, pestannas[a].Name, idioma));
 					return true; //no se pudo guardar así que no se sigue
@@ -861,6 +863,7 @@ namespace EditorT
 			}
 			catch(System.IO.IOException)
 			{
+				try { filew.Close(); } catch(System.IO.IOException) {}
 				if(nombra)
 					Panel1.MessageBoxAT.Show(Globales.Textos.get_texto(17, pestannas[a].Name, idioma));
 				else
@@ -909,7 +912,7 @@ namespace EditorT
 				{
 					filew = new StreamWriter(nombre, false, ptd[a].codificacion);
 				}
-				catch(System.IO.IOException)
+				catch(System.SystemException)
 				{
 					Panel1.MessageBoxAT.Show(Globales.Textos.get_texto(14, nombre,idioma));
 					return true; //no se pudo guardar así que no se sigue
@@ -922,6 +925,7 @@ namespace EditorT
 			}
 			catch(System.IO.IOException)
 			{
+				try { filew.Close(); } catch(System.IO.IOException) {}
 				if(nombra)
 					Panel1.MessageBoxAT.Show(Globales.Textos.get_texto(17, nombre, idioma));
 				else
@@ -1137,6 +1141,8 @@ namespace EditorT
 		{//pillar el texto Treemplazar desde FormBuscar1
 			int indi, actual;
 			string afuera = FormBuscar1.Tbuscar;
+			if(afuera == "")
+				return;
 			Textaux = texts[activa];
 			if(Textaux.SelectedText == afuera)
 			{

@@ -259,6 +259,7 @@ namespace EditorT
                 {
                     for (k=i+1; k<n_args; k++) {argv[k-1]=argv[k];}
                     n_args--;
+                    i--;
                 }
             }
 
@@ -482,8 +483,8 @@ namespace EditorT
 
 			//si el movimiento (izquierda o derecha) haria colapsar a un grupo hasta el límite,
 			//entonces no movemos
-			if ((d<0 && this.grupos[i].Width==46) ||
-				(d>0 && this.grupos[i+1].Width==46))
+			if ((d<0 && this.grupos[i].Width<=46) ||
+				(d>0 && this.grupos[i+1].Width<=46))
 			{
 				return;
 			}

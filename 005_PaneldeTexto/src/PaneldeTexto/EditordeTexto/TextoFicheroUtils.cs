@@ -40,7 +40,7 @@ namespace EditorT
       }
     }
 
-   return true;
+   return bytes_left==0;
  }
  
 }
