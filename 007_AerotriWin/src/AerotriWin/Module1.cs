@@ -80,8 +80,10 @@ unsafe class Module1
     // el mapa de bits de recurso id (2, el rótulo de 316x48)
     public static HBITMAP__* LoadBitmapA(HINSTANCE__* modulo, sbyte* id)
     {
-        Stream s = recurso(((long)id).ToString() + ".bmp");
-        if (s == null) return null;
-        return (HBITMAP__*)new Bitmap(s).GetHbitmap().ToPointer();
+        using (Stream s = recurso(((long)id).ToString() + ".bmp")) {
+            if (s == null) return null;
+            using (Bitmap b = new Bitmap(s))
+                return (HBITMAP__*)b.GetHbitmap().ToPointer();
+        }
     }
 }

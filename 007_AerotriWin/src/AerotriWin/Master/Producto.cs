@@ -29,8 +29,8 @@ class Producto
         nombre = _nombre;
         tipo = _tipo;
         enlace = _enlace;
-        Stream s = tipo.Assembly.GetManifestResourceStream(tipo.Namespace + ".Icon" + tipo.Namespace + ".ico");
-        if (s != null) icono = new Icon(s);
+        using (Stream s = tipo.Assembly.GetManifestResourceStream(tipo.Namespace + ".Icon" + tipo.Namespace + ".ico"))
+            if (s != null) icono = new Icon(s);
         // el enlace existe desde el arranque del Manager, vacío mientras el producto no corre
         if (enlace != null)
             SubordinadaForms.pon_enlace(enlace, null, null);

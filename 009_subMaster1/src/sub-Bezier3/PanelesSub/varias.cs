@@ -45,7 +45,7 @@ namespace PanelesSub
 				
 				OurKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\" + key);
                 
-				if(OurKey!=null) {
+				if(OurKey!=null) using(OurKey) {
 					object c;
 					if( (c=OurKey.GetValue(field)) != null) {
 						Byte actual = Convert.ToByte(c.ToString());
