@@ -232,13 +232,19 @@ namespace Tests
                 .Select(r => (string)r[0] != "" ? (string)r[0] : (string)r[1]));
         }
 
-        // Archivo > Abrir...: responde al diálogo con el fichero
-        static void Abre(PanelEditorD p, string item, string fichero)
+        // el próximo diálogo de ficheros: escribe el nombre y lo acepta
+        static void Nombra(string fichero)
         {
             Cuando(f => f.GetType().Name == "DialogForm", f => {
                 Busca(f, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = fichero;
                 f.AcceptButton.PerformClick();
             });
+        }
+
+        // Archivo > Abrir...: responde al diálogo con el fichero
+        static void Abre(PanelEditorD p, string item, string fichero)
+        {
+            Nombra(fichero);
             Campo<MenuItem>(p, item).PerformClick();
         }
 
@@ -274,10 +280,7 @@ namespace Tests
             DataSet DS = p.Datos.DS;
             string otro = Path.Combine(Path.GetDirectoryName(f[1]), "otro.prm");
             p.Datos.SeleccionaIndice(1);
-            Cuando(x => x.GetType().Name == "DialogForm", x => {
-                Busca(x, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = otro;
-                x.AcceptButton.PerformClick();
-            });
+            Nombra(otro);
             Menu(p, "pop1AGuardarcomo");
             Assert.Equal(new[] { otro, otro }, new[] { p.Datos.Tabinfo[1].fichero, p.Datos.Tabinfo[2].fichero });
             Assert.Equal(otro, p.Datos.aproximadas);

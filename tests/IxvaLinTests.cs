@@ -138,6 +138,9 @@ namespace Tests
 
 		static ComboBox Combo(ControlSistema cs, int i) { return cs.Controls.OfType<ComboBox>().ElementAt(i); }
 
+		// la caja pierde el foco tras escribir en ella
+		static void Valida(Control c) { typeof(Control).GetMethod("OnValidated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty }); }
+
 		[Fact]
 		public void ControlSistema_UTM_con_elipsoide_conocido_y_ondulacion()
 		{
@@ -169,12 +172,11 @@ namespace Tests
 
 			// la ondulación escrita por el usuario; si no es un número queda en 0
 			var txt = cs.Controls.OfType<FloatTextBox>().Single();
-			MethodInfo validated = typeof(Control).GetMethod("OnValidated", BindingFlags.Instance | BindingFlags.NonPublic);
 			txt.Text = "-12.25";
-			validated.Invoke(txt, new object[] { EventArgs.Empty });
+			Valida(txt);
 			Assert.Equal(-12.25, cs.Sistema.sis.ond);
 			txt.Text = "1e";
-			validated.Invoke(txt, new object[] { EventArgs.Empty });
+			Valida(txt);
 			Assert.Equal(0, cs.Sistema.sis.ond);
 			Assert.Equal("0", txt.Text);
 			Assert.Equal(new[] { "sistema", "ondulacion", "ondulacion" }, eventos);
@@ -245,7 +247,7 @@ namespace Tests
 
 			var txt = cs.Controls.OfType<FloatTextBox>().Single();
 			txt.Text = "";
-			typeof(Control).GetMethod("OnValidated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(txt, new object[] { EventArgs.Empty });
+			Valida(txt);
 			Assert.Equal("0", txt.Text);
 			host.Dispose();
 		}
