@@ -551,7 +551,7 @@ namespace Modelos
 				Txtsigma1fZ.Enabled = false;
 				Txtsigma1pXY.Enabled = false;
 				Txtsigma1pZ.Enabled = false;
-				Txtsigma1fXY.BackColor = Globales.Colores.NETColor (4294177779u);
+				Txtsigma1fXY.BackColor = Globales.Colores.NETColor (Globales.Colores.cOpcional);
 				Txtsigma1fZ.BackColor = Txtsigma1fXY.BackColor;
 				Txtsigma1pXY.BackColor = Txtsigma1fXY.BackColor;
 				Txtsigma1pZ.BackColor = Txtsigma1fXY.BackColor;
@@ -613,7 +613,7 @@ namespace Modelos
 				Txtsigma2fZ.Text = Txtsigma1fZ.Text;
 				Txtsigma2pXY.Text = Txtsigma1pXY.Text;
 				Txtsigma2pZ.Text = Txtsigma1pZ.Text;
-				Txtsigma2fXY.BackColor = Globales.Colores.NETColor (4294177779u);
+				Txtsigma2fXY.BackColor = Globales.Colores.NETColor (Globales.Colores.cOpcional);
 				Txtsigma2fZ.BackColor = Txtsigma2fXY.BackColor;
 				Txtsigma2pXY.BackColor = Txtsigma2fXY.BackColor;
 				Txtsigma2pZ.BackColor = Txtsigma2fXY.BackColor;
@@ -651,7 +651,7 @@ namespace Modelos
 		{
 			if (Txtsigma1fXY.Text == "" && Txtsigma1fZ.Text == "" && Txtsigma1pXY.Text == "" && Txtsigma1pZ.Text == "")
 			{
-				Txtsigma1fXY.BackColor = Globales.Colores.NETColor (4294177779u);
+				Txtsigma1fXY.BackColor = Globales.Colores.NETColor (Globales.Colores.cOpcional);
 				Txtsigma1fZ.BackColor = Txtsigma1fXY.BackColor;
 				Txtsigma1pXY.BackColor = Txtsigma1fXY.BackColor;
 				Txtsigma1pZ.BackColor = Txtsigma1fXY.BackColor;
@@ -669,7 +669,7 @@ namespace Modelos
 		{
 			if (Txtsigma2fXY.Text == "" && Txtsigma2fZ.Text == "" && Txtsigma2pXY.Text == "" && Txtsigma2pZ.Text == "")
 			{
-				Txtsigma2fXY.BackColor = Globales.Colores.NETColor (4294177779u);
+				Txtsigma2fXY.BackColor = Globales.Colores.NETColor (Globales.Colores.cOpcional);
 				Txtsigma2fZ.BackColor = Txtsigma2fXY.BackColor;
 				Txtsigma2pXY.BackColor = Txtsigma2fXY.BackColor;
 				Txtsigma2pZ.BackColor = Txtsigma2fXY.BackColor;
@@ -687,7 +687,7 @@ namespace Modelos
 		{
 			if (Optfijas1.Checked)
 			{
-				Txtsigma1fXY.BackColor = Globales.Colores.NETColor (4294177779u);
+				Txtsigma1fXY.BackColor = Globales.Colores.NETColor (Globales.Colores.cOpcional);
 			}
 			else
 			{
@@ -698,7 +698,7 @@ namespace Modelos
 			Txtsigma1pZ.BackColor = Txtsigma1fXY.BackColor;
 			if (Optfijas2.Checked)
 			{
-				Txtsigma2fXY.BackColor = Globales.Colores.NETColor (4294177779u);
+				Txtsigma2fXY.BackColor = Globales.Colores.NETColor (Globales.Colores.cOpcional);
 			}
 			else
 			{
@@ -1035,15 +1035,15 @@ namespace Modelos
 		protected override void colores()
 		{
 			base.colores();
-			Txtsigma1fXY.BackColor = Globales.Colores.NETColor (4294177779u);
+			Txtsigma1fXY.BackColor = Globales.Colores.NETColor (Globales.Colores.cOpcional);
 			Txtsigma1fZ.BackColor = Txtsigma1fXY.BackColor;
 			Txtsigma1pXY.BackColor = Txtsigma1fXY.BackColor;
 			Txtsigma1pZ.BackColor = Txtsigma1fXY.BackColor;
-			Txtsigma2fXY.BackColor = Globales.Colores.NETColor (4294177779u);
+			Txtsigma2fXY.BackColor = Globales.Colores.NETColor (Globales.Colores.cOpcional);
 			Txtsigma2fZ.BackColor = Txtsigma2fXY.BackColor;
 			Txtsigma2pXY.BackColor = Txtsigma2fXY.BackColor;
 			Txtsigma2pZ.BackColor = Txtsigma2fXY.BackColor;
-			Transformar.BackColor = Globales.Colores.NETColor (4292729037u);
+			Transformar.BackColor = Globales.Colores.NETColor (Globales.Colores.cBoton);
 		}
 
 		protected override void update_idioma()
