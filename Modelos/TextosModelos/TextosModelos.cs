@@ -25,7 +25,7 @@ namespace TextosModelos
 		static readonly string[] esp = new string[(uint)Cods.NTEXTOS];
 		static readonly string[] eng = new string[(uint)Cods.NTEXTOS];
 		static readonly string[] it = new string[(uint)Cods.NTEXTOS];
-		static readonly string[][] textos = new string[3][];
+		static readonly string[][] textos = new string[(uint)Idioma.NIDIOMAS][];
 
 		static TextosModelos()
 		{
@@ -40,7 +40,7 @@ namespace TextosModelos
 		// Texto en el idioma pedido; si falta, en castellano
 		public static string get_texto(Cods cod, Idioma idioma)
 		{
-			string[] t = (uint)idioma < 3 ? textos[(uint)idioma] : esp;
+			string[] t = (uint)idioma < (uint)Idioma.NIDIOMAS ? textos[(uint)idioma] : esp;
 			string s = t[(uint)cod];
 			if (s == null) s = esp[(uint)cod];
 			return s;
