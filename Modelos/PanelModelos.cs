@@ -161,9 +161,9 @@ namespace Modelos
 			// 
 			// PanelMenu1
 			// 
-			((Control)PanelMenu1).Controls.Remove(PanelMenu1.gLabels("Archivo"));
+			PanelMenu1.Controls.Remove(PanelMenu1.gLabels("Archivo"));
 			PanelMenu1.AddLabel("Opciones", MenuOpciones);
-			((Control)PanelMenu1).Controls.Add(PanelMenu1.gLabels("Archivo"));
+			PanelMenu1.Controls.Add(PanelMenu1.gLabels("Archivo"));
 			// 
 			// MenuOpciones
 			// 
@@ -1016,19 +1016,19 @@ namespace Modelos
 		unsafe private static void extension3 (char* ext, char x1, char x2, char x3)
 		{
 			*ext++ = '.';
-			*ext++ = System.Convert.ToChar (x1);
-			*ext++ = System.Convert.ToChar (x2);
-			*ext++ = System.Convert.ToChar (x3);
+			*ext++ = x1;
+			*ext++ = x2;
+			*ext++ = x3;
 			*ext = '\0';
 		}
 
 		unsafe private static void extension4 (char* ext, char x1, char x2, char x3, char x4)
 		{
 			*ext++ = '.';
-			*ext++ = System.Convert.ToChar (x1);
-			*ext++ = System.Convert.ToChar (x2);
-			*ext++ = System.Convert.ToChar (x3);
-			*ext++ = System.Convert.ToChar (x4);
+			*ext++ = x1;
+			*ext++ = x2;
+			*ext++ = x3;
+			*ext++ = x4;
 			*ext = '\0';
 		}
 
