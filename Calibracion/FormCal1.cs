@@ -143,7 +143,7 @@ namespace Calibracion
             ClientSize = new Size(272, 190);
             this.Controls.AddRange(new Control[] { PanelSistema, Labelpixel_xy, Label7, Txtpixel_x, Txtpixel_y, Label1, Label2, Chk1Tx, Text1Txcon, Text1Txapr, Chk1Ty, Text1Tycon, Text1Tyapr, Chk1esc, Text1esccon, Text1escapr, Chk1k, Text1kcon, Text1kapr, Chk1escy, Text1escycon, Text1escyapr, Chk1delta, Text1deltacon, Text1deltaapr });
             this.StartPosition = FormStartPosition.Manual;
-            this.BackColor = Colores.NETColor(0xffe8e5de);
+            this.BackColor = Colores.NETColor(Colores.cForm);
         }
 
         protected override void OnClosing(CancelEventArgs e)
@@ -161,7 +161,7 @@ namespace Calibracion
             {
                 Text1con[i].Enabled = false;
                 Text1apr[i].Enabled = true;
-                if (i != 3) Text1apr[i].BackColor = Colores.NETColor(0xfff3f3f3);
+                if (i != 3) Text1apr[i].BackColor = Colores.NETColor(Colores.cOpcional);
             }
             else
             {

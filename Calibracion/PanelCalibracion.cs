@@ -654,7 +654,7 @@ namespace Calibracion
 		protected override void colores()
 		{
 			base.colores();
-			Calcular.BackColor = Colores.NETColor(4292729037u);
+			Calcular.BackColor = Colores.NETColor(Colores.cBoton);
 		}
 
 		protected override void update_idioma()
