@@ -116,7 +116,7 @@ namespace Calibracion
             Txtpixel_y.Location = new Point(210 + 4, 30 - 10);
             Txtpixel_y.Width = 15;
 
-            int tapr, tnuevo = tapr = 58;
+            int tapr = 58;
             Label1.RefLocation = new Point(142, tapr);
             Label1.TabIndex = 0;
             Label1.TextAlign = new TwoDimAlignment(0.5f, 1);
