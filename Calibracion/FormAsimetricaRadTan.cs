@@ -86,7 +86,7 @@ namespace Calibracion
 
 
             int _top = 32;
-            for (int i = 1; i <= 12; )
+            for (int i = 1; i <= nparametros; )
             {
                 checkboxes[i++].Location = new Point(52, _top);
                 checkboxes[i++].Location = new Point(240, _top);
@@ -177,7 +177,7 @@ namespace Calibracion
             Label3.Text = Label3.Text.Replace("#b", letra);
             Label3.Text = Label3.Text.Replace("#cos", scos);
             Label3.Text = Label3.Text.Replace("#sen", ssen);
-            for (int i = 1; i <= 12; ++i)
+            for (int i = 1; i <= nparametros; ++i)
             {
                 checkboxes[i].formula = checkboxes[i].formula.Replace("#cos", scos);
                 checkboxes[i].formula = checkboxes[i].formula.Replace("#sen", ssen);

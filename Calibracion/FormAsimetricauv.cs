@@ -59,7 +59,7 @@ namespace Calibracion
             Label4.Text = "s= r/semidiag.";
 
             int _top = 32;
-            for (int i = 1; i <= 12; )
+            for (int i = 1; i <= nparametros; )
             {
                 checkboxes[i++].Location = new Point(52, _top);
                 checkboxes[i++].Location = new Point(240, _top);
@@ -95,7 +95,7 @@ namespace Calibracion
 
         protected override void formulas()
         {
-            for (int i = 1; i <= 12; ++i) checkboxes[i].letter = letra + i.ToString();
+            for (int i = 1; i <= nparametros; ++i) checkboxes[i].letter = letra + i.ToString();
             checkboxes[1].formula = "s #cosA"; checkboxes[2].formula = "s #senA";
             checkboxes[5].formula = "s^2 #cos2A"; checkboxes[6].formula = "s^2 #sen2A";
             checkboxes[9].formula = "s^3 #cos3A"; checkboxes[10].formula = "s^3 #sen3A";
@@ -117,7 +117,7 @@ namespace Calibracion
             Label3.Text = Label3.Text.Replace("#b", letra);
             Label3.Text = Label3.Text.Replace("#cos", scos);
             Label3.Text = Label3.Text.Replace("#sen", ssen);
-            for (int i = 1; i <= 12; ++i)
+            for (int i = 1; i <= nparametros; ++i)
             {
                 checkboxes[i].formula = checkboxes[i].formula.Replace("#cos", scos);
                 checkboxes[i].formula = checkboxes[i].formula.Replace("#sen", ssen);

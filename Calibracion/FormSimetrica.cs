@@ -59,7 +59,7 @@ namespace Calibracion
             Label4.Text = "s= r/semidiag.";
 
             int _top = 32;
-            for (int i = 1; i <= 5; i++)
+            for (int i = 1; i <= nparametros; i++)
             {
                 checkboxes[i].Location = new Point(52, _top);
                 _top += 20;
@@ -99,7 +99,7 @@ namespace Calibracion
 
         protected override void formulas()
         {
-            for (int i = 1; i <= 5; ++i) checkboxes[i].letter = letra + i.ToString();
+            for (int i = 1; i <= nparametros; ++i) checkboxes[i].letter = letra + i.ToString();
             string d = (serie == 2) ? "dt= " : "dr= ";
             switch (modelo)
             {
