@@ -60,12 +60,12 @@ namespace EditorT
                 GetManifestResourceStream("EditorT.IconEditorT.ico"));
 
             MessageBoxAT.MinWidth = 160;
-            ((Form)ParentForm).MinimumSize = new System.Drawing.Size(180, 140);
+            ParentForm.MinimumSize = new System.Drawing.Size(180, 140);
 
             FormAcercade1 = new FormAcercade(typeof(PanelEditorT), idioma);
-            ((Form)FormAcercade1).Icon = icono;
+            FormAcercade1.Icon = icono;
             FormAcercade1.LabelIcono.Image = icono.ToBitmap();
-            ((Form)FormAcercade1).Owner = (Form)ParentForm;
+            FormAcercade1.Owner = ParentForm;
 
 
             this.font = null;

@@ -371,7 +371,7 @@ namespace EditorT
 			ptd = new PerTextData[n];
 			this.FormBuscar1 = new FormBuscar(Panel1);
 			if(this.Panel1 != null)
-				this.FormBuscar1.Owner = ((ContainerControl)Panel1).ParentForm;
+				this.FormBuscar1.Owner = Panel1.ParentForm;
 			this.FormBuscar1.busca+=new EventVoid(this.busca);
 			this.FormBuscar1.reemplaza+=new EventVoid(this.reemplaza);
 			this.FormBuscar1.reemplazatodo+=new EventVoid(this.reemplazatodo);
