@@ -4,7 +4,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using PanelesSub;
 using Globales;
-using Textos = Globales.Textos;
 using Basicas;
 using IxvaLin;
 using System.IO;
