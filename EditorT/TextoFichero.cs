@@ -470,12 +470,12 @@ namespace EditorT
 						filer.Close();
 						filer = new StreamReader(fichero, encondig);
 						byte a = (byte) filer.Read();
-						if(a == 0254 ) // valor del byte 11111110
+						if(a == 254 ) // valor del byte 11111110
 						{
 							if(filer.Read() == 255) // valor del byte 11111111
 								encondig = Encoding.BigEndianUnicode;
 						}
-						else if( a == 255 && filer.Read() == 0254) // a es 11111111
+						else if( a == 255 && filer.Read() == 254) // a es 11111111
 						{
 							encondig = Encoding.Unicode;
 						}
