@@ -418,7 +418,7 @@ namespace EditorT
 		{
 			int i;
 			string aux = "";
-			Encoding encondig = new UTF8Encoding(false); //codificación del fichero, con la que se guardará
+			Encoding encoding = new UTF8Encoding(false); //codificación del fichero, con la que se guardará
 			bool no_carga_fichero = false;
 			short indfichero = 0;
 			/*Se busca salvar datos al fallar*/
@@ -454,36 +454,36 @@ namespace EditorT
 			{
 				try
 				{
-					encondig = new UTF8Encoding(false);
-					filer = new StreamReader(fichero, encondig);
+					encoding = new UTF8Encoding(false);
+					filer = new StreamReader(fichero, encoding);
 					for(int i3 = 0 ; i3 < 2000 ; i3++)
 					{
 						if(filer.EndOfStream)
 							break;
 						if((filer.Read() & 0xffff) == 65533) // carácter no válido: no es Utf8
 						{
-							encondig = Encoding.GetEncoding(1252); // ANSI
+							encoding = Encoding.GetEncoding(1252); // ANSI
 							break;
 						}
 					}
-					if(encondig.CodePage == 1252){ // no es utf8, comprueba si es utf16
+					if(encoding.CodePage == 1252){ // no es utf8, comprueba si es utf16
 						filer.Close();
-						filer = new StreamReader(fichero, encondig);
+						filer = new StreamReader(fichero, encoding);
 						byte a = (byte) filer.Read();
 						if(a == 254 ) // valor del byte 11111110
 						{
 							if(filer.Read() == 255) // valor del byte 11111111
-								encondig = Encoding.BigEndianUnicode;
+								encoding = Encoding.BigEndianUnicode;
 						}
 						else if( a == 255 && filer.Read() == 254) // a es 11111111
 						{
-							encondig = Encoding.Unicode;
+							encoding = Encoding.Unicode;
 						}
 					}
 					filer.Close();
-					filer = new StreamReader(fichero, encondig);
+					filer = new StreamReader(fichero, encoding);
 					aux = filer.ReadToEnd();
-					encondig = filer.CurrentEncoding;
+					encoding = filer.CurrentEncoding;
 					filer.Close();
 				}
 				catch(System.ArgumentException)
@@ -616,7 +616,7 @@ namespace EditorT
 				texts[indfichero].Text = aux;
 				la_proxima_vez_no_hagas_nada = false; //si el texto no cambió, no se lanzó el evento
 				ptd[indfichero].modificado = false;
-				ptd[indfichero].codificacion = encondig;
+				ptd[indfichero].codificacion = encoding;
 				texts[indfichero].SelectionStart = inicio;
 				
 				Control control = texts[indfichero];
@@ -693,7 +693,7 @@ namespace EditorT
 			//informacion adicional de control
 			ptd[t].modificado = false;
 			ptd[t].cursor_onfocus = false;
-			ptd[t].codificacion = encondig;
+			ptd[t].codificacion = encoding;
 			//añadimos el texto a su pestaña
 			pestannas[t].Controls.Add(texts[t]);
 			FAjustelinea.Checked = texts[t].WordWrap;
