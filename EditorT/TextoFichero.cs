@@ -706,7 +706,7 @@ namespace EditorT
 			texts[t].AllowDrop = true;
 			texts[t].DragEnter += new System.Windows.Forms.DragEventHandler(this.TextoFichero_DragEnter);
 			texts[t].DragDrop += new System.Windows.Forms.DragEventHandler(this.TextoFichero_DragDrop);
-			texts[t].VisibleChanged += new System.EventHandler(this.TextoFichero_FistTimeVisibleChanged);
+			texts[t].VisibleChanged += new System.EventHandler(this.TextoFichero_FirstTimeVisibleChanged);
 			//las teclas (F3, F4, Ctrl+...) también desde el texto
 			texts[t].KeyDown += new System.Windows.Forms.KeyEventHandler(this.o_KeyDown);
 			texts[t].KeyUp += new System.Windows.Forms.KeyEventHandler(this.o_KeyUp);
@@ -752,10 +752,10 @@ namespace EditorT
 			internal bool cursor_onfocus;
 			internal Encoding codificacion;
 		}
-		private void TextoFichero_FistTimeVisibleChanged(object sender, System.EventArgs e) 
+		private void TextoFichero_FirstTimeVisibleChanged(object sender, System.EventArgs e) 
 		{
 			TextBox T_Box = (TextBox) sender;
-			T_Box.VisibleChanged -= new System.EventHandler(this.TextoFichero_FistTimeVisibleChanged);
+			T_Box.VisibleChanged -= new System.EventHandler(this.TextoFichero_FirstTimeVisibleChanged);
 			T_Box.GotFocus += new System.EventHandler(this.TextoFichero_VisibleChanged);
 			TextoFichero_VisibleChanged(sender, e);
 		}
