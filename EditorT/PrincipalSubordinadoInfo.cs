@@ -5,7 +5,7 @@ namespace EditorT
 	{
 
 		/// <summary>
-		/// Devuelve la clase del panel que usample
+		/// Devuelve la clase del panel que usa
 		/// </summary>
 		public static System.Type getTypePanel() {return typeof(PanelEditorT);} 
 
