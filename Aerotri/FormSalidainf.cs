@@ -120,7 +120,7 @@ public class FormSalidainf:FormOpcionesAlgo {
 
 	protected override void set_data(object obj) {
 		CConfigSalida c=(CConfigSalida)obj;
-		t=(ushort)c.S.SalidaInf.Residuos;
+		t=c.S.SalidaInf.Residuos;
 		for(i=0;i<nR;i++) {
 			ChkR[i].Checked=(t&1)!=0;
 			t>>=1;
@@ -147,8 +147,8 @@ public class FormSalidainf:FormOpcionesAlgo {
 	protected override void  Aceptar_Click(Object sender, System.EventArgs e) {
 		CConfigSalida c=(CConfigSalida)ref_to_Data;
 		muestra_html.b=MostrarHtml.Checked;
-		c.S.SalidaInf.Residuos=(ushort)0;
-		c.S.SalidaInf.ParamPrec=(ushort)0;
+		c.S.SalidaInf.Residuos=0;
+		c.S.SalidaInf.ParamPrec=0;
 		for(i=0,t=1;i<nR;i++) {
 			if(ChkR[i].Checked) c.S.SalidaInf.Residuos|=t;
 			t<<=1;

@@ -82,7 +82,7 @@ namespace Aerotri
 			Label1.TabIndex=2;
 			Label2.RefLocation=new System.Drawing.Point(248, 10);
 			Label2.TabIndex=3;
-			Label1.Font=new System.Drawing.Font("Microsoft Sans Serif", 8.25f, ((System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold)));
+			Label1.Font=new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Bold);
 			Label2.Font=Label1.Font;
 			////
 			TxtBotfot1.Location=new System.Drawing.Point(8, 32);

@@ -153,8 +153,8 @@ namespace Aerotri
 
 		protected override void OnLoad(System.EventArgs e)
 		{
-			Top=((System.Windows.Forms.ContainerControl)PanelPadre).ParentForm.Top;
-			Left=((System.Windows.Forms.ContainerControl)PanelPadre).ParentForm.Left+((System.Windows.Forms.ContainerControl)PanelPadre).ParentForm.Width-Width+20;
+			Top=PanelPadre.ParentForm.Top;
+			Left=PanelPadre.ParentForm.Left+PanelPadre.ParentForm.Width-Width+20;
 			InterComAerotri.ValoresAproximados val = PanelPadre.aproximados;
 			optMMcc.Checked = val.force_mmcc == 0;
 			if (val.hacha==0)

@@ -1632,8 +1632,8 @@ namespace Aerotri {
 			    Variables.Checked = true;
 		    }
 
-		    Chkfillgps.Checked = (bool) (trabajo.opciones.interp_gps != 0);
-		    Chkinterp_resgps.Checked = (bool) (trabajo.opciones.interp_resgps != 0);
+		    Chkfillgps.Checked = (trabajo.opciones.interp_gps != 0);
+		    Chkinterp_resgps.Checked = (trabajo.opciones.interp_resgps != 0);
 
 	        if (trabajo.opciones.escalaresiduos == 255) {
 		        float[] f;
@@ -1891,7 +1891,7 @@ namespace Aerotri {
 			int largo;
 			char[] chars;
 			
-			if ((int)(largo = s.Length) >= 6) {
+			if ((largo = s.Length) >= 6) {
                 largo = 5;
 				chars = s.ToCharArray(0, 5);
 			} else {
