@@ -2641,9 +2641,7 @@ namespace Aerotri {
                                 }
                             }
 
-                            int i = 2;
-
-                            if (m < i || m > 4) {
+                            if (m < 2 || m > 4) {
                                 if (m == 0 && (CSalida.S.SalidaF0 & 0x100) != 0) {
                                     extension3(p, 'a', 'j', 's');
 
@@ -2675,7 +2673,7 @@ namespace Aerotri {
                                 }
                             }
 
-                            if (m < i || m > 5) {
+                            if (m < 2 || m > 5) {
                                 if (trabajo.ficheros.apoyo != IntPtr.Zero && this.Tfapy.Indice != FileTypes.TipoFichero.AerotriApoyo && (trabajo.ficheros.generar & 0x4) != 0) {
                                     // guarda el terreno en pym igual, tal cual du punto de viste de AT ese pym es un xyz1 generado
                                     IntPtr Str2;
