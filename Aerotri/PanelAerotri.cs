@@ -2457,7 +2457,7 @@ namespace Aerotri {
                 m = InterComAerotri.prepara_trabajo_relativa(&trabajo, Dataptr);
                 if (m != 0)
                 {
-                    MessageBoxAT.Show(get_texto((Textos.Cods)(115 + m)));
+                    MessageBoxAT.Show(get_texto(Textos.Cods.PREPARA_RELATIVA_BASE + (uint)m));
                     seguir = false;
                 }
             }
@@ -2572,7 +2572,7 @@ namespace Aerotri {
 
                 m = InterComAerotri.prepara_trabajo_absoluta(&trabajo, data, 1);
                 if (m != 0) {
-                    MessageBoxAT.Show(get_texto((Textos.Cods)(126 + m)));
+                    MessageBoxAT.Show(get_texto(Textos.Cods.PREPARA_ABSOLUTA_BASE + (uint)m));
                 } else {
                     set_message(get_texto(Textos.Cods.Esperando_a_que_termine_el_cálculo));
                     lblinfo.Text = get_texto(Textos.Cods.Realizando_el_ajuste_del_bloque);
