@@ -2326,7 +2326,7 @@ namespace Aerotri {
             int m;
             string s3;
 
-            IntPtr name_buffer = IntPtr.Zero;
+            IntPtr P_mensaje = IntPtr.Zero;
             IntPtr P_ap_filenames = IntPtr.Zero;
             IntPtr P_apy_filenames = IntPtr.Zero;
 
@@ -2361,14 +2361,14 @@ namespace Aerotri {
 
                     chars_to_uint64(out CSalida.S.General.unit_l, out CSalida.S.General.unit_m, out CSalida.S.General.unit_h, suni.t);
 
-                    name_buffer = Marshal.AllocHGlobal(1024);
+                    P_mensaje = Marshal.AllocHGlobal(1024);
 
                     try {
                         m = InterComAerotri.transforma_terreno_a_local(P_apy_filenames, Globales.FileTypes.FileTypeInfos[Tfapy.Indice].aerotri,
                             &Csist, P_ap_filenames, Globales.FileTypes.FileTypeInfos[Tfapr.Indice].aerotri,
-                            1, name_buffer, Convert.ToByte(idioma));
+                            1, P_mensaje, Convert.ToByte(idioma));
 
-                        s3 = Marshal.PtrToStringUni(name_buffer);
+                        s3 = Marshal.PtrToStringUni(P_mensaje);
                     }
                     catch (DllNotFoundException) {
                         m = -4;
@@ -2393,8 +2393,8 @@ namespace Aerotri {
                 }
             }
 
-            if (name_buffer != IntPtr.Zero)
-                Marshal.FreeHGlobal(name_buffer);
+            if (P_mensaje != IntPtr.Zero)
+                Marshal.FreeHGlobal(P_mensaje);
             if (P_ap_filenames != IntPtr.Zero)
                 Marshal.FreeHGlobal(P_ap_filenames);
             if (P_apy_filenames != IntPtr.Zero)
@@ -2410,7 +2410,7 @@ namespace Aerotri {
             int m;
             string s3;
             IntPtr Str = IntPtr.Zero;
-            IntPtr P_filenames = IntPtr.Zero;
+            IntPtr P_mensaje = IntPtr.Zero;
             IntPtr Dataptr = IntPtr.Zero;
             IntPtr data = IntPtr.Zero;
             ushort* p = null;
@@ -2491,13 +2491,13 @@ namespace Aerotri {
                 }
             
                 ahora_no_se_puede_cerrar = 1;
-                P_filenames = Marshal.AllocHGlobal(1024);
+                P_mensaje = Marshal.AllocHGlobal(1024);
             
                 if (SoloRel.Checked || trabajo.ficheros.aproximadas == IntPtr.Zero) {
                     set_message(get_texto(Textos.Cods.Esperando_a_que_termine_el_cálculo));
                     lblinfo.Text = get_texto(Textos.Cods.Calculando_valores_aproximados);
                     lblinfo.Refresh();
-                    m = InterComAerotri.calcula_relativa(Handle, 1168, Dataptr, null, P_filenames, Convert.ToByte(idioma));
+                    m = InterComAerotri.calcula_relativa(Handle, 1168, Dataptr, null, P_mensaje, Convert.ToByte(idioma));
                     lblinfo.Text = "";
                     lblinfo.Refresh();
                     if (m >= 7 && m <= 9 && enlaces.EnlaceEdTexto != null) {
@@ -2515,7 +2515,7 @@ namespace Aerotri {
 
                     s3 = null;
                     if (m != -1) {
-                        s3 = Marshal.PtrToStringUni(P_filenames);
+                        s3 = Marshal.PtrToStringUni(P_mensaje);
                     }
 
                     if (SoloRel.Checked) {
@@ -2587,8 +2587,8 @@ namespace Aerotri {
                         }
 
                         for (;;) {
-                            m = InterComAerotri.calcula_absoluta(this.Handle, 1168, p2, data, &EDatos, P_filenames, Convert.ToByte(idioma));
-                            s3 = Marshal.PtrToStringUni(P_filenames);
+                            m = InterComAerotri.calcula_absoluta(this.Handle, 1168, p2, data, &EDatos, P_mensaje, Convert.ToByte(idioma));
+                            s3 = Marshal.PtrToStringUni(P_mensaje);
 
                             if (m != 12 || ShowMessageWait(s3 + "\n\n" + get_texto(Textos.Cods.Desea_calcular_en_sistema_arbitrario), Globales.Textos.YesNo(idioma), 1) != 1) {
                                 break;
@@ -2784,8 +2784,8 @@ namespace Aerotri {
             libera_trabajo(trabajo);
             if (Str != IntPtr.Zero)
                 Marshal.FreeHGlobal(Str);
-            if (P_filenames != IntPtr.Zero)
-                Marshal.FreeHGlobal(P_filenames);
+            if (P_mensaje != IntPtr.Zero)
+                Marshal.FreeHGlobal(P_mensaje);
             if (to.id != (IntPtr)(-1)) {
                 InterComAerotri.toclose(&to);
             }
