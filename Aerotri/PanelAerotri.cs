@@ -1473,14 +1473,14 @@ namespace Aerotri {
 	    #region Programa
 	    private unsafe void lee_configuracion(string str, bool modo) {
 		    InterComAerotri.Trabajo trabajo;
-		    IntPtr IntPtr1;
+		    IntPtr P_fichero;
 		    int m;
 
-		    IntPtr1 = Marshal.StringToHGlobalUni(str);
+		    P_fichero = Marshal.StringToHGlobalUni(str);
 		
-		    m = InterComAerotri.lee_trabajoAT(IntPtr1, &trabajo);
+		    m = InterComAerotri.lee_trabajoAT(P_fichero, &trabajo);
 		
-		    Marshal.FreeHGlobal(IntPtr1);
+		    Marshal.FreeHGlobal(P_fichero);
 		
 		    if (m != 0) {
 			    if (modo) {
