@@ -252,7 +252,7 @@ namespace EditorD {
 
 			Panel1 = Form1;
 
-			BackColor = Colores.NETColor(4293453278u);
+			BackColor = Colores.NETColor(Colores.cForm);
 			MINW = 46;	// 9+8+10+1+10+7+1
 			MINH = 61;	// 2+20+24+2+2+11
 			TabCount = TabLimit = _t;
