@@ -113,12 +113,12 @@ namespace EditorD
 			icono = new System.Drawing.Icon(Assembly.GetExecutingAssembly().GetManifestResourceStream("EditorD.IconEditorD.ico"));
 
 			MessageBoxAT.MinWidth = 160;
-			((Form)ParentForm).MinimumSize = new System.Drawing.Size(180, 140);
+			ParentForm.MinimumSize = new System.Drawing.Size(180, 140);
 
 			FormAcercade1 = new FormAcercade(typeof(PanelEditorD), idioma);
-			((Form)FormAcercade1).Icon = icono;
+			FormAcercade1.Icon = icono;
 			FormAcercade1.LabelIcono.Image = icono.ToBitmap();
-			((Form)FormAcercade1).Owner = (Form)ParentForm;
+			FormAcercade1.Owner = ParentForm;
 
 			dRemuestra = new EventSender(remuestra);
 
