@@ -6,14 +6,14 @@ namespace EditorD
     {
         public float[] limits;
 
-        static readonly float[] numero2 = new float[11] { 
+        static readonly float[] default_limits = new float[11] { 
             2.8f, 3.0f, 3.2f, 3.4f, 3.6f, 3.8f, 4.0f, 4.2f, 4.4f, 4.6f, float.PositiveInfinity };
 
         public int BucketCount { get { return limits.Length - 1; } }
 
         public void set_default()
         {
-            limits = numero2;
+            limits = default_limits;
         }
 
         public bool set_limits(float[] _limites)
