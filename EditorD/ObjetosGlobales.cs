@@ -90,7 +90,7 @@ namespace EditorD.InterComEditorD
         public BnfVarios.PartialRedundancy redun_parciales;
         public uint nobs;	  /// nº total de observables
         public uint nincog;	  /// nº de incógnitas involucradas
-        public DecimalesAj Adjustment;
+        public DecimalesAj decimales_ajuste;
 
     }
 
@@ -101,7 +101,7 @@ namespace EditorD.InterComEditorD
         public float HeightZ;
         public float GpsPlanXY;
         public float GpsHeightZ;
-        public float InsWorkFlow;
+        public float InsWF;
         public float InsK;
     }
 
