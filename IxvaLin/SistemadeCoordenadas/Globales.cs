@@ -60,10 +60,10 @@ namespace IxvaLin.SistemadeCoordenadas
         /// </summary>
         private struct Precalculados
         {
-            __0_ Comun;
+            Valores_Comunes Comun;
             private Valores_Proy Lambert;
         }
-        private struct __0_ // hay que usar ése, pues tiene el init en C++
+        private struct Valores_Comunes // hay que usar ése, pues tiene el init en C++
         {
             double ak0;
         }
