@@ -462,7 +462,7 @@ namespace IxvaLin
 			
 			for (int i=0; i<Rows.Count ;i++ )
 			{
-				R = ((IxvaLin.TabRow)Rows[i]);
+				R = Rows[i];
 			
 				if (R!=null)
 					foreach (Control C in R.Controls)

@@ -34,7 +34,7 @@ namespace IxvaLin
 		{
 			InitializeComponent();
 			
-			AcceptButton = (IButtonControl)Aceptar;
+			AcceptButton = Aceptar;
 			
 			BackColor = Colores.NETColor(4293453278U);
 			Aceptar.BackColor = Colores.NETColor(4292729037U);

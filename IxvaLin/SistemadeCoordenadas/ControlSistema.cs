@@ -323,7 +323,7 @@ namespace IxvaLin.SistemadeCoordenadas
 			// el elipsoide esférico (nelip-1) y el definido por el usuario tienen cálculos sencillos
 			if(Comelip.SelectedIndex==nelip-1)
 			{
-				sis.sis.a=Convert.ToDouble(Ctierra.V.N+Ctierra.V.ρ)*0.5;
+				sis.sis.a=(Ctierra.V.N+Ctierra.V.ρ)*0.5;
 				sis.sis.e=0;
 			}
 			else if(Comelip.SelectedIndex==nelip-2)
@@ -516,7 +516,7 @@ namespace IxvaLin.SistemadeCoordenadas
 		internal RadioButton LongLat;
 
 		public FormLatLong(IEntorno _Entorno, Control _Where, CValoresSistemas _c_) : 
-			base(_Entorno, _Where, (CData)_c_)
+			base(_Entorno, _Where, _c_)
 		{
 		}
 
@@ -572,7 +572,7 @@ namespace IxvaLin.SistemadeCoordenadas
 		internal LTFloatPos LTxtR;
 
 		public FormR(IEntorno _Entorno, Control _Where, CTierra _c_) : 
-			base(_Entorno, _Where, (CData) _c_)
+			base(_Entorno, _Where, _c_)
 		{
 		}
 		protected override void InitializeComponent()
@@ -624,7 +624,7 @@ namespace IxvaLin.SistemadeCoordenadas
 		MasMenos Masmenos;
 
 		public FormRk(IEntorno _Entorno, Control _Where, CTierra _c_) : 
-			base(_Entorno, _Where, (CData) _c_)
+			base(_Entorno, _Where, _c_)
 		{
 			Masmenos.State=false;
 		}
@@ -776,7 +776,7 @@ namespace IxvaLin.SistemadeCoordenadas
 		short caso;
 
 		public Formsis(IEntorno _Entorno, Control _Where, CValoresSistemas _c_) : 
-			base(_Entorno, _Where, (CData)_c_)
+			base(_Entorno, _Where, _c_)
 		{
 		}
 		protected override void InitializeComponent()

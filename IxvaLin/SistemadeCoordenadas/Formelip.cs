@@ -13,7 +13,7 @@ namespace IxvaLin.SistemadeCoordenadas
 		internal LTFloatPos LTxta, LTxte;
 
 		public Formelip(IEntorno _Entorno, Control _Where, CElipsoide _c_) : 
-			base(_Entorno, _Where, (CData) _c_)
+			base(_Entorno, _Where, _c_)
 		{
 		}
 		protected override void InitializeComponent()
