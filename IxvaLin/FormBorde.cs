@@ -434,13 +434,9 @@ namespace IxvaLin {
 			this.PanelNE.Visible = false;
 			this.PanelSE.Visible = true;
 			this.PanelSW.Visible = true;
-			Cursor cursorTemp;
-			this.label8.Cursor = cursorTemp = this.label10.Cursor = Cursors.SizeWE;
-			this.label1.Cursor = cursorTemp;
-			this.label4.Cursor = cursorTemp = this.label11.Cursor = Cursors.SizeWE;
-			this.label3.Cursor = cursorTemp;
-			this.label7.Cursor = cursorTemp = this.label12.Cursor = Cursors.SizeNS;
-			this.label6.Cursor = cursorTemp;
+			this.label1.Cursor = this.label8.Cursor = this.label10.Cursor = Cursors.SizeWE;
+			this.label3.Cursor = this.label4.Cursor = this.label11.Cursor = Cursors.SizeWE;
+			this.label6.Cursor = this.label7.Cursor = this.label12.Cursor = Cursors.SizeNS;
 			if (this.eventson) {
 				return;
 			}
@@ -476,13 +472,9 @@ namespace IxvaLin {
 			this.PanelSW.Visible = false;
 			this.PanelNW.Visible = false;
 			this.PanelNE.Visible = false;
-			Cursor cursorTemp;
-			this.label8.Cursor = cursorTemp = this.label10.Cursor = Cursors.Default;
-			this.label1.Cursor = cursorTemp;
-			this.label4.Cursor = cursorTemp = this.label11.Cursor = Cursors.Default;
-			this.label3.Cursor = cursorTemp;
-			this.label7.Cursor = cursorTemp = this.label12.Cursor = Cursors.Default;
-			this.label6.Cursor = cursorTemp;
+			this.label1.Cursor = this.label8.Cursor = this.label10.Cursor = Cursors.Default;
+			this.label3.Cursor = this.label4.Cursor = this.label11.Cursor = Cursors.Default;
+			this.label6.Cursor = this.label7.Cursor = this.label12.Cursor = Cursors.Default;
 			if (!this.eventson) {
 				return;
 			}

@@ -103,7 +103,7 @@ namespace IxvaLin.SistemadeCoordenadas
 			Ctierra=new CTierra();
 			Csistemas=new CValoresSistemas();
 			MessageBoxAT=new MessageBoxAT();
-			MessageBoxAT.Caption=MessageBoxAT.Caption=get_texto(Textos.Cods.Sistema);
+			MessageBoxAT.Caption=get_texto(Textos.Cods.Sistema);
 			FormR1=new FormR(this, this.ParentForm, Ctierra);
 			FormRk1=new FormRk(this, this.ParentForm, Ctierra);
 			FormLatLong1=new FormLatLong(this, this.ParentForm, Csistemas);
