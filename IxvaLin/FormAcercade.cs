@@ -26,7 +26,7 @@ namespace IxvaLin
 			InitializeComponent();
 
 			idioma=_idioma;
-			this.BackColor=Colores.NETColor(0xFFE8E5DE);
+			this.BackColor=Colores.NETColor(Colores.cForm);
 			Version v = Assembly.GetAssembly(tipo).GetName().Version;
 			Sversion = v.Major+"."+v.Minor+"."+v.Build;
 			titulo="";

@@ -77,7 +77,7 @@ namespace IxvaLin
 			Form1.Controls.Add(Label1);
 			Form1.Controls.Add(PanelBotones);
 			Botones = new BotAceptar[0];
-			BotBackColor = Colores.NETColor(4292729037);
+			BotBackColor = Colores.NETColor(Colores.cBoton);
 			Form1.Activated += new System.EventHandler(Form1_Activated);
 			Form1.Closing += new CancelEventHandler(Form1_Closing);
 		}

@@ -175,14 +175,14 @@ namespace IxvaLin
 			DefaultNormalButton.BackColor = Color.FromArgb(0);
 			DefaultActiveButton.active = true;
 			DefaultActiveButton.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
-			DefaultActiveButton.BackColor = Globales.Colores.NETColor(4293453278U);
+			DefaultActiveButton.BackColor = Globales.Colores.NETColor(Globales.Colores.cForm);
 			
 			DefaultNormalLabel.active = false;
 			DefaultNormalLabel.BorderStyle = System.Windows.Forms.BorderStyle.None;
 			DefaultNormalLabel.BackColor = Color.FromArgb(0);
 			DefaultActiveLabel.active = true;
 			DefaultActiveLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			DefaultActiveLabel.BackColor = Globales.Colores.NETColor(4293453278U);
+			DefaultActiveLabel.BackColor = Globales.Colores.NETColor(Globales.Colores.cForm);
 			
 			RegisterClass(new ButtonTab().GetType(), DefaultNormalButton, DefaultActiveButton);
 			RegisterClass(new LabelTab().GetType(), DefaultNormalLabel, DefaultActiveLabel);

@@ -36,8 +36,8 @@ namespace IxvaLin
 			
 			AcceptButton = Aceptar;
 			
-			BackColor = Colores.NETColor(4293453278U);
-			Aceptar.BackColor = Colores.NETColor(4292729037U);
+			BackColor = Colores.NETColor(Colores.cForm);
+			Aceptar.BackColor = Colores.NETColor(Colores.cBoton);
 			
 			Opt[1] = opt1;
 			Opt[2] = opt2;

@@ -34,7 +34,7 @@ namespace IxvaLin
 			// Bot
 			// 
 			Bot.Dock = System.Windows.Forms.DockStyle.Right;
-			Bot.BackColor = Globales.Colores.NETColor(4292729037U);
+			Bot.BackColor = Globales.Colores.NETColor(Globales.Colores.cBoton);
 			Bot.Location = new System.Drawing.Point(164, 0);
 			Bot.TabIndex = 2;
 			Bot.Click += new EventHandler(internalClick);
