@@ -4,9 +4,9 @@ namespace Globales
 {
     public static class FileTypes
     {
-        private const byte RW = (byte) R | W;
-        private const byte R = (byte) 1 << 0;
-        private const byte W = (byte) 1 << 1 | R;
+        private const byte RW = R | W;
+        private const byte R = 1 << 0;
+        private const byte W = 1 << 1 | R;
 
         public static readonly Dictionary<TipoFichero, FileTypeInfo> FileTypeInfos = new Dictionary<TipoFichero, FileTypeInfo>(40);
 
@@ -87,7 +87,7 @@ namespace Globales
             AddFileType(TipoFichero.MatchATGps, ClaseFichero.GPS, R, new string[] { ".exp" }, 6);
             AddFileType(TipoFichero.TopoSysGps, ClaseFichero.GPS, R, new string[] { ".txt" }, 7);
             AddFileType(TipoFichero.IMasterpairlist, ClaseFichero.Otros, RW, new string[] { ".pairlist" }, 4);
-            AddFileType(TipoFichero.IMasterrel, ClaseFichero.Otros, RW, new string[] { ".rel" }, (byte) 100);
+            AddFileType(TipoFichero.IMasterrel, ClaseFichero.Otros, RW, new string[] { ".rel" }, 100);
 
             Filtros.Add(TipoFiltro.TrabajoAerotri, new TipoFichero[1] { TipoFichero.AerotriTrabajo });
             Filtros.Add(TipoFiltro.FotogramasLeer, new TipoFichero[4] { TipoFichero.AerotriFotos, TipoFichero.PATBFotos, TipoFichero.ImasterFotos, TipoFichero.EMosaicFotos});
