@@ -10,7 +10,7 @@ namespace Globales
         public const UInt32 cFormLabel = 0xffF8F8F8;
         public const UInt32 cOpcional = 0xffF3F3F3;
 
-        public const UInt32 color3 = 0xffCABFB4;
+        public const UInt32 cBarraTitulo = 0xffCABFB4;
 
         public const UInt32 cCasiNegro = 0xff505050;
 

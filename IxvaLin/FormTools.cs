@@ -55,7 +55,7 @@ namespace IxvaLin
 			BotMin.Click += new EventHandler(BotMin_Click);
 			Dock = DockStyle.Top;
 			Height = 14;
-			BackColor = Colores.NETColor(Colores.color3);
+			BackColor = Colores.NETColor(Colores.cBarraTitulo);
 			Controls.Add(BotCerrar);
 			Controls.Add(BotMin);
 		}
