@@ -64,7 +64,7 @@ class AcercadeMaster : System.Windows.Forms.Form
     // una fila por producto bajo "Programas cargados"
     unsafe public AcercadeMaster(Producto[] productos)
     {
-        Icon = Icon.FromHandle((System.IntPtr)(void*)Module1.MasterIcon);
+        Icon = Icon.FromHandle((System.IntPtr)Module1.MasterIcon);
         InitializeComponent();
         colores();
 
@@ -102,7 +102,7 @@ class AcercadeMaster : System.Windows.Forms.Form
         // 
         // LblIcono
         // 
-        this.LblIcono.Image = ((System.Drawing.Image)((new System.Drawing.Icon(this.Icon, 32, 32)).ToBitmap()));
+        this.LblIcono.Image = new System.Drawing.Icon(this.Icon, 32, 32).ToBitmap();
         this.LblIcono.Location = new System.Drawing.Point(48, 64);
         this.LblIcono.Size = new System.Drawing.Size(44, 40);
         this.LblIcono.TabIndex = 1;

@@ -103,7 +103,7 @@ class Administrador : System.Windows.Forms.Form
 
             InitializeComponent();
 
-            Icon = Icon.FromHandle((System.IntPtr)(void*)Module1.MasterIcon);
+            Icon = Icon.FromHandle((System.IntPtr)Module1.MasterIcon);
 
             n = 0;
             AcceptButton = null;

@@ -48,7 +48,7 @@ class FormMaster:System.Windows.Forms.Form
         try
         {
             uint i;
-            Icon = Icon.FromHandle((System.IntPtr)(void*)Module1.MasterIcon);
+            Icon = Icon.FromHandle((System.IntPtr)Module1.MasterIcon);
 
             {
                 System.Drawing.Size r0 = new System.Drawing.Size(48, 44);
@@ -83,7 +83,7 @@ class FormMaster:System.Windows.Forms.Form
 
             {
                 HINSTANCE__* umaba = Module1.GetModuleHandleA(null);
-                LblMaster.Image = Image.FromHbitmap((System.IntPtr)(void*)Module1.LoadBitmapA(umaba, (sbyte*)2));
+                LblMaster.Image = Image.FromHbitmap((System.IntPtr)Module1.LoadBitmapA(umaba, (sbyte*)2));
                 LblMaster.Location = new System.Drawing.Point(100, 6);
                 System.Drawing.Size r1 = new System.Drawing.Size(316, 48);
                 LblMaster.Size = r1;
