@@ -50,10 +50,7 @@ class FormMaster:System.Windows.Forms.Form
             uint i;
             Icon = Icon.FromHandle((System.IntPtr)Module1.MasterIcon);
 
-            {
-                System.Drawing.Size r0 = new System.Drawing.Size(48, 44);
-                BotSize = r0;
-            }
+            BotSize = new System.Drawing.Size(48, 44);
 
             OtherButtons = new Button[notros];
             for (i = 0; i < notros; i++)
@@ -85,20 +82,17 @@ class FormMaster:System.Windows.Forms.Form
                 HINSTANCE__* umaba = Module1.GetModuleHandleA(null);
                 LblMaster.Image = Image.FromHbitmap((System.IntPtr)Module1.LoadBitmapA(umaba, (sbyte*)2));
                 LblMaster.Location = new System.Drawing.Point(100, 6);
-                System.Drawing.Size r1 = new System.Drawing.Size(316, 48);
-                LblMaster.Size = r1;
+                LblMaster.Size = new System.Drawing.Size(316, 48);
                 LblMaster.TabIndex = 8;
 
                 label1.BackColor = System.Drawing.SystemColors.ControlDark;
                 label1.Location = new System.Drawing.Point(2, 60);
-                System.Drawing.Size r2 = new System.Drawing.Size(652, 1);
-                label1.Size = r2;
+                label1.Size = new System.Drawing.Size(652, 1);
                 label1.TabIndex = 9;
 
                 label2.BackColor = System.Drawing.Color.White;
                 label2.Location = new System.Drawing.Point(2, 61);
-                System.Drawing.Size r3 = new System.Drawing.Size(652, 1);
-                label2.Size = r3;
+                label2.Size = new System.Drawing.Size(652, 1);
                 label2.TabIndex = 10;
             }
 
@@ -123,7 +117,7 @@ class FormMaster:System.Windows.Forms.Form
             int sizew = 48 * (int)notros;
             sizew += sizew >> 2;
             sizew = (sizew < 280) ? 280 : sizew;
-            { System.Drawing.Size ry = new System.Drawing.Size(sizew, 63); ClientSize = ry; }
+            ClientSize = new System.Drawing.Size(sizew, 63);
             float m = 12;
             for (i = 0; i < notros; i++)
             {
@@ -131,7 +125,7 @@ class FormMaster:System.Windows.Forms.Form
                 m += 48;
             }
 
-            { System.Drawing.Size re = new System.Drawing.Size(5, 13); AutoScaleBaseSize = re; }
+            AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 
             this.Controls.Add(this.label2);
             this.Controls.Add(this.label1);
@@ -145,10 +139,7 @@ class FormMaster:System.Windows.Forms.Form
             this.SizeChanged += new EventHandler(FormMaster_SizeChanged);
             this.Closing += new CancelEventHandler(FormMaster_Closing);
 
-            {
-                System.Drawing.Size rr = new System.Drawing.Size(sizemin, this.Height);
-                this.MinimumSize = rr;
-            }
+            this.MinimumSize = new System.Drawing.Size(sizemin, this.Height);
 
             this.BackColor = System.Drawing.Color.FromArgb(232, 229, 222);
             this.Text = "Aerotri Manager";
@@ -177,8 +168,7 @@ class FormMaster:System.Windows.Forms.Form
             int i = ClientSize.Width;
             if (i < this.sizemin)
             {
-                Size r0 = new Size(sizemin, ClientSize.Height);
-                ClientSize = r0;
+                ClientSize = new Size(sizemin, ClientSize.Height);
             }
             else
             {
