@@ -79,8 +79,8 @@ class FormMaster:System.Windows.Forms.Form
             this.SuspendLayout();
 
             {
-                HINSTANCE__* umaba = Module1.GetModuleHandleA(null);
-                LblMaster.Image = Image.FromHbitmap((System.IntPtr)Module1.LoadBitmapA(umaba, (sbyte*)2));
+                HINSTANCE__* modulo = Module1.GetModuleHandleA(null);
+                LblMaster.Image = Image.FromHbitmap((System.IntPtr)Module1.LoadBitmapA(modulo, (sbyte*)2));
                 LblMaster.Location = new System.Drawing.Point(100, 6);
                 LblMaster.Size = new System.Drawing.Size(316, 48);
                 LblMaster.TabIndex = 8;
