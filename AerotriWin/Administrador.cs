@@ -75,13 +75,13 @@ class Administrador : System.Windows.Forms.Form
             this.Controls.Add(botcerrar);
         }
 
-        public void botcerrar_Click(Object A_0, EventArgs A_1)
+        public void botcerrar_Click(Object sender, EventArgs e)
         {
             if (avisa_cerrar != null)
                 avisa_cerrar(ThreadId, grado);
         }
 
-        public void botcerrar_EnabledChanged(Object A_0, EventArgs A_1)
+        public void botcerrar_EnabledChanged(Object sender, EventArgs e)
         {
             if (!botcerrar.Enabled)
                 botcerrar.BackColor = Color.FromArgb(232, 229, 222);
@@ -238,7 +238,7 @@ class Administrador : System.Windows.Forms.Form
 
     ///////////////////////////////////////////////////////////////////////////
 
-    private void Administrador_Closing(Object A_0, CancelEventArgs e)
+    private void Administrador_Closing(Object sender, CancelEventArgs e)
     {
         e.Cancel = true;
         this.Hide();

@@ -161,7 +161,7 @@ class FormMaster:System.Windows.Forms.Form
     }
 
 
-    public void FormMaster_SizeChanged(Object A_0, EventArgs A_1)
+    public void FormMaster_SizeChanged(Object sender, EventArgs e)
     {
         if (WindowState != FormWindowState.Minimized)
         {
