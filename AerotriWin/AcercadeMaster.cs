@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
+using Globales;
 using IxvaLin;
 
 class AcercadeMaster : System.Windows.Forms.Form
@@ -175,7 +176,7 @@ class AcercadeMaster : System.Windows.Forms.Form
 
     private void colores()
     {
-        this.BackColor = Color.FromArgb(232, 229, 222);
+        this.BackColor = Colores.NETColor(Colores.cForm);
         this.GBox1.BackColor = Color.FromArgb(221, 216, 205);
     }
 

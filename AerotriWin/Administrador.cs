@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
+using Globales;
 
 class Administrador : System.Windows.Forms.Form
 {
@@ -63,7 +64,7 @@ class Administrador : System.Windows.Forms.Form
             botcerrar.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             botcerrar.Text = "Cerrar";
             botcerrar.FlatStyle = FlatStyle.Popup;
-            botcerrar.BackColor = Color.FromArgb(231, 224, 212);
+            botcerrar.BackColor = Colores.NETColor(Colores.cFlatPopUp);
             botcerrar.TabIndex = 3;
             botcerrar.Click += new EventHandler(botcerrar_Click);
             botcerrar.EnabledChanged += new EventHandler(botcerrar_EnabledChanged);
@@ -84,9 +85,9 @@ class Administrador : System.Windows.Forms.Form
         public void botcerrar_EnabledChanged(Object sender, EventArgs e)
         {
             if (!botcerrar.Enabled)
-                botcerrar.BackColor = Color.FromArgb(232, 229, 222);
+                botcerrar.BackColor = Colores.NETColor(Colores.cForm);
             else
-                botcerrar.BackColor = Color.FromArgb(231, 224, 212);
+                botcerrar.BackColor = Colores.NETColor(Colores.cFlatPopUp);
         }
 
     }
@@ -256,7 +257,7 @@ class Administrador : System.Windows.Forms.Form
 
     private void colores()
     {
-        this.BackColor = Color.FromArgb(232, 229, 222);
+        this.BackColor = Colores.NETColor(Colores.cForm);
     }
 
     public void etiquetas(uint _idioma)

@@ -141,7 +141,7 @@ class FormMaster:System.Windows.Forms.Form
 
             this.MinimumSize = new System.Drawing.Size(sizemin, this.Height);
 
-            this.BackColor = System.Drawing.Color.FromArgb(232, 229, 222);
+            this.BackColor = Colores.NETColor(Colores.cForm);
             this.Text = "Aerotri Manager";
             this.ResumeLayout(false);
 
