@@ -185,10 +185,10 @@ class AcercadeMaster : System.Windows.Forms.Form
     {
         switch (_idioma)
         {
-            case 1:
+            case (uint)Idioma.Eng:
                 etiquetas_eng();
                 break;
-            case 2:
+            case (uint)Idioma.It:
                 etiquetas_it();
                 break;
             default:

@@ -264,10 +264,10 @@ class Administrador : System.Windows.Forms.Form
     {
         switch (_idioma)
         {
-            case 1:
+            case (uint)Idioma.Eng:
                 etiquetas_eng();
                 break;
-            case 2:
+            case (uint)Idioma.It:
                 etiquetas_it();
                 break;
             default:

@@ -199,10 +199,10 @@ class FormMaster:System.Windows.Forms.Form
         idioma = _idioma;
         switch (_idioma)
          {
-            case 1:
+            case (uint)Idioma.Eng:
                 etiquetas_eng();   
                 break;
-            case 2:
+            case (uint)Idioma.It:
                 etiquetas_it();
                 break; 
             default:
