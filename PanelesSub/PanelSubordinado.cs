@@ -528,7 +528,7 @@ namespace PanelesSub
 
 		protected virtual void colores()
 		{
-			BackColor = Colores.NETColor(4293453278u);
+			BackColor = Colores.NETColor(Colores.cForm);
 			PanelMenu1.BackColor = Colores.NETColor(4292729037u);
 		}
 
