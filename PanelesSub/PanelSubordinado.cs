@@ -253,7 +253,7 @@ namespace PanelesSub
 				try {
 				if(l>1) {
 					Byte actual = Convert.ToByte(palabras[1]);
-					if(actual < 3)
+					if(actual < (byte)Idioma.NIDIOMAS)
 						__idioma = (Idioma) actual;
 					else
 						__idioma = Idioma.Esp;

@@ -49,7 +49,7 @@ namespace PanelesSub
 					object c;
 					if( (c=OurKey.GetValue(field)) != null) {
 						Byte actual = Convert.ToByte(c.ToString());
-						if(actual < 3)
+						if(actual < (byte)Idioma.NIDIOMAS)
 							idioma = (Idioma) actual;
 						else
 							idioma = Idioma.Esp;
