@@ -111,8 +111,8 @@ namespace Aerotri
 		public struct AutoClibCheckeds { // dentro de configdistorsion
 			public byte f, pp; 
 			public byte distorsion;
-			public __0_ componentes;
-			public struct  __0_ {
+			public Componentes componentes;
+			public struct  Componentes {
 				public byte radsim, tansim, asimetricas; }
 			}
 		public struct AutoCalibTrabajo { // dentro de autocalibtrabajo
@@ -197,7 +197,7 @@ namespace Aerotri
             
 			// No habria que tocarlo, por compatibilidad con los anteriores
             // General
-			public struct __0_ {
+			public struct DatosGenerales {
 				public byte idioma,rel_paths;
 				short yy;
 				public uint uniim_l,uniim_m,uniim_h;  // unidades de imagen
@@ -207,33 +207,33 @@ namespace Aerotri
 				public Decimales decajs;
 				public sbyte decrot;
 				}
-			public struct __1_ { 
+			public struct DatosSalidaInf { 
 				public ushort Residuos;
 				public ushort ParamPrec;
 				}
-			public struct __2_ {
+			public struct DatosSalidaStd {
 				public ushort ResRed;
 				public ushort Precisiones;
 				}
-			public struct __3_ { // Opciones PDF
+			public struct DatosSalidaPdf { // Opciones PDF
 				short xxx;
 				}
-			public struct __4_ { // digitalizacion
+			public struct DatosSalidaDigi { // digitalizacion
 				public byte flags;
 				public IntPtr P_ruta1;
 				public IntPtr P_ruta2;
 				public float px,py;
 				}
-			public struct __5_ {   //ImagenMaster
+			public struct DatosSalidaImaster {   //ImagenMaster
 				public byte flags;
 				public IntPtr P_ruta1;
 				public IntPtr P_ruta2;
 				}
-			public struct __6_ { // parejas pasadas
+			public struct DatosParesPasadas { // parejas pasadas
 				public byte nmin, modo,brev;
 				}
 
-                unsafe public struct __7_ { // fich dibujo
+                unsafe public struct DatosFichDibujo { // fich dibujo
                     public void* hwnd;
                     public byte ConfigDibujo;
                     public IntPtr* cfilenames_main;
@@ -242,14 +242,14 @@ namespace Aerotri
 
             public ushort SalidaF0;
 			public ushort SalidaF1;
-			public __0_ General;
-			public __6_ ParesPasadas;
-			public __4_ SalidaDigi;
-			public __5_ SalidaImaster;
-			public __1_ SalidaInf;
-			public __2_ SalidaStd;
-			public __3_ SalidaPdf;
-            public __7_ fich_dibujo;
+			public DatosGenerales General;
+			public DatosParesPasadas ParesPasadas;
+			public DatosSalidaDigi SalidaDigi;
+			public DatosSalidaImaster SalidaImaster;
+			public DatosSalidaInf SalidaInf;
+			public DatosSalidaStd SalidaStd;
+			public DatosSalidaPdf SalidaPdf;
+            public DatosFichDibujo fich_dibujo;
 			}
 		public struct Decimales {
 			public sbyte f;
