@@ -37,17 +37,17 @@ namespace Modelos
 			}
 
 		public struct ConfigSalida {
-			public struct __0_ {
+			public struct DatosSalidaAjs {
 				public ushort Param;
 				}
-			public struct __1_ {
+			public struct DatosSalidaInf {
 				public ushort Residuos;		// 4 fotogramas, 8 puntos
 				public ushort ParamPrec;	// 4 parámetros, 8 sus precisiones
 				public float percent;
 				}
 			public ushort SalidaF;
-			public __0_ SalidaAjs;
-			public __1_ SalidaInf;
+			public DatosSalidaAjs SalidaAjs;
+			public DatosSalidaInf SalidaInf;
 			}
 
 		// precisiones de un fichero: centros de proyección y puntos
