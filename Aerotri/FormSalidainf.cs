@@ -52,10 +52,10 @@ public class FormSalidainf:FormOpcionesAlgo {
 		ChkP[3]=ChkP3; ChkP[4]=ChkP4; ChkP[5]=ChkP5;
 		ChkP[6]=ChkP6;
 
-		int Top=0x0000000C,t_idx=0x000002;
+		int Top=12,t_idx=2;
 
 		MostrarHtml.Location=new Point(12,Top); Top+=10;
-		MostrarHtml.Size=new Size(0xc0,0x1e);
+		MostrarHtml.Size=new Size(192,30);
 		MostrarHtml.TabIndex=t_idx++;
 		Top+=25;
 
@@ -200,12 +200,12 @@ public class FormSalidainf:FormOpcionesAlgo {
 			Muestra=new RadioButton();
 			Todos=new RadioButton();
 			Muestra.Location=new Point(0,0);
-			Muestra.Size=new Size(0x50,0x10);
+			Muestra.Size=new Size(80,16);
 			Muestra.TabIndex=0;
-			Todos.Location=new Point(0,0x10);
-			Todos.Size=new Size(0x50,0x10);
+			Todos.Location=new Point(0,16);
+			Todos.Size=new Size(80,16);
 			Todos.TabIndex=1;
-			ClientSize=new Size(0x50,0x20);
+			ClientSize=new Size(80,32);
 			Controls.Add(Todos);
 			Controls.Add(Muestra);
 			}
