@@ -2500,7 +2500,7 @@ namespace Aerotri {
                     m = InterComAerotri.calcula_relativa(Handle, 1168, Dataptr, null, P_mensaje, Convert.ToByte(idioma));
                     lblinfo.Text = "";
                     lblinfo.Refresh();
-                    if (m >= 7 && m <= 9 && enlaces.EnlaceEdTexto != null) {
+                    if (m >= (int)InterComAerotri.ATCalculaRelativaCodes.partialerror && m <= (int)InterComAerotri.ATCalculaRelativaCodes.manyblocks && enlaces.EnlaceEdTexto != null) {
                         string[] Ficheros = new string[3];
 
                         Ficheros[0] = "-g";
@@ -2519,7 +2519,7 @@ namespace Aerotri {
                     }
 
                     if (SoloRel.Checked) {
-                        if (m >= 7) {
+                        if (m >= (int)InterComAerotri.ATCalculaRelativaCodes.partialerror) {
                             s3 = s3 + "\n\n      " + get_texto(Textos.Cods.Mirar_el_fichero_de_proceso);
                         }
 
@@ -2529,13 +2529,13 @@ namespace Aerotri {
 
                         seguir = false;
                     } else {
-                        if (m == 8) {
+                        if (m == (int)InterComAerotri.ATCalculaRelativaCodes.error_ajuste) {
                             extension3(p, 'p', 'r', 'o');
                             s3 = get_texto(Textos.Cods.Error_en_valores_aproximados) + s3
                                 + "\n\n" + get_texto(Textos.Cods.Mirar_el_fichero_de_proceso) + ", " + Marshal.PtrToStringUni(Str) + get_texto(Textos.Cods.para_posibles_puntos_erróneos);
                         }
 
-                        if (m != 0 && m != 7 && m != 9) {
+                        if (m != 0 && m != (int)InterComAerotri.ATCalculaRelativaCodes.partialerror && m != (int)InterComAerotri.ATCalculaRelativaCodes.manyblocks) {
                             if (m != -1) { // con -1 no se quiere hacer, se pulsó cancelar
                                 MessageBoxAT.Show(s3);
                             }
@@ -2549,10 +2549,10 @@ namespace Aerotri {
                             trabajo.ficheros.aproximadas = Marshal.StringToHGlobalUni(this.TxtBotapr.Text);
                             trabajo.tipoficheros.tfapr = 0; // prm
 
-                            if (m == 7) {
+                            if (m == (int)InterComAerotri.ATCalculaRelativaCodes.partialerror) {
                                 MessageBoxAT.Show(s3 + "\n\n" + get_texto(Textos.Cods.Si_desea_continuar));
                                 seguir = false;
-                            } else if (m == 9 && ShowMessageWait(s3 + "\n\n" + get_texto(Textos.Cods.Desea_continuar_con_el_ajuste), Globales.Textos.YesNo(idioma), 1) != 1) {
+                            } else if (m == (int)InterComAerotri.ATCalculaRelativaCodes.manyblocks && ShowMessageWait(s3 + "\n\n" + get_texto(Textos.Cods.Desea_continuar_con_el_ajuste), Globales.Textos.YesNo(idioma), 1) != 1) {
                                 // msgbox con qstn de si continuar.
                                 seguir = false;
                             } else if (trabajo.tipoficheros.tffot != 0) {
@@ -2590,7 +2590,7 @@ namespace Aerotri {
                             m = InterComAerotri.calcula_absoluta(this.Handle, 1168, p2, data, &EDatos, P_mensaje, Convert.ToByte(idioma));
                             s3 = Marshal.PtrToStringUni(P_mensaje);
 
-                            if (m != 12 || ShowMessageWait(s3 + "\n\n" + get_texto(Textos.Cods.Desea_calcular_en_sistema_arbitrario), Globales.Textos.YesNo(idioma), 1) != 1) {
+                            if (m != (int)InterComAerotri.CalculaAbsoluta.fewcontrol_gps || ShowMessageWait(s3 + "\n\n" + get_texto(Textos.Cods.Desea_calcular_en_sistema_arbitrario), Globales.Textos.YesNo(idioma), 1) != 1) {
                                 break;
                             }
 
@@ -2610,8 +2610,8 @@ namespace Aerotri {
                     lblinfo.Refresh();
                     lblinfo.ForeColor = SystemColors.ControlText;
 
-                    if (m != -1 && m != 12) {
-                        if (m >= 100) {
+                    if (m != -1 && m != (int)InterComAerotri.CalculaAbsoluta.fewcontrol_gps) {
+                        if (m >= (int)InterComAerotri.CalculaAbsoluta.minorerr_unknown) {
                             s3 = get_texto(Textos.Cods.Cálculo_terminado) + "\n\n" + s3;
                             m = 0;
                         }
@@ -2696,7 +2696,7 @@ namespace Aerotri {
                             }
 
                             if ((CSalida.S.SalidaF1 & 0x1) != 0 && enlaces.EnlaceEdTexto != null) {
-                                if (m == 0 || m == 11) {
+                                if (m == 0 || m == (int)InterComAerotri.CalculaAbsoluta.error_ajuste) {
                                     // lanzamiento automático del editor de texto
                                     string[] Ficheros = new string[3];
 
